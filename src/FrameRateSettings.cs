@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FrameRateSettings : MonoBehaviour
+{
+	public void Start ()
+    {
+       
+        int frameRate = 0;
+        frameRate = 150;
+
+        // Requests 150 fps. vSync or the platform may still cap it lower.
+        Application.targetFrameRate = frameRate;
+        
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RegionDropDownList : MonoBehaviour {
+    public GameObject DropdownPanel;
+    
+
+
+    public void OpenDropDownList()
+    {
+        DropdownPanel.SetActive(true);
+    }
+
+    public void CloseDropDownList()
+    {
+        DropdownPanel.SetActive(false);
+    }
+}

@@ -1,0 +1,28 @@
+public static class Utils
+{
+    /// <summary>
+    /// y works as a whole count of factors, so only whole y ≥ 0 gives a true power: PowerOf(2, 3) =
+    /// 8.
+    /// </summary>
+    public static double PowerOf(double x, double y)
+    {
+        if (y == 0)
+            return 1;
+        double retvalue = x;
+        for (int i = 1; i < y; i++)
+        {
+            retvalue = retvalue * x;
+        }
+
+        return retvalue;
+    }
+
+    public static string filePath(string fileName)
+    {
+        string path = fileName;
+
+        // No separator is added, so fileName must begin with one.
+        path = UnityEngine.Application.persistentDataPath + fileName;
+        return path;
+    }
+}
