@@ -3,9 +3,9 @@ using UnityEngine;
 public enum GameState
 {
     /// <summary>
-    /// NULL is 0, the value an unset GameState field holds.
+    /// NONE is 0, the value an unset GameState field holds.
     /// </summary>
-    NULL,
+    NONE,
     MULTIPLAYER,
     SINGLEPLAYER
 }

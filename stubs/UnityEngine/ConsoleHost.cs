@@ -1,0 +1,272 @@
+// The console host: the stand-in for the phone's screen and touch screen. It loads the first scene,
+// then reads one command a line from standard input; each command also runs one frame (1/30 s).
+//
+//   screen                      print the screen (below)
+//   tap [n]                     n touches on the game world, one a frame (Input.touchCount/GetTouch)
+//   click <name or path>        press an active UI Button (onClick), or click a world object (OnMouseDown)
+//   type <name or path> <text>  set the text of a Text (this name cannot hold a space)
+//   key <KeyCode>               one frame with that key down (e.g. Escape)
+//   wait <seconds>              run that much game time, 30 frames a second
+//   focus on|off                off: OnApplicationFocus(false), OnApplicationPause(true); on: Pause(false), Focus(true)
+//   quit                        OnApplicationQuit, then the run ends (so does the end of input)
+//
+// A name matches an object's name, or a path "Parent/Child" (a full path as printed by screen works);
+// only active scene objects match. When several match, one with the component the command needs wins,
+// then the first created. A name that matches nothing prints "! no active object: <name>" and runs no frame.
+// Empty lines and lines starting with # are skipped. `screen` prints before its frame runs.
+//
+// Standard output is the screen alone (Debug goes to standard error). `screen` prints:
+//   === screen ===
+//   [Canvas] <path>                   each enabled Canvas on an active object, in creation order
+//     text <path>: <text>             its active, enabled Texts (line breaks shown as \n)
+//     button <path> (on|off)          its active Buttons; on = interactable and enabled
+//   [GUI]                             only if OnGUI drew labels
+//     label <text>
+//   === end ===
+// Other lines: "! no active object: <name>", "! not interactable: <path>", "! unknown key: <key>",
+// "! unknown command: <line>"; the game's own prints (Application.OpenURL: "Opening URL: <url>").
+using System;
+using System.Globalization;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class ConsoleHost
+    {
+        /// <summary>Loads the scene, runs the commands from standard input, and ends the process.</summary>
+        public static void Run(int firstScene = 0)
+        {
+            SceneManager.LoadNow(firstScene, false);
+            string line;
+            while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
+            {
+                try
+                {
+                    Command(line.Trim());
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+                Console.Out.Flush();
+            }
+            Engine.Broadcast("OnApplicationQuit", null, false, false);
+            Console.Out.Flush();
+            Environment.Exit(0);
+        }
+
+        private static void Command(string line)
+        {
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                return;
+            }
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "screen":
+                    PrintScreen();
+                    Engine.RunFrame();
+                    break;
+                case "tap":
+                    int n = arg.Length > 0 ? int.Parse(arg, CultureInfo.InvariantCulture) : 1;
+                    for (int i = 0; i < n && !Engine.quitRequested; i++)
+                    {
+                        Input.Tap();
+                        Engine.RunFrame();
+                    }
+                    break;
+                case "click":
+                    Click(arg);
+                    break;
+                case "type":
+                    TypeText(arg);
+                    break;
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(arg, true, out key))
+                    {
+                        Console.WriteLine("! unknown key: " + arg);
+                        break;
+                    }
+                    Input.Press(key);
+                    Engine.RunFrame();
+                    break;
+                case "wait":
+                    int frames = Math.Max(1, (int)Math.Round(double.Parse(arg, CultureInfo.InvariantCulture) * 30));
+                    for (int i = 0; i < frames && !Engine.quitRequested; i++)
+                    {
+                        Engine.RunFrame();
+                    }
+                    break;
+                case "focus":
+                    bool focus = arg == "on";
+                    if (!focus)
+                    {
+                        Engine.Broadcast("OnApplicationFocus", false, true, false);
+                    }
+                    Engine.Broadcast("OnApplicationPause", !focus, true, false);
+                    if (focus)
+                    {
+                        Engine.Broadcast("OnApplicationFocus", true, true, false);
+                    }
+                    Engine.RunFrame();
+                    break;
+                case "quit":
+                    Engine.quitRequested = true;
+                    break;
+                default:
+                    Console.WriteLine("! unknown command: " + line);
+                    break;
+            }
+        }
+
+        /// <summary>The active scene object the name or path means (preferring one with component T).</summary>
+        private static GameObject Resolve<T>(string name)
+        {
+            GameObject first = null;
+            foreach (GameObject go in Engine.LiveObjects())
+            {
+                if (Engine.PathOf(go) == name || Engine.MatchesPath(go, name))
+                {
+                    if (go.GetComponent<T>() != null)
+                    {
+                        return go;
+                    }
+                    first = first ?? go;
+                }
+            }
+            if (first == null)
+            {
+                Console.WriteLine("! no active object: " + name);
+            }
+            return first;
+        }
+
+        private static void Click(string name)
+        {
+            GameObject go = Resolve<Button>(name);
+            if (go == null)
+            {
+                return;
+            }
+            var button = go.GetComponent<Button>();
+            bool ui = go.transform is RectTransform || button != null;
+            EventSystem es = EventSystem.current;
+            var data = new PointerEventData(es) { position = Input.mousePosition, pointerPress = go, clickCount = 1 };
+            EventSystem.pointerOverUI = ui;
+            if (button != null)
+            {
+                es.SetSelectedGameObject(go);
+            }
+            bool handled = false;
+            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
+            {
+                h.OnPointerDown(data);
+                handled = true;
+            }
+            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>())
+            {
+                h.OnPointerUp(data);
+                handled = true;
+            }
+            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
+            {
+                h.OnPointerClick(data);
+                handled = true;
+            }
+            if (button != null)
+            {
+                if (button.interactable && button.enabled)
+                {
+                    button.onClick.Invoke();
+                }
+                else
+                {
+                    Console.WriteLine("! not interactable: " + Engine.PathOf(go));
+                }
+            }
+            else if (!handled && !ui)
+            {
+                go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+            }
+            EventSystem.pointerOverUI = false;
+            Engine.RunFrame();
+        }
+
+        private static void TypeText(string arg)
+        {
+            int space = arg.IndexOf(' ');
+            string name = space < 0 ? arg : arg.Substring(0, space);
+            GameObject go = Resolve<Text>(name);
+            if (go == null)
+            {
+                return;
+            }
+            var text = go.GetComponent<Text>();
+            if (text != null)
+            {
+                text.text = space < 0 ? "" : arg.Substring(space + 1);
+            }
+            Engine.RunFrame();
+        }
+
+        private static void PrintScreen()
+        {
+            Console.WriteLine("=== screen ===");
+            foreach (GameObject go in Engine.LiveObjects())
+            {
+                var canvas = go.GetComponent<Canvas>();
+                if (canvas != null && canvas.enabled)
+                {
+                    Console.WriteLine("[Canvas] " + Engine.PathOf(go));
+                    PrintTree(go, true);
+                }
+            }
+            GUI.labels.Clear();
+            foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
+            {
+                if (mb.isActiveAndEnabled && mb.awoken)
+                {
+                    Engine.Call(mb, "OnGUI", null, false);
+                }
+            }
+            if (GUI.labels.Count > 0)
+            {
+                Console.WriteLine("[GUI]");
+                foreach (string label in GUI.labels)
+                {
+                    Console.WriteLine("  label " + OneLine(label));
+                }
+            }
+            Console.WriteLine("=== end ===");
+        }
+
+        private static void PrintTree(GameObject go, bool isCanvasRoot)
+        {
+            if (!go.activeInHierarchy || (!isCanvasRoot && go.GetComponent<Canvas>() != null))
+            {
+                return;
+            }
+            var button = go.GetComponent<Button>();
+            if (button != null)
+            {
+                Console.WriteLine("  button " + Engine.PathOf(go) + (button.interactable && button.enabled ? " (on)" : " (off)"));
+            }
+            var text = go.GetComponent<Text>();
+            if (text != null && text.enabled)
+            {
+                Console.WriteLine("  text " + Engine.PathOf(go) + ": " + OneLine(text.text));
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                PrintTree(child.gameObject, false);
+            }
+        }
+
+        private static string OneLine(string s) { return (s ?? "").Replace("\r", "").Replace("\n", "\\n"); }
+    }
+}
