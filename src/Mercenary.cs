@@ -13,7 +13,7 @@ public class Mercenary : Photon.MonoBehaviour
 {
     public int mercID;
     public GameObject visualMerc;
-    public MercenaryData.rowIds _mercID;
+    public Google2u.MercenaryData.rowIds _mercID;
     public GameObject EvolveEffect;
     public Material material;
     Transform socket;
@@ -253,8 +253,8 @@ public class Mercenary : Photon.MonoBehaviour
 
     public void SerializeMercenary(MercenaryData newMercenary) {
         _mercID = newMercenary.id;
-        BaseDamage = MercenaryData.Instance.GetRow(_mercID)._BaseStats;
-        TapPerSec = MercenaryData.Instance.GetRow(_mercID)._TapPerSec;
+        BaseDamage = Google2u.MercenaryData.Instance.GetRow(_mercID)._BaseStats;
+        TapPerSec = Google2u.MercenaryData.Instance.GetRow(_mercID)._TapPerSec;
         skills = newMercenary.Skills;
         
         // In multiplayer the visual is taken as the second child of this object, replacing the one
@@ -384,69 +384,69 @@ public class Mercenary : Photon.MonoBehaviour
         switch (countOfUnlockedSkills()) {
             case 1:
                 if (buff == BuffTypes.AllyDamageMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Ally;
                     // Stacks scale the sum by 10 percent each: a 0.5 buff with 2 stacks gives 0.5
                     // + 0.2 * 0.5 = 0.6.
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.GoldMultipler) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Gold;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.HeroDamageMutliplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Hero;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if (buff == BuffTypes.CritMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Crit;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 break;
             case 2:
                 if (buff == BuffTypes.AllyDamageMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Ally;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Ally;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.GoldMultipler) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Gold;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Gold;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.HeroDamageMutliplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Hero;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Hero;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if (buff == BuffTypes.CritMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Crit;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Crit;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 break;
             case 3:
                 if (buff == BuffTypes.AllyDamageMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Ally;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Ally;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E2_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Ally;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E2_Ally;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.GoldMultipler) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Gold;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Gold;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E2_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Gold;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E2_Gold;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if(buff == BuffTypes.HeroDamageMutliplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Hero;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Hero;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E2_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Hero;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E2_Hero;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 else if (buff == BuffTypes.CritMultiplier) {
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._D_Crit;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E1_Crit;
-                    bonusMultplier += MercenaryData.Instance.GetRow(_mercID)._E2_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._D_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E1_Crit;
+                    bonusMultplier += Google2u.MercenaryData.Instance.GetRow(_mercID)._E2_Crit;
                     return bonusMultplier + (unlockData.mercStackCount * 0.1f) * bonusMultplier;
                 }
                 break;

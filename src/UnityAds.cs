@@ -134,7 +134,7 @@ public class UnityAds : MonoBehaviour {
 				getPlayer._newPlayer.isRewardCrit = true;
 				break;
 			case RewardType.TimeTravel:
-				for (int i = 0; i < getPlayer._playerSkills.Count; i++) {
+				for (int i = 0; i < getPlayer._playerSkills.Length; i++) {
 					// Cuts 30 and clamps at zero: 45 becomes 15, and 20 becomes 0.
 					getPlayer._playerSkills [i].skillCurrentCoolDown -= 30;
 					if (getPlayer._playerSkills [i].skillCurrentCoolDown < 0) {
@@ -167,7 +167,7 @@ public class UnityAds : MonoBehaviour {
 				getPlayer._newPlayer.isRewardAdsCrit = true;
 				break;
 			case RewardType.TimeTravel:
-				for (int i = 0; i < getPlayer._playerSkills.Count; i++) {
+				for (int i = 0; i < getPlayer._playerSkills.Length; i++) {
 					getPlayer._playerSkills [i].skillCurrentCoolDown = 0;
 				}
 				break;

@@ -1,5 +1,4 @@
 using System;
-using Stores.Scripts.Controllers;
 using UnityEngine;
 using UnityEngine.Purchasing;
 

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type CloudRegionCode, moved here from src.
 public enum CloudRegionCode
 {
     /// <summary>

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type CloudRegionFlag, moved here from src.
 using UnityEngine;
 
 [System.Flags]

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type ConnectionState, moved here from src.
 /// <summary>Available states for a player connection to Photon.</summary>
 public enum ConnectionState
 {

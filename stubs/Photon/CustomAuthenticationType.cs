@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type CustomAuthenticationType, moved here from src.
 using UnityEngine;
 
 public enum CustomAuthenticationType : byte

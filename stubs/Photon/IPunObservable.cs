@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type IPunObservable, moved here from src.
 using UnityEngine;
 
 /// <summary>Defines the OnPhotonSerializeView method to make it easy to implement correctly for observing scripts.</summary>

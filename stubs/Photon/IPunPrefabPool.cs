@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type IPunPrefabPool, moved here from src.
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type JoinType, moved here from src.
 using UnityEngine;
 
 internal enum JoinType

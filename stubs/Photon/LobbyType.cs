@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type LobbyType, moved here from src.
 using UnityEngine;
 
 /// <summary>Options for optional "default" Lobbies.</summary>

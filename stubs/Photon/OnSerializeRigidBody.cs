@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type OnSerializeRigidBody, moved here from src.
 using UnityEngine;
 
 /// <summary>Defines a few options how the Rigidbody gets serialized.</summary>

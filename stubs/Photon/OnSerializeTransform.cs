@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type OnSerializeTransform, moved here from src.
 using UnityEngine;
 
 /// <summary>Defines which Transform values get serialized.</summary>

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type OwnershipOption, moved here from src.
 using UnityEngine;
 
 public enum OwnershipOption

@@ -1,3 +1,4 @@
+// Stand-in for Photon PUN classic: the PUN type PhotonLogLevel, moved here from src.
 /// <summary>Options for the amount of logging.</summary>
 public enum PhotonLogLevel
 {
