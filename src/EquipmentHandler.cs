@@ -27,13 +27,14 @@ public class EquipmentHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Button i goes to child i, so the list needs at least dataArray.Length children.
+    /// Button i goes to child i, so the list needs at least dataArray.Length children. The weapon
+    /// list's panel is already hidden by then, so inactive buttons are searched too.
     /// </summary>
     public void InitalizeEquipmentButtons(EquipmentData[] dataArray, Player player)
     {
         for (int i = 0; i < dataArray.Length; i++)
         {
-            transform.GetChild(i).GetComponentInChildren<EquipmentButton>().Initalize(dataArray[i], player);
+            transform.GetChild(i).GetComponentInChildren<EquipmentButton>(true).Initalize(dataArray[i], player);
         }
 
         Check(player);

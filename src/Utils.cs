@@ -21,8 +21,8 @@ public static class Utils
     {
         string path = fileName;
 
-        // No separator is added, so fileName must begin with one.
-        path = UnityEngine.Application.persistentDataPath + fileName;
+        // The separator is added here, so fileName is a bare name inside the data folder.
+        path = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, fileName);
         return path;
     }
 }

@@ -99,8 +99,8 @@ public static partial class PhotonNetwork
         {
             return false;
         }
-        Send(Msg("leave"));
         LeftRoom();
+        Send(Msg("leave"));
         return true;
     }
 

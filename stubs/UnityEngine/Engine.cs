@@ -370,11 +370,16 @@ namespace UnityEngine
         internal static void RunFrame()
         {
             Time.Advance();
-            var snapshot = behaviours.ToArray();
-            foreach (MonoBehaviour mb in snapshot)
+            // Behaviours created during a Start (instantiated there) start in the same frame, as in Unity.
+            for (int known = -1; known != behaviours.Count;)
             {
-                StartIfNeeded(mb);
+                known = behaviours.Count;
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                {
+                    StartIfNeeded(mb);
+                }
             }
+            var snapshot = behaviours.ToArray();
             foreach (MonoBehaviour mb in snapshot)
             {
                 if (Updatable(mb))
@@ -927,6 +932,11 @@ namespace UnityEngine
             if (depth > 12)
             {
                 return null;
+            }
+            var ev = v as UnityEngine.Events.UnityEvent;
+            if (ev != null)
+            {
+                return ev.Clone(target => { object m; return map.TryGetValue(target, out m) ? m : target; });
             }
             Type t = v.GetType();
             var arr = v as Array;
