@@ -81,8 +81,8 @@ public class EquipmentUnlock{
 
 	/// <summary>
 	/// Layout: weapon count, armour count and merc count, then the weapon bools, the armour bools,
-	/// and for each merc a bool, two ints and a double. ReadObjectState must read them in exactly
-	/// this order.
+	/// the weapon and the armour stack counts, and for each merc a bool, two ints and a double.
+	/// ReadObjectState must read them in exactly this order.
 	/// </summary>
 	public void WriteObjectState(BinaryWriter binaryWriter)
 	{
@@ -101,6 +101,15 @@ public class EquipmentUnlock{
         {
             binaryWriter.Write(bArmorVal);
         } 
+
+		foreach (int stack in _weaponStackCount)
+		{
+			binaryWriter.Write(stack);
+		}
+		foreach (int stack in _armorStackCount)
+		{
+			binaryWriter.Write(stack);
+		}
 	
 
 		foreach (MercUnlockData mercdata in mercUnlock)
@@ -129,6 +138,14 @@ public class EquipmentUnlock{
 		for (int i = 0; i < armorValueCount; ++i)
 		{
 			_armorUnlock[i] = (bool)binaryReader.ReadBoolean();
+		}
+		for (int i = 0; i < weaponValueCount; ++i)
+		{
+			_weaponStackCount[i] = binaryReader.ReadInt32();
+		}
+		for (int i = 0; i < armorValueCount; ++i)
+		{
+			_armorStackCount[i] = binaryReader.ReadInt32();
 		}
 
 		for (int i = 0; i < mercUnlockCount; ++i)

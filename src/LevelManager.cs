@@ -277,6 +277,12 @@ public class LevelManager : MonoBehaviour, ISaveable {
 		}
 	}
 
+	/// <summary>
+	/// The boss coins that the reborn panel shows, level × (1 + bonus); Reborn keeps them before it
+	/// resets the level, for Player.Reborn, which hears "Reborn" after LevelManager.
+	/// </summary>
+	public float rebornReward;
+
 	public float tempRebornBonus {
 		get {
 			// Integer division: levels 0 to 99 give 0 and levels 100 to 199 give 0.1.
@@ -351,6 +357,7 @@ public class LevelManager : MonoBehaviour, ISaveable {
 	/// main scene.
 	/// </summary>
 	public void Reborn() {
+		rebornReward = currentLevel * (1f + tempRebornBonus);
 		_currentLevel = 1;
 		_monsterCount = 0;
 		currentLevelNumber = 0;

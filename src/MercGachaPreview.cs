@@ -17,6 +17,11 @@ public class MercGachaPreview : MonoBehaviour {
     public GameObject lastGameObj;
 
 	private GameObject merc;
+	/// <summary>
+	/// The running preview cycle. Only it is stopped when another starts, so the free-draw
+	/// countdown (UpdateFreeGacha) keeps running.
+	/// </summary>
+	private Coroutine preview;
 
 	/// <summary>
 	/// Type 0 cycles the free chest list, 1 the boss chest then free chest lists, 2 every
@@ -31,18 +36,18 @@ public class MercGachaPreview : MonoBehaviour {
 		{
 			// Only one preview cycle may run, otherwise two loops would each destroy and spawn
 			// models under the same parent.
-			StopAllCoroutines();
-			StartCoroutine(mercPreviewFreeChestTime());
+			if(preview != null) StopCoroutine(preview);
+			preview = StartCoroutine(mercPreviewFreeChestTime());
 		}
 		else if(type == 1)
 		{
-			StopAllCoroutines();
-			StartCoroutine(mercPreviewBossChestTime());
+			if(preview != null) StopCoroutine(preview);
+			preview = StartCoroutine(mercPreviewBossChestTime());
 		}
 		else if(type == 2)
 		{
-			StopAllCoroutines();
-			StartCoroutine(mercPreviewDiamondChestTime());
+			if(preview != null) StopCoroutine(preview);
+			preview = StartCoroutine(mercPreviewDiamondChestTime());
 		}
 	}
 

@@ -87,15 +87,16 @@ public class Mercenary : Photon.MonoBehaviour
     }
 
     /// <summary>
-    /// Sums the next amount costs: from 100, two levels cost 153 + 228.73 = 381.73.
+    /// Sums the next amount costs, starting with the stored one, as LevelUpMerc charges them: from
+    /// 100, two levels cost 100 + 153 = 253.
     /// </summary>
     public double getNextMultipleLevelUpCost(int amount) {
         double _cost = _mercUpgradeCost;
         double _newcost = 0;
 
         for(int i = 0; i < amount; i++) {
-            _cost = (_cost + (_cost/100) * 10) * 1.3f + 10;
             _newcost += _cost;
+            _cost = (_cost + (_cost/100) * 10) * 1.3f + 10;
         }
 
         return _newcost;

@@ -79,7 +79,7 @@ public class MidasBlessing : PlayerSkills
         skillUIElement.skillText[4].text = "+10%";
         // Shown bonus is 100 × (moneyMultiplier + level × 0.1). For example, 0.1 at level 3 shows
         // 40%.
-        skillUIElement.skillText[2].text = SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._MidasBlessing1 + " <color=#33C1EE>" + (100f * (moneyMultiplier + (skillCurrentLevel * 0.1f))).ToString() + "%</color> " + SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._MidasBlessing1;
+        skillUIElement.skillText[2].text = SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._MidasBlessing1 + " <color=#33C1EE>" + (100f * (moneyMultiplier + (skillCurrentLevel * 0.1f))).ToString() + "%</color> " + SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._MidasBlessing2;
     }
 
     #region NetworkRPC

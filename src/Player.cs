@@ -341,7 +341,8 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 		}
 	}
 	/// <summary>
-	/// Disables every skill button for waitime seconds, then enables them all again.
+	/// Disables every skill button for waitime seconds, then enables again the unlocked ones that
+	/// are not cooling down.
 	/// </summary>
 	public IEnumerator CoolDownAfterCastSkill(float waitime){
 		isSkillRefresh = true;
@@ -354,7 +355,7 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 
 		foreach(PlayerSkills skill in skills)
 		{
-			skill._skillButton._button.interactable = true;
+			skill._skillButton._button.interactable = skill.skillUnlocked && !skill.skillActivated;
 		}
 
 		isSkillRefresh = false;
@@ -540,9 +541,10 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 			StartCoroutine(_newPlayer.playerTotalDamageMultiplyAds());
 		}
 		// While charges remain, each tap deals the monster's full max health and uses up one
-		// charge.
+		// charge. The damage is rolled once, so the hit counted below is the hit dealt.
+		Damage damage = _newPlayer.playerTotalDamage();
 		if(oneHitCount <= 0){
-			localMonster.DetectHit(_newPlayer.playerTotalDamage());
+			localMonster.DetectHit(damage);
 		}
 		else if(oneHitCount > 0)
 		{
@@ -552,7 +554,7 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 
 		// Only the owner counts damage. Peers receive the total through serialization.
 		if(this.GetComponent<PhotonView>().isMine){
-			_newPlayer.tempTotalDamageDealt += _newPlayer.playerTotalDamage().damage;
+			_newPlayer.tempTotalDamageDealt += damage.damage;
 		}
 	}
 
@@ -593,16 +595,16 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 
 
 			// A merc slot of -1 is empty. Otherwise the merc is restored from the manager's list
-			// at that index.
-			if(_newPlayer.merc1 != -1)
-			{
-				mercenaryData[0] = MercenaryManager.instance.allMercenaries[_newPlayer.merc1];
-				_newPlayer.SpawnMercOnLoad(mercenaryData[0], mercenarySpawnPoint[0], mercenarySpawnPoint[1], _newPlayer.merc1);
-			}
+			// at that index. SpawnMercOnLoad fills slot 2 first, so merc2 is loaded first.
 			if(_newPlayer.merc2 != -1)
 			{
 				mercenaryData[1] = MercenaryManager.instance.allMercenaries[_newPlayer.merc2];
 				_newPlayer.SpawnMercOnLoad(mercenaryData[1], mercenarySpawnPoint[0], mercenarySpawnPoint[1], _newPlayer.merc2);
+			}
+			if(_newPlayer.merc1 != -1)
+			{
+				mercenaryData[0] = MercenaryManager.instance.allMercenaries[_newPlayer.merc1];
+				_newPlayer.SpawnMercOnLoad(mercenaryData[0], mercenarySpawnPoint[0], mercenarySpawnPoint[1], _newPlayer.merc1);
 			}
 
 			
@@ -668,15 +670,16 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 	}
 	
 	/// <summary>
-	/// Resets level, gold, merc levels and skills, then grants boss coins equal to (current level +
-	/// 1) × (1 + bonus). For example, level 49 with a bonus of 0.5 gives 75.
+	/// Resets level, gold, merc levels and skills, then grants the boss coins that the reborn panel
+	/// showed, level × (1 + bonus), kept by LevelManager before its listener reset the level. For
+	/// example, level 300 with a bonus of 0.3 gives 390.
 	/// </summary>
 	void Reborn(){
 		
 		_newPlayer.playerLevel = 1;
 		_newPlayer.PlayerCurrentGold= 0;
 		_newPlayer.playerUpgradeCost = 10;
-		_newPlayer.addBossCoin((LevelManager.instance.getCurrentLevel + 1) * 1 * (1 + LevelManager.instance.tempRebornBonus));
+		_newPlayer.addBossCoin(LevelManager.instance.rebornReward);
 		_newPlayer._playerRebornCount++;
 
 		//reset merc level and upgrade cost

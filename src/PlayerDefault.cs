@@ -623,8 +623,9 @@ public class PlayerDefault
     }
 
     /// <summary>
-    /// Adds the base gold plus a bonus of gold times the summed fractions. Example: 100 gold with
-    /// 0.2 + 0.1 + 0.3 gives 160. Lifetime gold grows by the same amount.
+    /// Adds the base gold plus a bonus of gold times the summed fractions (weapon, armour, mercs, and
+    /// Midas Blessing's while it runs). Example: 100 gold with 0.2 + 0.1 + 0.3 gives 160. Lifetime
+    /// gold grows by the same amount.
     /// </summary>
     public void addGold(double gold)
     {
@@ -634,6 +635,7 @@ public class PlayerDefault
         mercGoldPercent += _merc2.getBuffs(Mercenary.BuffTypes.GoldMultipler);
 
         double fGold = gold * _playerWeapon.GoldMultiplier(unlockStates) + gold * _playerArmor.GoldMultiplier(unlockStates) + gold * mercGoldPercent;
+        fGold += isMoneyBuff ? gold * moneyBuffMultiplier : 0;
 
         _playerCurrentGold = _playerCurrentGold + gold + fGold;
         _playerTotalGold = _playerTotalGold + gold + fGold;
@@ -770,8 +772,9 @@ public class PlayerDefault
     }
 
     /// <summary>
-    /// Sums the next `amount` costs without changing the stored cost. Example from 10 with amount
-    /// 2: 24.3 + 44.75 gives about 69.05. An amount of 0 or less returns 0.
+    /// Sums the next `amount` costs, starting with the stored one, as LevelUpTap charges them,
+    /// without changing the stored cost. Example from 10 with amount 2: 10 + 24.3 gives 34.3. An
+    /// amount of 0 or less returns 0.
     /// </summary>
     public double getNextMultipleLevelUpCost(int amount)
     {
@@ -780,9 +783,9 @@ public class PlayerDefault
 
         for (int i = 0; i < amount; i++)
         {
-            upgradeCost = ((upgradeCost + (((upgradeCost) / 100) * 10)) * 1.3f) + 10;
-
             totalCost = totalCost + upgradeCost;
+
+            upgradeCost = ((upgradeCost + (((upgradeCost) / 100) * 10)) * 1.3f) + 10;
 
         }
 
@@ -1238,14 +1241,8 @@ public class PlayerDefault
 
         binaryWriter.Write(lastTimeGacha.ToBinary());
 
-        // The name is written only in single player, yet ReadObjectState always reads it, so a
-        // save made in multiplayer does not match what it reads.
-        if (GameManager.instance._gameState == GameState.SINGLEPLAYER)
-        {
-
-            binaryWriter.Write(_playerName);
-
-        }
+        // Written in both modes, as ReadObjectState always reads it.
+        binaryWriter.Write(_playerName);
 
     }
 
@@ -1299,10 +1296,12 @@ public class PlayerDefault
         _playerGems = binaryReader.ReadInt32();
         _playerCritChance = binaryReader.ReadSingle();
 
+        // isDragonBuff and isMoneyBuff are skipped: the skill coroutine that ends a buff is not
+        // saved, so a loaded buff would never end.
         _dragonBuffMultiplier = binaryReader.ReadSingle();
-        isDragonBuff = binaryReader.ReadBoolean();
+        binaryReader.ReadBoolean();
 
-        isMoneyBuff = binaryReader.ReadBoolean();
+        binaryReader.ReadBoolean();
         _moneyBuffMultiplier = binaryReader.ReadSingle();
 
         merc1 = binaryReader.ReadInt32();

@@ -241,16 +241,15 @@ public class PlayerSkills
                 {
                     skillUIElement.skillLevelUpButtons[0].interactable = true;
                     skillUIElement.LevelUpImage[0].sprite = skillNotUnlockedImage[0];
-                    // Before unlocking, skillCurrentLevel is 0, so this shows unlock cost * 2
-                    // while LevelSkill charges only skillUnlockGoldCost.
-                    skillUIElement.skillText[3].text = NumberFormatting.formatNumber(skillLevelUpCost);
+                    // The unlock price, which LevelSkill charges for a locked skill.
+                    skillUIElement.skillText[3].text = NumberFormatting.formatNumber(skillUnlockGoldCost);
                     skillUIElement.goldCoinImage.enabled = true;
                 }
                 else
                 {
                     skillUIElement.skillLevelUpButtons[0].interactable = false;
                     skillUIElement.LevelUpImage[0].sprite = skillNotUnlockedImage[1];
-                    skillUIElement.skillText[3].text = NumberFormatting.formatNumber(skillLevelUpCost);
+                    skillUIElement.skillText[3].text = NumberFormatting.formatNumber(skillUnlockGoldCost);
                     skillUIElement.goldCoinImage.enabled = true;
                 }
             }

@@ -49,14 +49,15 @@ public class ResultMultiplayer : MonoBehaviour {
     void UpdateUI()
     {
         // Slot i shows the player whose playerID is i+1. Players whose ID falls outside the listed
-        // slots are not shown.
+        // slots are not shown, nor is one who has just left the room (its copy has no owner until
+        // it is destroyed); that slot keeps what it showed.
         for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
         {
             Player[] _players = GameObject.FindObjectsOfType<Player>();
 
             foreach (Player _player in _players)
             {
-                if (i == _player.playerID - 1)
+                if (i == _player.playerID - 1 && _player.GetComponent<PhotonView>().owner != null)
                 {
                     playerDamage[i].text = NumberFormatting.formatNumber(_player._newPlayer.tempTotalDamageDealt);
                     playerName[i].text = _player.GetComponent<PhotonView>().owner.name;

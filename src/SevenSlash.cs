@@ -95,9 +95,9 @@ public class SevenSlash : PlayerSkills {
         base.UpdateText();
 
         skillUIElement.skillText[4].text = "+1000%";
-        // Shown bonus is 100 × multiplier × level × 10. For example, 10 at level 2 shows 20000%,
-        // and level 0 shows 0%.
-        skillUIElement.skillText[2].text = SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._SevenSlash1 + " <color=#33C1EE>" + (100f * ((tapDamagMultipler * skillCurrentLevel) * 10f)).ToString() + "%</color> " + SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._SevenSlash2;
+        // Shown bonus is 100 × (multiplier + level × 10), as each hit deals. For example, 10 at
+        // level 2 shows 3000%.
+        skillUIElement.skillText[2].text = SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._SevenSlash1 + " <color=#33C1EE>" + (100f * (tapDamagMultipler + skillCurrentLevel * 10f)).ToString() + "%</color> " + SkillDescription.Instance.GetRow((SkillDescription.rowIds)LanguageManager.instance.ReturnCurrentLanguage())._SevenSlash2;
     }
 
     #region PlayerVisual

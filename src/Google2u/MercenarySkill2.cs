@@ -5,6 +5,6 @@ namespace Google2u
     /// </summary>
     public class MercenarySkill2
     {
-        public enum rowIds { ID_English }
+        public enum rowIds { ID_English, ID_Spanish }
     }
 }

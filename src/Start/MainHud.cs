@@ -120,5 +120,6 @@ public static partial class MainScene
         fade.biomeImage = Ui.Image(fade.FadingCanvas.transform, "BiomeImage");
         fade.biomeText = Ui.Text(fade.FadingCanvas.transform, "BiomeName");
         fade.biomeSprite = new Sprite[Program.Biomes.Length];
+        SettingsMenu.Build(managers, settingPanel.transform, view);
     }
 }

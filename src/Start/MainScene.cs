@@ -50,6 +50,11 @@ public static partial class MainScene
         BuildHeroPanel();
         BuildInventory();
         BuildOverlays();
+        Levels.Build(mainUI.GetComponent<MainUIControlScript>());
+        AdsOfflineReborn.Build(mainUI.GetComponent<MainUIControlScript>());
+        BuildHeroSkills();
+        BuildMercEquipment();
+        GemShop.Build(mainUI.transform, cameras);
         PlayerSkillsManager skills = Ui.Add<PlayerSkillsManager>("SkillManager", managers);
         skills.cheatButton = cheat;
         skills.tapLevelUpButton = heroRow;

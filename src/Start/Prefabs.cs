@@ -20,6 +20,8 @@ public static class Prefabs
     public static void Register()
     {
         BuildPlayer();
+        MainScene.RegisterMercPrefabs();
+        AdsOfflineReborn.RegisterEggs();
         BuildEnemy();
         BuildCoin("Coin");
         BuildCoin("TreasureChestGold");
@@ -40,6 +42,7 @@ public static class Prefabs
         Player player = root.AddComponent<Player>();
         root.AddComponent<PhotonView>();
         player._newPlayer = new PlayerDefault();
+        player.canTap = true;
         player.currentWeapon = Resources.Load<EquipmentData>("AssetData/WeaponData/Weapon00");
         player.currentArmor = Resources.Load<EquipmentData>("AssetData/ArmorData/Armor00");
         player.playerSkillsHandler = new SkillButtonHandler[2];

@@ -23,6 +23,7 @@ public static class Program
             int biome = i / 2;
             SceneManager.RegisterScene(2 + i, Biomes[biome] + (i % 2 == 0 ? "Day" : "Night"), () => BuildBiomeScene(biome));
         }
+        SceneManager.RegisterScene(16, "Multiplayer", MainScene.BuildMultiplayer);
         ConsoleHost.Run(0);
     }
 
@@ -58,5 +59,6 @@ public static class Program
         {
             Ui.Go(Biomes[biome] + "Ring" + i, visuals.transform);
         }
+        Levels.BuildFloor(biome);
     }
 }

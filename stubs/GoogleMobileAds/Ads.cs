@@ -1,5 +1,6 @@
 // Stand-in for AdMob (GoogleMobileAds.Api): an interstitial loads at once; Show prints
-// "Ad shown" on the screen (standard output) and then raises OnAdClosed.
+// "Ad shown" on the screen (standard output) and then raises OnAdClosed. With the setting
+// GAME_NO_ADS=1 there is no ad to serve: a request stays unanswered and nothing loads.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -36,6 +37,10 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            if (Environment.GetEnvironmentVariable("GAME_NO_ADS") == "1")
+            {
+                return;
+            }
             loaded = true;
             if (OnAdLoaded != null)
             {

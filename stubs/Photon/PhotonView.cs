@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// A networked object. Views made by PhotonNetwork.Instantiate belong to the player who made them;
 /// scene views (ownerId 0) belong to the master client and are known to the others by viewID, or
-/// by their path in the scene when viewID is 0. Not in a room, every view is the local player's.
+/// by their path in the scene when viewID is 0. Not in a room, every view is the local player's,
+/// except the copies a room left behind until they are destroyed.
 /// </summary>
 public class PhotonView : Photon.MonoBehaviour
 {
@@ -18,7 +19,7 @@ public class PhotonView : Photon.MonoBehaviour
         {
             if (!PhotonNetwork.inRoom)
             {
-                return true;
+                return ownerId == 0;
             }
             return ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID;
         }
@@ -26,7 +27,7 @@ public class PhotonView : Photon.MonoBehaviour
 
     public PhotonPlayer owner
     {
-        get { return PhotonNetwork.inRoom ? PhotonNetwork.FindPlayer(ownerId) : PhotonNetwork.player; }
+        get { return PhotonNetwork.inRoom ? PhotonNetwork.FindPlayer(ownerId) : ownerId == 0 ? PhotonNetwork.player : null; }
     }
 
     internal string Key

@@ -17,9 +17,10 @@
 //
 // Standard output is the screen alone (Debug goes to standard error). `screen` prints:
 //   === screen ===
-//   [Canvas] <path>                   each enabled Canvas on an active object, in creation order
+//   [Canvas] <path>                   each enabled Canvas on an active object, in creation order, that shows a
+//                                     Text or Button (an empty one, or one under a disabled Canvas, draws nothing)
 //     text <path>: <text>             its active, enabled Texts (line breaks shown as \n)
-//     button <path> (on|off)          its active Buttons; on = interactable and enabled
+//     button <path> (on|off)          its active Buttons whose own Image (if any) is enabled; on = interactable and enabled
 //   [GUI]                             only if OnGUI drew labels
 //     label <text>
 //   === end ===
@@ -180,7 +181,7 @@ namespace UnityEngine
             }
             if (button != null)
             {
-                if (button.interactable && button.enabled)
+                if (button.interactable && button.enabled && Shown(button))
                 {
                     button.onClick.Invoke();
                 }
@@ -220,10 +221,16 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveObjects())
             {
                 var canvas = go.GetComponent<Canvas>();
-                if (canvas != null && canvas.enabled)
+                var above = go.transform.parent == null ? null : go.transform.parent.GetComponentInParent<Canvas>();
+                if (canvas != null && canvas.enabled && (above == null || above.enabled))
                 {
-                    Console.WriteLine("[Canvas] " + Engine.PathOf(go));
-                    PrintTree(go, true);
+                    var lines = new System.Collections.Generic.List<string>();
+                    PrintTree(go, true, lines);
+                    if (lines.Count > 0)
+                    {
+                        Console.WriteLine("[Canvas] " + Engine.PathOf(go));
+                        lines.ForEach(Console.WriteLine);
+                    }
                 }
             }
             GUI.labels.Clear();
@@ -245,26 +252,33 @@ namespace UnityEngine
             Console.WriteLine("=== end ===");
         }
 
-        private static void PrintTree(GameObject go, bool isCanvasRoot)
+        private static void PrintTree(GameObject go, bool isCanvasRoot, System.Collections.Generic.List<string> lines)
         {
             if (!go.activeInHierarchy || (!isCanvasRoot && go.GetComponent<Canvas>() != null))
             {
                 return;
             }
             var button = go.GetComponent<Button>();
-            if (button != null)
+            if (button != null && Shown(button))
             {
-                Console.WriteLine("  button " + Engine.PathOf(go) + (button.interactable && button.enabled ? " (on)" : " (off)"));
+                lines.Add("  button " + Engine.PathOf(go) + (button.interactable && button.enabled ? " (on)" : " (off)"));
             }
             var text = go.GetComponent<Text>();
             if (text != null && text.enabled)
             {
-                Console.WriteLine("  text " + Engine.PathOf(go) + ": " + OneLine(text.text));
+                lines.Add("  text " + Engine.PathOf(go) + ": " + OneLine(text.text));
             }
             foreach (Transform child in go.transform.children.ToArray())
             {
-                PrintTree(child.gameObject, false);
+                PrintTree(child.gameObject, false, lines);
             }
+        }
+
+        /// <summary>A Button is seen and hit through its own Image: with that Image disabled it is not there.</summary>
+        private static bool Shown(Button button)
+        {
+            var image = button.GetComponent<Image>();
+            return image == null || image.enabled;
         }
 
         private static string OneLine(string s) { return (s ?? "").Replace("\r", "").Replace("\n", "\\n"); }

@@ -1,0 +1,187 @@
+extern alias PhotonServer;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// J22 multiplayer, played as two players do: the stand-in Photon server on a free loopback port
+/// and two games, each with its own save, fed their commands in turns.
+/// </summary>
+public class MultiplayerTests
+{
+    /// <summary>
+    /// A running process whose standard input is fed step by step; each step ends with "screen",
+    /// and returns that screen once printed.
+    /// </summary>
+    sealed class Live : IDisposable
+    {
+        readonly Process process;
+        readonly StringBuilder output = new StringBuilder();
+        int screens;
+
+        public Live(string dll, string server, string dataDir)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
+            {
+                WorkingDirectory = Path.GetDirectoryName(dll),
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            info.Environment["PHOTON_SERVER"] = server;
+            info.Environment["GAME_DATA_DIR"] = dataDir ?? "";
+            process = Process.Start(info);
+            process.ErrorDataReceived += (s, e) => { };
+            process.OutputDataReceived += (s, e) =>
+            {
+                lock (output)
+                {
+                    output.AppendLine(e.Data);
+                    Monitor.PulseAll(output);
+                }
+            };
+            process.BeginErrorReadLine();
+            process.BeginOutputReadLine();
+        }
+
+        /// <summary>Waits (at most 60 s) until the output holds the text.</summary>
+        public void WaitFor(string text)
+        {
+            lock (output)
+            {
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!output.ToString().Contains(text) && DateTime.Now < end)
+                {
+                    Monitor.Wait(output, 1000);
+                }
+                Assert.Contains(text, output.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Runs the commands, then shows the screen; while it lacks the expected text (a message
+        /// still on its way from the other game), lets a tenth of a second more run, at most 30 times.
+        /// </summary>
+        public string Play(string commands, string expected = "")
+        {
+            Thread.Sleep(100);
+            string screen = Screen(commands);
+            for (int i = 0; i < 30 && !screen.Contains(expected); i++)
+            {
+                Thread.Sleep(100);
+                screen = Screen("wait 0.1");
+            }
+            Assert.Contains(expected, screen);
+            return screen;
+        }
+
+        /// <summary>What the commands printed, up to the end of their screen.</summary>
+        string Screen(string commands)
+        {
+            process.StandardInput.Write(commands.Replace("; ", "\n") + "\nscreen\n");
+            process.StandardInput.Flush();
+            screens++;
+            lock (output)
+            {
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (output.ToString().Split("=== end ===").Length <= screens && DateTime.Now < end)
+                {
+                    Monitor.Wait(output, 1000);
+                }
+                string[] all = output.ToString().Split("=== end ===");
+                Assert.True(all.Length > screens, "no screen after: " + commands);
+                Assert.DoesNotContain("\n! ", all[screens - 1]);
+                return all[screens - 1];
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+            {
+                process.Kill(true);
+            }
+            process.Dispose();
+        }
+    }
+
+    static string NewSave(string name)
+    {
+        string dir = GameRun.NewDataDir();
+        // A saved game past tutorial three, as the multiplayer button asks, with the player's name.
+        File.WriteAllBytes(Path.Combine(dir, "Tutorial.dat"), new byte[] { 1, 1, 1, 1, 1, 1 });
+        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"playerName\":\"s:" + name + "\"}");
+        return dir;
+    }
+
+    [Fact]
+    public void J22_TwoGamesMeetInTheLobbyFightTheBossTogetherAndAreRewarded()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        string server = "127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        string game = typeof(Program).Assembly.Location;
+        string toLobby = GameRun.Start + "click SettingButton; wait 1; click MultiplayerButton; click MultiplayerConfirm; wait 1";
+        using (Live photon = new Live(typeof(PhotonServer::Program).Assembly.Location, server, null))
+        using (Live a = new Live(game, server, NewSave("Alice")))
+        using (Live b = new Live(game, server, NewSave("Bob")))
+        {
+            photon.WaitFor("listening");
+            a.Play(toLobby, "RegionText: Europe");
+            b.Play(toLobby, "button LobbyCanvas/CreateRoomButton (on)");
+            Assert.Contains("RegionText: ASIA", b.Play("click RegionButton; click Asia; wait 0.5"));
+
+            // A private room: refused without a name, not listed, joined by its name only.
+            Assert.Contains("Message: Please enter a room name.", a.Play("click CreateRoomButton; click CreatePublic"));
+            a.Play("type RoomNameInput Secret; click CreatePrivate; wait 0.5", "PlayerName0: Alice");
+            Assert.DoesNotContain("RoomName: Secret", b.Play("wait 0.5"));
+            b.Play("click JoinPrivateButton; type JoinNameInput Nope; click JoinByName; wait 0.3", "Message: Room not found. Please check room name.");
+            string joined = b.Play("type JoinNameInput Secret; click JoinByName; wait 0.5", "PlayerName1: Alice");
+            Assert.Contains("PlayerName0: Bob", joined);
+            Assert.DoesNotContain("StartGameButton", joined);
+            Assert.Contains("button MainUICanvas/StartGameButton (on)", a.Play("wait 0.3", "PlayerName0: Bob"));
+            b.Play("click ExitButton; click Leave; wait 0.5", "LobbyCanvas/CreateRoomButton");
+            a.Play("click ExitButton; click Leave; wait 0.5", "LobbyCanvas/CreateRoomButton");
+
+            // A public room: listed and joined from the list; the master starts the shared boss.
+            a.Play("wait 0.5; click CreateRoomButton; type RoomNameInput Arena; click CreatePublic; wait 0.5", "PlayerName0: Alice");
+            Assert.Contains("RoomRow(Clone)/PlayerCount: 1/4", b.Play("wait 0.3", "RoomRow(Clone)/RoomName: Arena"));
+            b.Play("click Join; wait 0.5", "PlayerName1: Alice");
+            a.Play("wait 0.3", "PlayerName0: Bob");
+            Assert.Contains("MonsterUI/Health: 60.0", a.Play("click StartGameButton; wait 0.5"));
+            b.Play("wait 0.5", "MonsterUI/Health: 60.0");
+
+            // Each tap hits the one boss on both screens; the first boss falls to one tap.
+            a.Play("tap 1");
+            b.Play("wait 1", "MonsterUI/Health: 184.0");
+            a.Play("wait 1", "MonsterUI/Health: 184.0");
+            string health = Regex.Match(b.Play("tap 1; wait 0.1"), @"MonsterUI/Health: [\d.]+").Value;
+            Assert.NotEqual("MonsterUI/Health: 184.0", health);
+            a.Play("wait 0.1", health);
+
+            // The boss's time runs out: each player's damage, and the reward with the party bonus.
+            string result = a.Play("wait 31", "ResultCanvas/PlayerName1: Bob");
+            Assert.Contains("ResultCanvas/PlayerName0: Alice", result);
+            Assert.Matches(@"PlayerName0/Damage: [12]00\.0\n", result);
+            Assert.Matches(@"PlayerName1/Damage: [12]00\.0\n", result);
+            Assert.Contains("ResultCanvas/PartyBonus: +20%", result);
+            string killed = Regex.Match(result, @"BossesKilled: (\d)").Groups[1].Value;
+            Assert.Contains("ResultCanvas/Earnings: " + killed + "\n", result);
+            Assert.Contains("ResultCanvas/TotalEarnings: " + killed + "\n", result);
+            Assert.Contains("ResultCanvas/TotalEarnings: " + killed + "\n", b.Play("wait 0.5", "ResultCanvas/Earnings: " + killed));
+
+            // Back to the lobby, and back to the main scene with the boss coins paid.
+            a.Play("click LobbyButton; wait 1", "LobbyCanvas/CreateRoomButton");
+            Assert.Contains("BossCoins/Value: " + killed + ".0", b.Play("click MainButton; wait 3", "MainUICanvas/BossCoins"));
+            Assert.Contains("BossCoins/Value: " + killed + ".0", a.Play("click MainMenuButton; click MainMenuYes; wait 3", "MainUICanvas/BossCoins"));
+        }
+    }
+}
