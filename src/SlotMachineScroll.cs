@@ -147,13 +147,9 @@ public class SlotMachineScroll : MonoBehaviour
 	
 	/// <summary>
 	/// type 0 is free, 1 costs boss coins, 2 costs 100 gems; an unaffordable spin returns before
-	/// the panel opens.
+	/// the panel opens, and before it ends tutorial two (which would leave tutorial three no merc).
 	/// </summary>
 	public void PlayMachine(int type) {
-		if (!TutorialManager.isTutorialTwoEnded)  {
-			EventManager.TriggerEvent ("TutorialTwoStep4");
-		}
-
 		gachaType = (GachaType)type;
 		if(localPlayer == null) localPlayer = FindObjectOfType<Player>();
 		if(type == 2) {
@@ -179,6 +175,9 @@ public class SlotMachineScroll : MonoBehaviour
 		else if(type == 0) {
 			// Records the free spin's time.
 			localPlayer._newPlayer.lastTimeGacha = DateTime.Now;
+		}
+		if (!TutorialManager.isTutorialTwoEnded)  {
+			EventManager.TriggerEvent ("TutorialTwoStep4");
 		}
 		slotMachinePanel.SetActive(true);
 		mainUICanvas.enabled = true;

@@ -427,6 +427,9 @@ public class TutorialManager : MonoBehaviour, ISaveable
                 isTutorialThree = r.ReadBoolean();
                 isTutorialThreeEnded = r.ReadBoolean();
             }
+            // Tutorials two and three resume on the first fade, but nothing brings back an unfinished
+            // tutorial one, whose hidden steps would then block taps for good: it counts as done.
+            isTutorialOneEnded |= isTutorialOne;
         }
     }
 

@@ -107,6 +107,7 @@ public static partial class MainScene
         tutorial.tutorialThreeStepSix2 = step("TutorialThreeStepSix2");
         tutorial.gachaPanelOverlay = step("GachaPanelOverlay");
         tutorial.endTutorial = Ui.Button(canvas.transform, "EndTutorial", "OK", tutorial.EndTutorial);
+        Tutorials.Build(tutorial);
 
         ChangeCameraView view = Ui.Canvas("CameraViewCanvas", false).gameObject.AddComponent<ChangeCameraView>();
         view.CameraView = cameras;

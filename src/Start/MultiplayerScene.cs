@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Scene 16, multiplayer: the managers (GameManager set to MULTIPLAYER, as its inspector did), the
 /// region and lobby canvases, the room and match HUD, and the result canvas. Nothing here is kept
-/// across loads, since ResultMultiplayer.SwitchScene loads "_Main" straight from this scene.
+/// across loads, since ResultMultiplayer.SwitchScene loads "_Main" straight from this scene. Part of
+/// MainScene to share its audio manager and skill rows.
 /// </summary>
 public static partial class MainScene
 {

@@ -50,7 +50,7 @@ public static class Program
 
     /// <summary>
     /// Scenes 2-15: what the code finds in a biome scene, "LevelVisuals" with the ring children
-    /// that LevelManager.setNewBiome moves into its rings.
+    /// that LevelManager.setNewBiome moves into its rings, and the biome's floor.
     /// </summary>
     static void BuildBiomeScene(int biome)
     {

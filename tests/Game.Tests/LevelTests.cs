@@ -85,7 +85,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_LevelHundredPopsUpTheNewWeaponsAndUnlocksThem()
+    public void J20_LevelHundredPopsUpTheNewEquipmentAndUnlocksIt()
     {
         string[] screens = GameRun.Screens(GameRun.Play(SavedGame(99, 300), GameRun.Start + Kills(11)
             + "screen\nclick CloseUnlock\nwait 1\nscreen\nclick InventoryButton\nwait 1\nscreen\n"));

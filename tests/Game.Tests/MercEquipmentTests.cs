@@ -88,7 +88,7 @@ public class MercEquipmentTests
         string[] screens = GameRun.Screens(output);
         Assert.Contains("Current Damage: <color=#33C1EE>866.5T</color>", screens[0]);
         Assert.Matches(@"WeaponPanelList/Slot1/Button \(on\)\n(.*\n)?.*WeaponPanelList/Slot0/Button \(on\)", screens[1]);
-        Assert.DoesNotContain("Slot2", screens[1]);
+        Assert.DoesNotContain("Slot2/Button (", screens[1]);
         Assert.Contains("! no active object: WeaponPanelList/Slot2/Button", output);
         Assert.Contains("WeaponWindow/Card/Name: Iron Sword", screens[2]);
         Assert.Contains("Equipment3DCanvas/Description: +5% Damage\\n+0% Gold Multiplier\\n+2 Base Damage", screens[2]);

@@ -66,13 +66,14 @@ public class MultiplayerTests
         }
 
         /// <summary>
-        /// Runs the commands, then shows the screen; while it lacks the expected text (a message
-        /// still on its way from the other game), lets a tenth of a second more run, at most 30 times.
+        /// Lets a tenth of a second run (the messages from the other game are handled on a frame),
+        /// runs the commands and shows the screen; while it lacks the expected text, lets another
+        /// tenth of a second run, at most 30 times.
         /// </summary>
         public string Play(string commands, string expected = "")
         {
             Thread.Sleep(100);
-            string screen = Screen(commands);
+            string screen = Screen("wait 0.1; " + commands);
             for (int i = 0; i < 30 && !screen.Contains(expected); i++)
             {
                 Thread.Sleep(100);

@@ -1,0 +1,187 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J12 ads, J13 offline gold and J14 reborn played from the start, and the rules of their rewards.
+/// Each run starts from a saved game that the game's own save code wrote.
+/// </summary>
+public class AdsOfflineRebornTests
+{
+    /// <summary>
+    /// Waits out the chest timer, kills a monster (30 HP at level 1, a hit every third frame) and
+    /// lets its chest open the ad offer; then the offer is on screen.
+    /// </summary>
+    const string Chest = "wait 60\ntap 120\nwait 8\nscreen\n";
+
+    /// <summary>
+    /// A game past the tutorials, saved by LevelManager, TutorialManager and PlayerDefault, with a
+    /// merc hired as the game hires a first one (second slot), and GenerationData.dat stamped as
+    /// PassiveGoldGeneration stamps the time the game was left.
+    /// </summary>
+    static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int merc = -1, double awaySeconds = 0)
+    {
+        if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", GameRun.NewDataDir());
+        }
+        // Outside a scene the engine sends no Awake; GameManager's is sent here by hand.
+        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+        typeof(GameManager).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
+        GameObject holder = new GameObject("SavedGame");
+        holder.SetActive(false);
+        LevelManager levels = holder.AddComponent<LevelManager>();
+        levels.getCurrentLevel = levels.HighestLevel = level;
+        levels.WriteObjectState();
+        TutorialManager.isTutorialOne = TutorialManager.isTutorialOneEnded = TutorialManager.isTutorialTwo = true;
+        TutorialManager.isTutorialTwoEnded = TutorialManager.isTutorialThree = TutorialManager.isTutorialThreeEnded = true;
+        holder.AddComponent<TutorialManager>().WriteObjectState();
+        PlayerDefault player = new PlayerDefault();
+        player.unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
+            Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), Resources.LoadAll<MercenaryData>("AssetData/MercenaryData/"));
+        player.unlockStates.CheckUnlockArmorAndWeapon(level, 0);
+        player.playerLevel = heroLevel;
+        player.PlayerCurrentGold = gold;
+        if (merc >= 0)
+        {
+            player.unlockStates.unlockMerc(merc);
+            player.merc2 = merc;
+        }
+        using (BinaryWriter w = new BinaryWriter(File.Create(Utils.filePath("PlayerData.dat"))))
+        {
+            player.WriteObjectState(w);
+        }
+        string dir = GameRun.NewDataDir();
+        foreach (string file in new[] { "LevelData.dat", "Tutorial.dat", "PlayerData.dat" })
+        {
+            File.Copy(Utils.filePath(file), Path.Combine(dir, file), true);
+        }
+        File.WriteAllBytes(Path.Combine(dir, "GenerationData.dat"), BitConverter.GetBytes(DateTime.Now.AddSeconds(-awaySeconds).ToBinary()));
+        return dir;
+    }
+
+    /// <summary>The HUD's gold, boss coins and gems.</summary>
+    static double[] Purse(string screen)
+    {
+        return new[] { "Gold", "BossCoins", "Gems" }.Select(n => double.Parse(
+            Regex.Match(screen, "MainUICanvas/" + n + "/Value: ([0-9.]+)\n").Groups[1].Value, CultureInfo.InvariantCulture)).ToArray();
+    }
+
+    /// <summary>
+    /// The reward that the offer named was paid, normal or doubled: boss coins 3-5, the gold the
+    /// window shows (five times the monster's), gems 1-3; the other rewards pay no currency.
+    /// </summary>
+    static void AssertPaid(string offer, string after, bool doubled)
+    {
+        double[] before = Purse(offer), now = Purse(after);
+        int k = doubled ? 2 : 1;
+        if (offer.Contains(">boss coin <"))
+        {
+            Assert.InRange(now[1] - before[1], 3 * k, 5 * k);
+        }
+        else if (offer.Contains(">gold<"))
+        {
+            string shown = Regex.Match(offer, (doubled ? "Boosted" : "Normal") + "/Reward: ([0-9.]+)gold").Groups[1].Value;
+            Assert.Equal(double.Parse(shown, CultureInfo.InvariantCulture), now[0] - before[0]);
+        }
+        else if (offer.Contains(">gems<"))
+        {
+            Assert.InRange(now[2] - before[2], k, 3 * k);
+        }
+        else
+        {
+            Assert.Equal(before, now);
+        }
+    }
+
+    [Fact]
+    public void J12_TheChestOffersAnAdThatDoublesItsRewardAndTheSettingsAdGivesGemsOnceAnHour()
+    {
+        string output = GameRun.Play(SavedGame(), GameRun.Start + Chest
+            + "click WatchButton\nwait 1\nscreen\nclick SettingButton\nwait 1\nclick WatchAdButton\nwait 1\nscreen\n");
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains("AdsWindow/Question: Watch a short video to boost your", screens[0]);
+        Assert.Matches(@"AdsWindow/Normal/Reward: .+\n.*AdsWindow/Boosted/Reward: .+\n", screens[0]);
+        Assert.Contains("button MainUICanvas/AdsWindow/SkipButton (on)", screens[0]);
+        Assert.DoesNotContain("AdsWindow", screens[1]);
+        AssertPaid(screens[0], screens[1], true);
+        Assert.Equal(Purse(screens[1])[2] + 5, Purse(screens[2])[2]);
+        Assert.Contains("SettingMenu/WatchAdButton (off)", screens[2]);
+        Assert.Equal(2, Regex.Matches(output, "Ad shown").Count);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AdRules_SkipOrNoAdToShowGivesTheNormalReward(bool noAd)
+    {
+        Environment.SetEnvironmentVariable("GAME_NO_ADS", noAd ? "1" : null);
+        string output;
+        try
+        {
+            output = GameRun.Play(SavedGame(), GameRun.Start + Chest + (noAd ? "click WatchButton\n" : "click SkipButton\n") + "screen\n");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_NO_ADS", null);
+        }
+        string[] screens = GameRun.Screens(output);
+        AssertPaid(screens[0], screens[1], false);
+        Assert.DoesNotContain("AdsWindow", screens[1]);
+        Assert.DoesNotContain("Ad shown", output);
+        Assert.Equal(noAd, screens[1].Contains("MainUICanvas/NoAdsText: No Ads Avaiable / No Internet Connection."));
+    }
+
+    [Fact]
+    public void J13_AnHourAwayWithAMercShowsTheButtonThatPaysItsGold()
+    {
+        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(merc: 0, awaySeconds: 3600),
+            GameRun.Start + "wait 3\nscreen\nclick ReceiveGoldButton\nscreen\n"));
+        Assert.Contains("button MainUICanvas/ReceiveGoldButton (on)", screens[0]);
+        Assert.Contains("Gold/Value: 0.0", screens[0]);
+        Assert.Contains("ReceiveGoldButton/AfkGold: + 2.0K", screens[1]);
+        Assert.Contains("Gold/Value: 2.0K", screens[1]);
+        Assert.DoesNotContain("button MainUICanvas/ReceiveGoldButton", screens[1]);
+    }
+
+    /// <summary>
+    /// Ten hours away pay four hours, four times the hour of J13; under 5 s away, or with no merc,
+    /// there is no button.
+    /// </summary>
+    [Theory]
+    [InlineData(0, 36000, "+ 8.0K")]
+    [InlineData(0, 0, null)]
+    [InlineData(-1, 3600, null)]
+    public void OfflineGoldRules(int merc, double awaySeconds, string paid)
+    {
+        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(merc: merc, awaySeconds: awaySeconds),
+            GameRun.Start + "wait 3\nscreen\nclick ReceiveGoldButton\nscreen\n"));
+        Assert.Equal(paid != null, screens[0].Contains("button MainUICanvas/ReceiveGoldButton (on)"));
+        Assert.Contains("ReceiveGoldButton/AfkGold: " + paid + "\n", screens[1]);
+    }
+
+    [Fact]
+    public void J14_FromLevel300RebornPaysThePanelsBossCoinsAndStartsOver()
+    {
+        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(300, 20, 5000),
+            GameRun.Start + "screen\nclick RebornButton\nscreen\nclick RebornConfirm\nwait 2\nclick HeroButton\nwait 1\nscreen\n"));
+        Assert.Contains("button MainUICanvas/RebornButton (on)", screens[0]);
+        Assert.Contains("Gold/Value: 5.0K", screens[0]);
+        Assert.Contains("RebornPanel/Text0: 300\n", screens[1]);
+        Assert.Contains("RebornPanel/Text2: + 30%\n", screens[1]);
+        Assert.Contains("RebornPanel/Text3: 390\n", screens[1]);
+        // After the confirm _Main reloads; the highest level reported is still 300.
+        Assert.Contains("Score 300 reported", screens[1]);
+        Assert.Contains("Level/Value: 1\n", screens[2]);
+        Assert.Contains("Gold/Value: 0.0", screens[2]);
+        Assert.Contains("BossCoins/Value: 390.0", screens[2]);
+        Assert.Contains("Hero/Level: Lv. <color=#A1EA32>1</color>", screens[2]);
+        Assert.Contains("Reborn: <color=#A1EA32>1</color>", screens[2]);
+        Assert.DoesNotContain("RebornButton", screens[2]);
+    }
+}

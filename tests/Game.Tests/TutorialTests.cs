@@ -1,0 +1,74 @@
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// J18: the three tutorials played by a new player from the start, each step's hint on the tutorial
+/// canvas, and the flags that Tutorial.dat keeps for the next start.
+/// </summary>
+public class TutorialTests
+{
+    /// <summary>
+    /// The first kill pays 10 gold and starts tutorial one: the hero panel, its first level-up, OK twice.
+    /// </summary>
+    const string TutorialOne = "tap 90\nwait 7\nclick HeroButton\nclick Hero/LevelUp\nclick EndTutorial\nclick EndTutorial\n";
+
+    /// <summary>
+    /// Seven more kills, five hero levels, then the rest of level 1 and its boss: the fade into
+    /// level 2 starts tutorial two.
+    /// </summary>
+    const string FirstBoss = "tap 300\nclick HeroButton\nclick Hero/LevelUp\nclick Hero/LevelUp\nclick Hero/LevelUp\nclick Hero/LevelUp\n"
+        + "click Hero/LevelUp\nclick InviButton\ntap 400\n";
+
+    /// <summary>Tutorial two: OK, the shop, the gacha tab, the free chest, and the shop closed.</summary>
+    const string TutorialTwo = "click EndTutorial\nclick ShopButton\nclick GachaTab\nclick FreeChest/Play\nwait 10\n"
+        + "click DropDownPanel/CloseButton\nclick GemShopCanvas/CloseButton\n";
+
+    static byte[] Flags(string dir)
+    {
+        return File.ReadAllBytes(Path.Combine(dir, "Tutorial.dat"));
+    }
+
+    [Fact]
+    public void J18_TutorialOneLeadsThroughTheHeroPanelAndDoesNotComeBack()
+    {
+        string dir = GameRun.NewDataDir();
+        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click SettingButton\nscreen\ntap 90\nwait 7\ntap 30\nscreen\n"
+            + "click HeroButton\nscreen\nclick Hero/LevelUp\nscreen\nclick EndTutorial\nscreen\nclick EndTutorial\ntap 90\nwait 7\nclick SettingButton\nscreen\n"));
+        Assert.DoesNotContain("SettingMenu", screens[0]);
+        Assert.Contains("Gold/Value: 10.0", screens[1]);
+        Assert.Contains("TutorialCanvas/TutorialOne/Hint: You found gold! Open the Hero panel", screens[1]);
+        Assert.Contains("MonsterUI/Health: 30.0", screens[1]);
+        Assert.Contains("TutorialOneStepTwo/Hint: Press LevelUp", screens[2]);
+        Assert.Contains("TutorialOneStepTwoPart2/Hint", screens[3]);
+        Assert.Contains("TutorialCanvas/EndTutorial (on)", screens[3]);
+        Assert.Contains("TutorialOneStepThree/Hint: Skills unlock", screens[4]);
+        Assert.DoesNotContain("TutorialCanvas", screens[5]);
+        Assert.DoesNotContain("[Canvas] HeroUpgradeCanvas", screens[5]);
+        Assert.Contains("SettingMenu/StatisticButton (on)", screens[5]);
+        Assert.Contains("Gold/Value: 20.0", screens[5]);
+        Assert.Equal(new byte[] { 1, 1, 0, 0, 0, 0 }, Flags(dir));
+
+        screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "screen\n"));
+        Assert.Contains("Gold/Value: 20.0", screens[0]);
+        Assert.DoesNotContain("TutorialCanvas", screens[0]);
+    }
+
+    [Fact]
+    public void J18_TutorialTwoLeadsFromTheFirstBossToTheFreeChest()
+    {
+        string dir = GameRun.NewDataDir();
+        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + TutorialOne + FirstBoss + "tap 30\nscreen\n"
+            + "click EndTutorial\nscreen\nclick ShopButton\nscreen\nclick GachaTab\nclick DiamondChest/Play\nclick BossChest/Play\nscreen\n"
+            + "click FreeChest/Play\nwait 10\nscreen\n"));
+        Assert.Contains("Level/Value: 2\n", screens[0]);
+        Assert.Contains("TutorialTwo/Hint: Boss defeated!", screens[0]);
+        Assert.Contains("MonsterUI/Health: 46.0", screens[0]);
+        Assert.Contains("TutorialTwoPart2/Hint: Open the Shop.", screens[1]);
+        Assert.Contains("TutorialTwoStepTwo/Hint: Open the Gacha tab.", screens[2]);
+        Assert.Contains("TutorialTwoStepThree/Hint: Open the free chest", screens[3]);
+        Assert.DoesNotContain("SlotMachineCanvas", screens[3]);
+        Assert.DoesNotContain("TutorialCanvas", screens[4]);
+        Assert.Contains("DropDownPanel/MercName: ", screens[4]);
+        Assert.Equal(new byte[] { 1, 1, 1, 1, 0, 0 }, Flags(dir));
+    }
+}
