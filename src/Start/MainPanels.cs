@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The hero upgrade panel and the inventory, as far as the Player's initialisation finds them:
 /// "List" with the hero row and six skill rows, "WeaponPanelList" and "ArmorPanelList". Their
-/// slide clips are stood in for by animation events that show or hide the canvas.
+/// slide clips are stood in for by PanelSlide.
 /// </summary>
 public static partial class MainScene
 {
@@ -17,8 +17,9 @@ public static partial class MainScene
     {
         heroCanvas = Ui.Canvas("HeroUpgradeCanvas", false);
         Animator slide = heroCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("HeroStatSlideOpen", "EnableUI");
-        slide.AddEvent("HeroStatSlideClose", "DisableUI");
+        slide.AddEvent("HeroStatSlideOpen", "Open");
+        slide.AddEvent("HeroStatSlideClose", "Close");
+        heroCanvas.gameObject.AddComponent<PanelSlide>();
         HeroUpgradeControlScript control = heroCanvas.gameObject.AddComponent<HeroUpgradeControlScript>();
         heroButton = Ui.Button(mainUI.transform, "HeroButton", "Hero", control.SlideHeroPanelOpen);
 
@@ -72,8 +73,9 @@ public static partial class MainScene
     {
         inventoryCanvas = Ui.Canvas("InventoryCanvas", false);
         Animator slide = inventoryCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("InventorySlideOpen", "EnableUI");
-        slide.AddEvent("InventorySlideClose", "DisableUI");
+        slide.AddEvent("InventorySlideOpen", "Open");
+        slide.AddEvent("InventorySlideClose", "Close");
+        inventoryCanvas.gameObject.AddComponent<PanelSlide>();
         InventoryUpgradeControlScript control = inventoryCanvas.gameObject.AddComponent<InventoryUpgradeControlScript>();
         inventoryButton = Ui.Button(mainUI.transform, "InventoryButton", "Inventory", control.SlideInventoryOpen);
 

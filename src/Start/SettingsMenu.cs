@@ -41,8 +41,9 @@ public static class SettingsMenu
         Canvas menuCanvas = Ui.Add<Canvas>("SettingMenu", settingPanel);
         menuCanvas.enabled = false;
         Animator slide = menuCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("SettingButtonOpen", "EnableUI");
-        slide.AddEvent("SettingButtonClose", "DisableUI");
+        slide.AddEvent("SettingButtonOpen", "Open");
+        slide.AddEvent("SettingButtonClose", "Close");
+        menuCanvas.gameObject.AddComponent<PanelSlide>();
         SettingButtonUI menu = menuCanvas.gameObject.AddComponent<SettingButtonUI>();
         expand.onClick.AddListener(menu.ExpandSettingButton);
         Transform list = menu.transform;
@@ -50,7 +51,7 @@ public static class SettingsMenu
         Ui.Button(list, "AchievementButton", "Achievements", menu.OpenAchievementPanel);
         Ui.Button(list, "LeaderBoardButton", "Leaderboard", menu.GooglePlayLeaderBoard);
         Ui.Button(list, "OptionButton", "Options", menu.OpenSetting);
-        Ui.Button(list, "MultiplayerButton", "Multiplayer", menu.OpenMultiplayerPanel);
+        Ui.Button(list, "MultiplayerButton", "Multiplayer", menu.OpenMultiplayerPanel).gameObject.AddComponent<MultiplayerButtonCheckNetwork>();
         menu.WatchAdButton = Ui.Button(list, "WatchAdButton", "Watch Ad", menu.SettingWatchAd);
 
         // Child 0 closes; children 1 and 2 are the columns, each with its labels and values.

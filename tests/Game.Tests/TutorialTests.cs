@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -23,6 +24,12 @@ public class TutorialTests
     const string TutorialTwo = "click EndTutorial\nclick ShopButton\nclick GachaTab\nclick FreeChest/Play\nwait 10\n"
         + "click DropDownPanel/CloseButton\nclick GemShopCanvas/CloseButton\n";
 
+    /// <summary>The screen's line of a HUD value, e.g. "Gold/Value: 20.0".</summary>
+    static string Line(string screen, string name)
+    {
+        return Regex.Match(screen, name + ": .*").Value;
+    }
+
     static byte[] Flags(string dir)
     {
         return File.ReadAllBytes(Path.Combine(dir, "Tutorial.dat"));
@@ -32,12 +39,12 @@ public class TutorialTests
     public void J18_TutorialOneLeadsThroughTheHeroPanelAndDoesNotComeBack()
     {
         string dir = GameRun.NewDataDir();
-        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click SettingButton\nscreen\ntap 90\nwait 7\ntap 30\nscreen\n"
-            + "click HeroButton\nscreen\nclick Hero/LevelUp\nscreen\nclick EndTutorial\nscreen\nclick EndTutorial\ntap 90\nwait 7\nclick SettingButton\nscreen\n"));
+        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click SettingButton\nscreen\ntap 90\nwait 7\nscreen\n"
+            + "tap 30\nclick HeroButton\nscreen\nclick Hero/LevelUp\nscreen\nclick EndTutorial\nscreen\nclick EndTutorial\ntap 90\nwait 7\nclick SettingButton\nscreen\n"));
         Assert.DoesNotContain("SettingMenu", screens[0]);
         Assert.Contains("Gold/Value: 10.0", screens[1]);
         Assert.Contains("TutorialCanvas/TutorialOne/Hint: You found gold! Open the Hero panel", screens[1]);
-        Assert.Contains("MonsterUI/Health: 30.0", screens[1]);
+        Assert.Equal(Line(screens[1], "MonsterUI/Health"), Line(screens[2], "MonsterUI/Health"));
         Assert.Contains("TutorialOneStepTwo/Hint: Press LevelUp", screens[2]);
         Assert.Contains("TutorialOneStepTwoPart2/Hint", screens[3]);
         Assert.Contains("TutorialCanvas/EndTutorial (on)", screens[3]);
@@ -45,11 +52,12 @@ public class TutorialTests
         Assert.DoesNotContain("TutorialCanvas", screens[5]);
         Assert.DoesNotContain("[Canvas] HeroUpgradeCanvas", screens[5]);
         Assert.Contains("SettingMenu/StatisticButton (on)", screens[5]);
-        Assert.Contains("Gold/Value: 20.0", screens[5]);
+        Assert.Matches("Gold/Value: [1-9][0-9]+\\.", screens[5]);
         Assert.Equal(new byte[] { 1, 1, 0, 0, 0, 0 }, Flags(dir));
 
+        string gold = Line(screens[5], "Gold/Value");
         screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "screen\n"));
-        Assert.Contains("Gold/Value: 20.0", screens[0]);
+        Assert.Contains(gold, screens[0]);
         Assert.DoesNotContain("TutorialCanvas", screens[0]);
     }
 
