@@ -20,47 +20,12 @@ public class AdsOfflineRebornTests
     const string Chest = "wait 60\ntap 120\nwait 8\nscreen\n";
 
     /// <summary>
-    /// A game past the tutorials, saved by LevelManager, TutorialManager and PlayerDefault, with a
-    /// merc hired as the game hires a first one (second slot), and GenerationData.dat stamped as
-    /// PassiveGoldGeneration stamps the time the game was left.
+    /// A saved game (GameRun.SavedGame) with GenerationData.dat stamped as PassiveGoldGeneration
+    /// stamps the time the game was left.
     /// </summary>
     static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int merc = -1, double awaySeconds = 0)
     {
-        if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", GameRun.NewDataDir());
-        }
-        // Outside a scene the engine sends no Awake; GameManager's is sent here by hand.
-        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
-        typeof(GameManager).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
-        GameObject holder = new GameObject("SavedGame");
-        holder.SetActive(false);
-        LevelManager levels = holder.AddComponent<LevelManager>();
-        levels.getCurrentLevel = levels.HighestLevel = level;
-        levels.WriteObjectState();
-        TutorialManager.isTutorialOne = TutorialManager.isTutorialOneEnded = TutorialManager.isTutorialTwo = true;
-        TutorialManager.isTutorialTwoEnded = TutorialManager.isTutorialThree = TutorialManager.isTutorialThreeEnded = true;
-        holder.AddComponent<TutorialManager>().WriteObjectState();
-        PlayerDefault player = new PlayerDefault();
-        player.unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
-            Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), Resources.LoadAll<MercenaryData>("AssetData/MercenaryData/"));
-        player.unlockStates.CheckUnlockArmorAndWeapon(level, 0);
-        player.playerLevel = heroLevel;
-        player.PlayerCurrentGold = gold;
-        if (merc >= 0)
-        {
-            player.unlockStates.unlockMerc(merc);
-            player.merc2 = merc;
-        }
-        using (BinaryWriter w = new BinaryWriter(File.Create(Utils.filePath("PlayerData.dat"))))
-        {
-            player.WriteObjectState(w);
-        }
-        string dir = GameRun.NewDataDir();
-        foreach (string file in new[] { "LevelData.dat", "Tutorial.dat", "PlayerData.dat" })
-        {
-            File.Copy(Utils.filePath(file), Path.Combine(dir, file), true);
-        }
+        string dir = GameRun.SavedGame(level, heroLevel, gold, merc: merc);
         File.WriteAllBytes(Path.Combine(dir, "GenerationData.dat"), BitConverter.GetBytes(DateTime.Now.AddSeconds(-awaySeconds).ToBinary()));
         return dir;
     }

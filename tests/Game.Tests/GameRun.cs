@@ -1,5 +1,8 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using UnityEngine;
 
 /// <summary>
 /// Runs the built game as a player does: a command script on standard input, its own
@@ -11,6 +14,57 @@ public static class GameRun
     /// Waits out the loading screen and presses Start.
     /// </summary>
     public const string Start = "wait 4\nclick StartButton\nwait 3\n";
+
+    /// <summary>
+    /// Outside a scene the engine sends no Awake; GameManager's (single player) is sent here by
+    /// hand. This process keeps its own data folder.
+    /// </summary>
+    public static void WakeGameManager()
+    {
+        if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", NewDataDir());
+        }
+        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+        typeof(GameManager).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
+    }
+
+    /// <summary>
+    /// A new data folder holding a game past the tutorials, saved as LevelManager, TutorialManager
+    /// and PlayerDefault write it: the level reached, the hero's level and purse, and a merc hired
+    /// as the game hires a first one (second slot).
+    /// </summary>
+    public static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int gems = 0, double bossCoins = 0, int merc = -1)
+    {
+        WakeGameManager();
+        GameObject holder = new GameObject("SavedGame");
+        holder.SetActive(false);
+        LevelManager levels = holder.AddComponent<LevelManager>();
+        levels.getCurrentLevel = levels.HighestLevel = level;
+        levels.WriteObjectState();
+        TutorialManager.isTutorialOne = TutorialManager.isTutorialOneEnded = TutorialManager.isTutorialTwo = true;
+        TutorialManager.isTutorialTwoEnded = TutorialManager.isTutorialThree = TutorialManager.isTutorialThreeEnded = true;
+        holder.AddComponent<TutorialManager>().WriteObjectState();
+        PlayerDefault player = new PlayerDefault { playerLevel = heroLevel, PlayerCurrentGold = gold, playerGems = gems, PlayerCurrentBossCoin = bossCoins };
+        player.unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
+            Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), Resources.LoadAll<MercenaryData>("AssetData/MercenaryData/"));
+        player.unlockStates.CheckUnlockArmorAndWeapon(level, 0);
+        if (merc >= 0)
+        {
+            player.unlockStates.unlockMerc(merc);
+            player.merc2 = merc;
+        }
+        using (BinaryWriter w = new BinaryWriter(File.Create(Utils.filePath("PlayerData.dat"))))
+        {
+            player.WriteObjectState(w);
+        }
+        string dir = NewDataDir();
+        foreach (string file in new[] { "LevelData.dat", "Tutorial.dat", "PlayerData.dat" })
+        {
+            File.Copy(Utils.filePath(file), Path.Combine(dir, file), true);
+        }
+        return dir;
+    }
 
     public static string NewDataDir()
     {

@@ -10,45 +10,6 @@ using Xunit;
 /// </summary>
 public class LevelTests
 {
-    /// <summary>
-    /// A saved game past the tutorials at the given level, with a hero strong enough that a tap
-    /// kills (LevelData.dat, Tutorial.dat and PlayerData.dat as LevelManager, TutorialManager and
-    /// PlayerDefault write them).
-    /// </summary>
-    static string SavedGame(int level, int heroLevel)
-    {
-        if (System.Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
-        {
-            System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", GameRun.NewDataDir());
-        }
-        // Outside a scene the engine sends no Awake; GameManager's is sent here by hand.
-        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
-        typeof(GameManager).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
-        GameObject holder = new GameObject("SavedGame");
-        holder.SetActive(false);
-        LevelManager levels = holder.AddComponent<LevelManager>();
-        levels.getCurrentLevel = levels.HighestLevel = level;
-        levels.WriteObjectState();
-        TutorialManager.isTutorialOne = TutorialManager.isTutorialOneEnded = TutorialManager.isTutorialTwo = true;
-        TutorialManager.isTutorialTwoEnded = TutorialManager.isTutorialThree = TutorialManager.isTutorialThreeEnded = true;
-        holder.AddComponent<TutorialManager>().WriteObjectState();
-        PlayerDefault player = new PlayerDefault();
-        player.unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
-            Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), Resources.LoadAll<MercenaryData>("AssetData/MercenaryData/"));
-        player.unlockStates.CheckUnlockArmorAndWeapon(level, 0);
-        player.playerLevel = heroLevel;
-        using (BinaryWriter w = new BinaryWriter(File.Create(Utils.filePath("PlayerData.dat"))))
-        {
-            player.WriteObjectState(w);
-        }
-        string dir = GameRun.NewDataDir();
-        foreach (string file in new[] { "LevelData.dat", "Tutorial.dat", "PlayerData.dat" })
-        {
-            File.Copy(Utils.filePath(file), Path.Combine(dir, file), true);
-        }
-        return dir;
-    }
-
     /// <summary>n monsters killed, one tap each.</summary>
     static string Kills(int n)
     {
@@ -58,7 +19,7 @@ public class LevelTests
     [Fact]
     public void J3_TheBossKillOpensTheNextLevelAndItsBiome()
     {
-        string output = GameRun.Play(SavedGame(1, 20), GameRun.Start + "click GrasslandBlock\n" + Kills(10)
+        string output = GameRun.Play(GameRun.SavedGame(1, 20), GameRun.Start + "click GrasslandBlock\n" + Kills(10)
             + "screen\ntap\nwait 1\nscreen\nwait 3\nclick DesertBlock\nclick GrasslandBlock\nscreen\n");
         string[] screens = GameRun.Screens(output);
         Assert.Single(output.Split('\n'), line => line.StartsWith("! no active object"));
@@ -73,7 +34,7 @@ public class LevelTests
     [Fact]
     public void J4_TheBossLeavesWhenItsTimeRunsOutAndComesBackOnRematch()
     {
-        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(1, 20), GameRun.Start + Kills(10)
+        string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(1, 20), GameRun.Start + Kills(10)
             + "screen\nwait 31\nscreen\nclick Wave\nwait 0.5\nscreen\nclick Wave\nwait 1\ntap\nwait 1\nscreen\n"));
         Assert.Contains("BossTimer/Timer/Seconds: 29.", screens[0]);
         Assert.Contains("Wave/Value: Rematch Boss", screens[1]);
@@ -87,7 +48,7 @@ public class LevelTests
     [Fact]
     public void J20_LevelHundredPopsUpTheNewEquipmentAndUnlocksIt()
     {
-        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(99, 300), GameRun.Start + Kills(11)
+        string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(99, 300), GameRun.Start + Kills(11)
             + "screen\nclick CloseUnlock\nwait 1\nscreen\nclick InventoryButton\nwait 1\nscreen\n"));
         Assert.Contains("Level/Value: 100\n", screens[0]);
         Assert.Contains("button MainUICanvas/UnlockAnimation/CloseUnlock (on)", screens[0]);

@@ -13,39 +13,6 @@ using Xunit;
 /// </summary>
 public class ShopGachaTests
 {
-    /// <summary>
-    /// A saved game past the tutorials with the given gems and boss coins (Tutorial.dat's six flags,
-    /// PlayerData.dat as PlayerDefault writes it).
-    /// </summary>
-    static string SavedGame(int gems, double bossCoins)
-    {
-        WakeGameManager();
-        string dir = GameRun.NewDataDir();
-        File.WriteAllBytes(Path.Combine(dir, "Tutorial.dat"), new byte[] { 1, 1, 1, 1, 1, 1 });
-        PlayerDefault player = new PlayerDefault { playerGems = gems, PlayerCurrentBossCoin = bossCoins };
-        player.unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
-            Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), Resources.LoadAll<MercenaryData>("AssetData/MercenaryData/"));
-        using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(dir, "PlayerData.dat"))))
-        {
-            player.WriteObjectState(w);
-        }
-        return dir;
-    }
-
-    /// <summary>
-    /// Outside a scene the engine sends no Awake; GameManager's (single player) is sent here by hand.
-    /// This process keeps its own data folder.
-    /// </summary>
-    static void WakeGameManager()
-    {
-        if (Environment.GetEnvironmentVariable("GAME_DATA_DIR") == null)
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", GameRun.NewDataDir());
-        }
-        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
-        typeof(GameManager).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
-    }
-
     /// <summary>Chooses an item of a shop list and presses Buy in the purchase window.</summary>
     static string Buy(string panel, int item)
     {
@@ -55,7 +22,7 @@ public class ShopGachaTests
     [Fact]
     public void J9_TheGemShopSellsForGemsAndSaysInsufficientGems()
     {
-        string dir = SavedGame(150, 0);
+        string dir = GameRun.SavedGame(gems: 150, bossCoins: 0);
         string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click BuyGemButton\nscreen\nclick ShopPanel/WeaponTab\n"
             + Buy("WeaponPanel", 0) + Buy("WeaponPanel", 1) + "screen\nwait 1.1\nscreen\n"));
         Assert.Contains("GemShopCanvas/Gems: 150.0", screens[0]);
@@ -74,7 +41,7 @@ public class ShopGachaTests
     [Fact]
     public void J10_AGemPackGoesToTheStoreWhichDoesNotPay()
     {
-        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(0, 0), GameRun.Start + "click ShopButton\nclick ShopPanel/GemTab\n" + Buy("GemPanel", 0) + "screen\n"));
+        string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(gems: 0, bossCoins: 0), GameRun.Start + "click ShopButton\nclick ShopPanel/GemTab\n" + Buy("GemPanel", 0) + "screen\n"));
         Assert.Contains("GemShopCanvas/Gems: 0.0", screens[0]);
         Assert.Contains("GemPanel/List/Item0/Buy (on)", screens[0]);
         Assert.DoesNotContain("PurchaseWindow", screens[0]);
@@ -106,7 +73,7 @@ public class ShopGachaTests
     [Fact]
     public void J11_ChestsSpinTheReelAndUnlockAMercenary()
     {
-        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(0, 120), GameRun.Start + "click ShopButton\nclick GachaTab\n"
+        string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(gems: 0, bossCoins: 120), GameRun.Start + "click ShopButton\nclick GachaTab\n"
             + "click BossChest/Preview\nclick FreeChest/Play\nscreen\nwait 5\nscreen\nclick DropDownPanel/CloseButton\n"
             + "click BossChest/Play\nwait 5\nscreen\nclick DropDownPanel/CloseButton\nclick BossChest/Play\nclick DiamondChest/Play\nscreen\n"));
         Assert.Contains("DropDownPanel/MercName: \n", screens[0]);
@@ -137,7 +104,7 @@ public class ShopGachaTests
         player._newPlayer = new PlayerDefault { unlockStates = new EquipmentUnlock(Resources.LoadAll<EquipmentData>("AssetData/ArmorData/"),
             Resources.LoadAll<EquipmentData>("AssetData/WeaponData/"), mercs.allMercenaries) };
         Monster monster = new GameObject("Monster").AddComponent<Monster>();
-        WakeGameManager();
+        GameRun.WakeGameManager();
         try
         {
             // Weapons, armour, then the boosts but 17 (its gold needs the hero's equipment).
