@@ -22,7 +22,7 @@ public static class Tutorials
         Hint(tutorial.tutorialThreeStepThree, "Choose your mercenary's card.");
         Hint(tutorial.tutorialThreeStepFour, "Press Equip: the mercenary fights beside you.");
         Hint(tutorial.tutorialThreeStepFive, "Open the Hero panel.");
-        Hint(tutorial.tutorialThreeStepSix, "Open the hero panel's Mercenaries tab.");
+        Hint(tutorial.tutorialThreeStepSix, "Your mercenary is in the hero panel's Mercenaries tab: level it up there.");
         Hint(tutorial.tutorialThreeStepSix2, "Press LevelUp (+1) to level up your mercenary.");
     }
 

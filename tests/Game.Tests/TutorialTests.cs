@@ -79,4 +79,34 @@ public class TutorialTests
         Assert.Contains("DropDownPanel/MercName: ", screens[4]);
         Assert.Equal(new byte[] { 1, 1, 1, 1, 0, 0 }, Flags(dir));
     }
+
+    [Fact]
+    public void J18_TutorialThreeLeadsFromTheInventoryToAMercLevelUpAndResumesAtTheNextStart()
+    {
+        string dir = GameRun.NewDataDir();
+        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + TutorialOne + FirstBoss + TutorialTwo
+            + "click SettingButton\nclick MultiplayerButton\nscreen\nclick InventoryButton\nscreen\nclick MercTab\nwait 1\nscreen\n"));
+        Assert.Contains("TutorialThree/Hint: Open the Inventory", screens[0]);
+        Assert.Contains("SettingMenu/MultiplayerButton (on)", screens[0]);
+        Assert.DoesNotContain("MultiplayerPanel", screens[0]);
+        Assert.Contains("TutorialThreeStepTwo/Hint: Open the Mercenaries tab.", screens[1]);
+        Assert.Contains("TutorialThreeStepThree/Hint: Choose your mercenary's card.", screens[2]);
+        string card = Regex.Match(screens[2], @"MercList/(Card\d+)/Text").Groups[1].Value;
+
+        screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "screen\nclick InventoryButton\nclick MercTab\nwait 1\nclick " + card
+            + "\nclick MercWindow/View3D\nscreen\nclick MercWindow/Equip\nscreen\nclick HeroButton\nscreen\nclick Slot2/LevelUp\nscreen\n"
+            + "click InviButton\nclick SettingButton\nclick MultiplayerButton\nscreen\n"));
+        Assert.Contains("TutorialThree/Hint: Open the Inventory", screens[0]);
+        Assert.Contains("TutorialThreeStepFour/Hint: Press Equip", screens[1]);
+        Assert.DoesNotContain("Merc3DCanvas", screens[1]);
+        Assert.Contains("TutorialThreeStepFive/Hint: Open the Hero panel.", screens[2]);
+        Assert.DoesNotContain("MercWindow", screens[2]);
+        Assert.Contains("TutorialThreeStepSix/Hint", screens[3]);
+        Assert.Contains("Slot2/Stats: Lv. 1\\n", screens[3]);
+        Assert.Contains("Slot2/Stats: Lv. 2\\n", screens[4]);
+        Assert.DoesNotContain("TutorialCanvas", screens[4]);
+        Assert.DoesNotContain("[Canvas] InventoryCanvas", screens[5]);
+        Assert.Contains("MultiplayerPanel/Question", screens[5]);
+        Assert.Equal(new byte[] { 1, 1, 1, 1, 1, 1 }, Flags(dir));
+    }
 }
