@@ -30,6 +30,8 @@ public static partial class MainScene
         monster.nameText = Ui.Text(monster.transform, "Name");
         monster.frontBar = Ui.Image(monster.transform, "HealthBar");
         monster.healthText = Ui.Text(monster.transform, "Health");
+        // The monster's name and health bar stand above the monster.
+        monster.gameObject.AddComponent<AdjustPosToMonster>();
 
         Transform timer = Ui.Add<BossTimerHandler>("BossTimer", hud).transform;
         Ui.Image(timer, "Fill").gameObject.SetActive(false);

@@ -82,9 +82,12 @@ public static partial class MainScene
         audio.gameObject.AddComponent<AudioListener>();
         audio.audioData = Resources.Load<AudioData>("AssetData/AudioData");
         audio.EffectSources = new AudioSource[5];
+        // Each effect source keeps a pitch of its own, so the repeated slashes and hits vary.
         for (int i = 0; i < audio.EffectSources.Length; i++)
         {
-            audio.EffectSources[i] = audio.gameObject.AddComponent<AudioSource>();
+            PitchShifter pitch = audio.gameObject.AddComponent<PitchShifter>();
+            pitch.src = audio.EffectSources[i] = audio.gameObject.AddComponent<AudioSource>();
+            pitch.pitchRange = new PigeonCoopToolkit.Utillities.Range { Min = 0.9f, Max = 1.1f };
         }
         audio.BGMSources = audio.gameObject.AddComponent<AudioSource>();
         audio.AmbianceSources = audio.gameObject.AddComponent<AudioSource>();

@@ -67,6 +67,8 @@ public static partial class MainScene
             previews[i] = Ui.Go("PreviewPosition" + i, camera3D.transform);
         }
         Transform previewSocket = Ui.Go("WeaponSocket", Ui.Go("HeroPreview", previews[3].transform).transform).transform;
+        // The hero's turntable: each new equipment preview sets it back to face the camera.
+        previews[3].AddComponent<RotateOnY>();
 
         InitializeMercDataToButton list = Ui.Add<InitializeMercDataToButton>("MercList", tabs.MecPanel.transform);
         Mer3DUIScript merc3D = BuildMerc3D(camera3D, previews, list);
@@ -236,5 +238,13 @@ public static partial class MainScene
                 detail.merc2Button = hire;
             }
         }
+
+        // The panel's tabs: the hero's and skills' rows, or the merc slots (tutorial three's step 6.2).
+        ShopActivateButton tabs = heroCanvas.gameObject.AddComponent<ShopActivateButton>();
+        tabs.HeroPanel = heroCanvas.transform.Find("List").gameObject;
+        tabs.MercPanel = detail.gameObject;
+        tabs.HeroTab = Ui.Button(heroCanvas.transform, "HeroTab", "Hero", tabs.OpenHeroPanel).GetComponent<Image>();
+        tabs.MercTab = Ui.Button(heroCanvas.transform, "MercsTab", "Mercenaries", tabs.OpenMercPanel).GetComponent<Image>();
+        tabs.HeroTabSprite = tabs.MercTabSprite = new Sprite[2];
     }
 }

@@ -19,6 +19,12 @@ public static class Prefabs
 
     public static void Register()
     {
+        // The weapon models, registered before any WeaponData asset names them: child 0 holds the
+        // sword trail that SlashAnimation switches on for a swing.
+        for (int i = 0; i < 12; i++)
+        {
+            Ui.Add<PigeonCoopToolkit.Effects.Trails.Trail>("Trail", Resources.NewPrefab("Models/Sword" + i.ToString("00")).transform);
+        }
         BuildPlayer();
         MainScene.RegisterMercPrefabs();
         AdsOfflineReborn.RegisterEggs();
@@ -30,6 +36,8 @@ public static class Prefabs
         {
             Resources.NewPrefab(effect.name).AddComponent<DespawnAfterSeconds>().timeToDespawn = effect.seconds;
         }
+        // Final Judgement's charge: its particles gather to the middle (with their ParticleSystem).
+        Resources.Load<GameObject>("FinalJudgementEffect").AddComponent<FinalJudgmentEffect>();
     }
 
     /// <summary>
@@ -48,7 +56,11 @@ public static class Prefabs
         player.playerSkillsHandler = new SkillButtonHandler[2];
 
         player.playerVisual = Ui.Go("Body", root.transform);
-        player.playerVisual.AddComponent<Animator>();
+        // The swing clip's events turn the weapon's trail on and off.
+        Animator body = player.playerVisual.AddComponent<Animator>();
+        body.AddEvent("Tap", "SwordTrailOn");
+        body.AddEvent("Tap", "SwordTrailOff", 0.3f);
+        player.playerVisual.AddComponent<SlashAnimation>();
         PlayerBones bones = player.playerVisual.AddComponent<PlayerBones>();
         bones.weaponSocket = player.weaponSocket = Ui.Go("WeaponSocket", player.playerVisual.transform).transform;
         bones.head = Ui.Go("Head", player.playerVisual.transform).transform;

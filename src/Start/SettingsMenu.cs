@@ -68,6 +68,10 @@ public static class SettingsMenu
         Transform options = menu.SettingPanel.transform;
         Button mute = Ui.Button(options, "MuteButton", "BGM & Sound :\nOn", menu.MuteSound);
         Ui.Image(mute.transform, "OffIcon", false);
+        ChangeButtonState muteState = mute.gameObject.AddComponent<ChangeButtonState>();
+        muteState.spriteOn = mute.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/SoundOn");
+        muteState.spriteOff = Resources.Load<Sprite>("Sprites/SoundOff");
+        mute.onClick.AddListener(muteState.ChangeSprite);
         Button quality = Ui.Button(options, "QualityButton", "", null);
         quality.onClick.AddListener(quality.gameObject.AddComponent<QualityChanger>().IncreaseGraphic);
         QualityLevel level = managers.GetComponentInChildren<QualityLevel>();

@@ -53,7 +53,7 @@ public class MercEquipmentTests
         string dir = GameRun.NewDataDir();
         string output = Play(dir, Climb(750) + "click CloseUnlock\nclick InventoryButton\nclick MercTab\nwait 1\nscreen\nclick Card2\n"
             + "click Card0\nclick MercWindow/Equip\nclick Card1\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\nwait 4\nscreen\n"
-            + "click HeroButton\nclick Slot1/LevelUp\nclick Slot1/LevelUp10\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nscreen\n"
+            + "click HeroButton\nclick MercsTab\nclick Slot1/LevelUp\nclick Slot1/LevelUp10\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nscreen\n"
             + "wait 6\nclick InviButton\nclick InventoryButton\nclick MercTab\nwait 1\nclick Card1\nclick MercWindow/View3D\nscreen\n"
             + "click Passive1\nscreen\nclick Merc3DCanvas/Close\nkey Escape\n");
         string[] screens = GameRun.Screens(output);
@@ -70,7 +70,7 @@ public class MercEquipmentTests
         Assert.Contains("Passive2/Locked: Locked until Lv. 600", screens[3]);
         Assert.Contains("PassiveDesc/Gold: Gold Drop +2%", screens[4]);
 
-        screens = GameRun.Screens(Play(dir, GameRun.Start + "click HeroButton\ntap\nwait 8\nscreen\n"));
+        screens = GameRun.Screens(Play(dir, GameRun.Start + "click HeroButton\nclick MercsTab\ntap\nwait 8\nscreen\n"));
         Assert.Contains("Slot1/Name: Forest Archer\n", screens[0]);
         Assert.Contains("Slot1/Stats: Lv. 312\\n", screens[0]);
         Assert.Contains("Slot2/Name: Rookie Knight\n", screens[0]);
@@ -115,7 +115,7 @@ public class MercEquipmentTests
         {
             cost[i] = (cost[i - 1] + cost[i - 1] / 100 * 10) * 1.3f + 10;
         }
-        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(250) + EquipFirstMerc + "click HeroButton\nscreen\n"
+        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(250) + EquipFirstMerc + "click HeroButton\nclick MercsTab\nscreen\n"
             + "click Slot2/LevelUp10\nscreen\n"));
         Assert.Contains("Slot2/Stats: Lv. 1\\nDps: 1.1(", screens[0]);
         Assert.Contains("Slot2/LevelUp/Text: 10.0\n", screens[0]);
@@ -134,7 +134,7 @@ public class MercEquipmentTests
     public void MercBuffsEnterTheHerosDamageMultiplier()
     {
         string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(250) + Statistics + EquipFirstMerc + Statistics
-            + "click HeroButton\nclick Slot2/LevelUp100\nclick Slot2/LevelUp100\nclick Slot2/LevelUp100\nclick InviButton\n" + Statistics
+            + "click HeroButton\nclick MercsTab\nclick Slot2/LevelUp100\nclick Slot2/LevelUp100\nclick Slot2/LevelUp100\nclick InviButton\n" + Statistics
             + "wait 6\nclick InventoryButton\nclick MercTab\nwait 1\nclick Card0\nclick MercWindow/View3D\nclick Passive0\nscreen\nclick Passive1\nscreen\n"));
         Assert.Contains("Column2/Values: <color=#33C1EE>301</color>\\n<color=#33C1EE>1</color>", screens[0]);
         Assert.Contains("Column2/Values: <color=#33C1EE>301</color>\\n<color=#33C1EE>1.011</color>", screens[1]);

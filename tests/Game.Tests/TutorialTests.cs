@@ -94,7 +94,7 @@ public class TutorialTests
         string card = Regex.Match(screens[2], @"MercList/(Card\d+)/Text").Groups[1].Value;
 
         screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "screen\nclick InventoryButton\nclick MercTab\nwait 1\nclick " + card
-            + "\nclick MercWindow/View3D\nscreen\nclick MercWindow/Equip\nscreen\nclick HeroButton\nscreen\nclick Slot2/LevelUp\nscreen\n"
+            + "\nclick MercWindow/View3D\nscreen\nclick MercWindow/Equip\nscreen\nclick HeroButton\nscreen\nclick MercsTab\nscreen\nclick Slot2/LevelUp\nscreen\n"
             + "click InviButton\nclick SettingButton\nclick MultiplayerButton\nscreen\n"));
         Assert.Contains("TutorialThree/Hint: Open the Inventory", screens[0]);
         Assert.Contains("TutorialThreeStepFour/Hint: Press Equip", screens[1]);
@@ -103,10 +103,11 @@ public class TutorialTests
         Assert.DoesNotContain("MercWindow", screens[2]);
         Assert.Contains("TutorialThreeStepSix/Hint", screens[3]);
         Assert.Contains("Slot2/Stats: Lv. 1\\n", screens[3]);
-        Assert.Contains("Slot2/Stats: Lv. 2\\n", screens[4]);
-        Assert.DoesNotContain("TutorialCanvas", screens[4]);
-        Assert.DoesNotContain("[Canvas] InventoryCanvas", screens[5]);
-        Assert.Contains("MultiplayerPanel/Question", screens[5]);
+        Assert.Contains("TutorialThreeStepSix2/Hint: Press LevelUp", screens[4]);
+        Assert.Contains("Slot2/Stats: Lv. 2\\n", screens[5]);
+        Assert.DoesNotContain("TutorialCanvas", screens[5]);
+        Assert.DoesNotContain("[Canvas] InventoryCanvas", screens[6]);
+        Assert.Contains("MultiplayerPanel/Question", screens[6]);
         Assert.Equal(new byte[] { 1, 1, 1, 1, 1, 1 }, Flags(dir));
     }
 }
