@@ -52,7 +52,7 @@ public class MercEquipmentTests
     {
         string dir = GameRun.NewDataDir();
         string output = Play(dir, Climb(750) + "click CloseUnlock\nclick InventoryButton\nclick MercTab\nwait 1\nscreen\nclick Card2\n"
-            + "click Card0\nclick MercWindow/Equip\nclick Card1\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\nwait 4\nscreen\n"
+            + "click Card0\nclick MercWindow/Equip\nclick Card1\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\nwait 4\nscreen\nwait 0.5\nscreen\nwait 0.5\nscreen\n"
             + "click HeroButton\nclick MercsTab\nclick Slot1/LevelUp\nclick Slot1/LevelUp10\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nclick Slot1/LevelUp100\nscreen\n"
             + "wait 6\nclick InviButton\nclick InventoryButton\nclick MercTab\nwait 1\nclick Card1\nclick MercWindow/View3D\nscreen\n"
             + "click Passive1\nscreen\nclick Merc3DCanvas/Close\nkey Escape\n");
@@ -60,15 +60,16 @@ public class MercEquipmentTests
         Assert.Matches(@"MercList/Card1 \(on\)\n.*Card1/Text: Forest Archer\n.*Count: 1\n.*MercList/Card0 \(on\)\n.*Card0/Text: Rookie Knight\n", screens[0]);
         Assert.Contains("MercList/Card2 (off)", screens[0]);
         Assert.Contains("! not interactable: InventoryCanvas/MercPanel/MercList/Card2", output);
-        Assert.Matches(@"DamageTextPos/Text/Anim/Damage: 1\.[13]\n", screens[1]);
-        Assert.Contains("Slot1/Name: Forest Archer\n", screens[2]);
-        Assert.Contains("Slot1/Stats: Lv. 312\\n", screens[2]);
-        Assert.Contains("Slot2/Name: Rookie Knight\n", screens[2]);
-        Assert.Contains("Slot2/Stats: Lv. 1\\nDps: 1.1(", screens[2]);
-        Assert.Contains("Merc3DCanvas/Level: 312", screens[3]);
-        Assert.Contains("Passive1/Text: Gold Drop II", screens[3]);
-        Assert.Contains("Passive2/Locked: Locked until Lv. 600", screens[3]);
-        Assert.Contains("PassiveDesc/Gold: Gold Drop +2%", screens[4]);
+        // A merc hit shows for a second; the mercs attack every 1.2 and 1.5 s.
+        Assert.Contains(screens[1..4], screen => Regex.IsMatch(screen, @"DamageTextPos/Text/Anim/Damage: 1\.[13]\n"));
+        Assert.Contains("Slot1/Name: Forest Archer\n", screens[4]);
+        Assert.Contains("Slot1/Stats: Lv. 312\\n", screens[4]);
+        Assert.Contains("Slot2/Name: Rookie Knight\n", screens[4]);
+        Assert.Contains("Slot2/Stats: Lv. 1\\nDps: 1.1(", screens[4]);
+        Assert.Contains("Merc3DCanvas/Level: 312", screens[5]);
+        Assert.Contains("Passive1/Text: Gold Drop II", screens[5]);
+        Assert.Contains("Passive2/Locked: Locked until Lv. 600", screens[5]);
+        Assert.Contains("PassiveDesc/Gold: Gold Drop +2%", screens[6]);
 
         screens = GameRun.Screens(Play(dir, GameRun.Start + "click HeroButton\nclick MercsTab\ntap\nwait 8\nscreen\n"));
         Assert.Contains("Slot1/Name: Forest Archer\n", screens[0]);
