@@ -24,13 +24,7 @@ public static partial class MainScene
         Ui.Add<GameManager>("GameManager", managers);
         Ui.Add<LanguageManager>("LanguageManager", managers);
         BuildLevelManager();
-        Ui.Add<ObjectPooling>("PoolManager", managers).ObjectPoolData = Resources.Load<ObjectPoolingData>("AssetData/ObjectPoolingData");
-        BuildAudioManager();
-        Ui.Add<MercenaryManager>("MercenaryManager", managers);
-        Ui.Add<QualityLevel>("QualityManager", managers).unlitShader = new Material[0];
-        Ui.Add<SaveLoadScript>("SaveLoad", managers);
-        Ui.Add<ControlManager>("ControlManager", managers);
-        Ui.Add<EventSystem>("EventSystem", managers);
+        BuildSharedManagers();
         Ui.Add<Purchaser>("Purchaser", managers);
         Ui.Add<GoogleApiManager>("GoogleApiManager", managers);
         BuildNetworkManager();
@@ -63,17 +57,40 @@ public static partial class MainScene
     static void BuildLevelManager()
     {
         LevelManager levels = Ui.Add<LevelManager>("LevelManager", managers);
-        levels.levelOrder = new LevelData[Program.Biomes.Length];
-        for (int i = 0; i < levels.levelOrder.Length; i++)
-        {
-            levels.levelOrder[i] = Resources.Load<LevelData>("AssetData/LevelData/Level" + i);
-        }
+        levels.levelOrder = LevelOrder();
         levels.biomeRingTransforms = new Transform[RingCount];
         for (int i = 0; i < RingCount; i++)
         {
             levels.biomeRingTransforms[i] = Ui.Go("Ring" + i, levels.transform).transform;
         }
         fade = levels.gameObject.AddComponent<SceneFadeInOut>();
+    }
+
+    /// <summary>
+    /// The managers that the main and the multiplayer scene both hold.
+    /// </summary>
+    static void BuildSharedManagers()
+    {
+        Ui.Add<ObjectPooling>("PoolManager", managers).ObjectPoolData = Resources.Load<ObjectPoolingData>("AssetData/ObjectPoolingData");
+        BuildAudioManager();
+        Ui.Add<MercenaryManager>("MercenaryManager", managers);
+        Ui.Add<QualityLevel>("QualityManager", managers).unlitShader = new Material[0];
+        Ui.Add<SaveLoadScript>("SaveLoad", managers);
+        Ui.Add<ControlManager>("ControlManager", managers);
+        Ui.Add<EventSystem>("EventSystem", managers);
+    }
+
+    /// <summary>
+    /// LevelManager's levelOrder: the seven biomes' level data.
+    /// </summary>
+    static LevelData[] LevelOrder()
+    {
+        LevelData[] order = new LevelData[Program.Biomes.Length];
+        for (int i = 0; i < order.Length; i++)
+        {
+            order[i] = Resources.Load<LevelData>("AssetData/LevelData/Level" + i);
+        }
+        return order;
     }
 
     static void BuildAudioManager()

@@ -20,18 +20,8 @@ public static partial class MainScene
         Ui.Add<LanguageManager>("LanguageManager", managers);
         LevelManager levels = Ui.Add<LevelManager>("LevelManager", managers);
         levels.gameObject.AddComponent<PhotonView>();
-        levels.levelOrder = new LevelData[Program.Biomes.Length];
-        for (int i = 0; i < levels.levelOrder.Length; i++)
-        {
-            levels.levelOrder[i] = Resources.Load<LevelData>("AssetData/LevelData/Level" + i);
-        }
-        Ui.Add<ObjectPooling>("PoolManager", managers).ObjectPoolData = Resources.Load<ObjectPoolingData>("AssetData/ObjectPoolingData");
-        BuildAudioManager();
-        Ui.Add<MercenaryManager>("MercenaryManager", managers);
-        Ui.Add<QualityLevel>("QualityManager", managers).unlitShader = new Material[0];
-        Ui.Add<SaveLoadScript>("SaveLoad", managers);
-        Ui.Add<ControlManager>("ControlManager", managers);
-        Ui.Add<EventSystem>("EventSystem", managers);
+        levels.levelOrder = LevelOrder();
+        BuildSharedManagers();
         Ui.Add<PlayerSkillsManager>("SkillManager", managers);
 
         Camera camera = Ui.Add<Camera>("Camera");
