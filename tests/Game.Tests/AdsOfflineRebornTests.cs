@@ -39,7 +39,8 @@ public class AdsOfflineRebornTests
 
     /// <summary>
     /// The reward that the offer named was paid, normal or doubled: boss coins 3-5, the gold the
-    /// window shows (five times the monster's), gems 1-3; the other rewards pay no currency.
+    /// window shows (five times the monster's), gems 1-3 (a doubled roll is twice one of these);
+    /// the other rewards pay no currency.
     /// </summary>
     static void AssertPaid(string offer, string after, bool doubled)
     {
@@ -47,7 +48,7 @@ public class AdsOfflineRebornTests
         int k = doubled ? 2 : 1;
         if (offer.Contains(">boss coin <"))
         {
-            Assert.InRange(now[1] - before[1], 3 * k, 5 * k);
+            Assert.Contains(now[1] - before[1], new double[] { 3 * k, 4 * k, 5 * k });
         }
         else if (offer.Contains(">gold<"))
         {
@@ -56,7 +57,7 @@ public class AdsOfflineRebornTests
         }
         else if (offer.Contains(">gems<"))
         {
-            Assert.InRange(now[2] - before[2], k, 3 * k);
+            Assert.Contains(now[2] - before[2], new double[] { k, 2 * k, 3 * k });
         }
         else
         {

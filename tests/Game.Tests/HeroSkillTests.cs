@@ -58,7 +58,8 @@ public class HeroSkillTests
         Assert.Contains("Hero/LevelUp (off)", screens[1]);
         Assert.DoesNotContain("HeroUpgradeCanvas", screens[2]);
         Assert.Contains("Hero/Name: Arthur", screens[3]);
-        Assert.Contains("DamageTextPos/Text/Anim/Damage: 2.4", screens[3]);
+        // The tap's 2.4, or 4.8 when it is a crit (one tap in ten).
+        Assert.Matches(@"DamageTextPos/Text/Anim/Damage: (2\.4|4\.8)\n", screens[3]);
 
         screens = GameRun.Screens(PlayDevelopmentBuild(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich + "screen\n"));
         Assert.Contains("Hero/CheatButton (on)", screens[0]);
@@ -84,9 +85,9 @@ public class HeroSkillTests
         Assert.Contains("Skill5/Description: A halo of Midas raises the gold you earn by <color=#33C1EE>20%</color> for a while", screens[1]);
         // Dragon's Blood at level 1 triples the damage: 301.9cc without it.
         Assert.Contains("Current Damage: <color=#33C1EE>905.6cc</color>", screens[1]);
-        // Cataclysm: one hit of 31 times the damage (a crit doubles it); Seven Slash: seven hits
-        // of 20 times; Final Judgement: 120 times, three seconds after the cast.
-        Assert.Single(Regex.Matches(screens[2], @"Anim/Damage: (28\.1|56\.2)dd"));
+        // Cataclysm: one hit of 31 times the damage, 28.07dd (a crit doubles it: 56.14dd); Seven
+        // Slash: seven hits of 20 times; Final Judgement: 120 times, three seconds after the cast.
+        Assert.Single(Regex.Matches(screens[2], @"Anim/Damage: (28\.1|56\.1)dd"));
         Assert.Equal(7, Regex.Matches(screens[3], @"Anim/Damage: (18\.1|36\.2)dd").Count);
         Assert.DoesNotMatch(@"Anim/Damage: (108\.7|217\.4)dd", screens[4]);
         Assert.Matches(@"Anim/Damage: (108\.7|217\.4)dd", screens[5]);

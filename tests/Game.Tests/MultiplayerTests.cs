@@ -72,14 +72,21 @@ public class MultiplayerTests
         /// </summary>
         public string Play(string commands, string expected = "")
         {
+            string screen = Play(commands, s => s.Contains(expected));
+            Assert.Contains(expected, screen);
+            return screen;
+        }
+
+        /// <summary>The same, while the screen does not yet pass the check.</summary>
+        public string Play(string commands, Func<string, bool> until)
+        {
             Thread.Sleep(100);
             string screen = Screen("wait 0.1; " + commands);
-            for (int i = 0; i < 30 && !screen.Contains(expected); i++)
+            for (int i = 0; i < 30 && !until(screen); i++)
             {
                 Thread.Sleep(100);
                 screen = Screen("wait 0.1");
             }
-            Assert.Contains(expected, screen);
             return screen;
         }
 
@@ -164,9 +171,14 @@ public class MultiplayerTests
             a.Play("tap 1");
             b.Play("wait 1", "MonsterUI/Health: 184.0");
             a.Play("wait 1", "MonsterUI/Health: 184.0");
-            string health = Regex.Match(b.Play("tap 1; wait 0.1"), @"MonsterUI/Health: [\d.]+").Value;
+            // Bob's hit reaches Alice's screen, and both screens come to the same health. (Bob's own
+            // screen may show the boss's old health for a moment: Alice's streamed health sent
+            // before the hit can still be on its way.)
+            b.Play("tap 1; wait 0.1");
+            string health = Regex.Match(a.Play("wait 0.1", s => !s.Contains("MonsterUI/Health: 184.0")), @"MonsterUI/Health: [\d.]+").Value;
+            Assert.Matches(@"MonsterUI/Health: [\d.]+", health);
             Assert.NotEqual("MonsterUI/Health: 184.0", health);
-            a.Play("wait 0.1", health);
+            b.Play("wait 0.1", health);
 
             // The boss's time runs out: each player's damage, and the reward with the party bonus.
             string result = a.Play("wait 31", "ResultCanvas/PlayerName1: Bob");
