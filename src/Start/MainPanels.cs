@@ -16,10 +16,7 @@ public static partial class MainScene
     static void BuildHeroPanel()
     {
         heroCanvas = Ui.Canvas("HeroUpgradeCanvas", false);
-        Animator slide = heroCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("HeroStatSlideOpen", "Open");
-        slide.AddEvent("HeroStatSlideClose", "Close");
-        heroCanvas.gameObject.AddComponent<PanelSlide>();
+        PanelSlide.Add(heroCanvas.gameObject, "HeroStatSlideOpen", "HeroStatSlideClose");
         HeroUpgradeControlScript control = heroCanvas.gameObject.AddComponent<HeroUpgradeControlScript>();
         heroButton = Ui.Button(mainUI.transform, "HeroButton", "Hero", control.SlideHeroPanelOpen);
 
@@ -72,10 +69,7 @@ public static partial class MainScene
     static void BuildInventory()
     {
         inventoryCanvas = Ui.Canvas("InventoryCanvas", false);
-        Animator slide = inventoryCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("InventorySlideOpen", "Open");
-        slide.AddEvent("InventorySlideClose", "Close");
-        inventoryCanvas.gameObject.AddComponent<PanelSlide>();
+        PanelSlide.Add(inventoryCanvas.gameObject, "InventorySlideOpen", "InventorySlideClose");
         InventoryUpgradeControlScript control = inventoryCanvas.gameObject.AddComponent<InventoryUpgradeControlScript>();
         inventoryButton = Ui.Button(mainUI.transform, "InventoryButton", "Inventory", control.SlideInventoryOpen);
 

@@ -9,6 +9,17 @@ public class PanelSlide : MonoBehaviour
 {
     bool open;
 
+    /// <summary>
+    /// Gives a panel's canvas its slide clips: the Animator states that open and close it.
+    /// </summary>
+    public static void Add(GameObject panel, string openState, string closeState)
+    {
+        Animator slide = panel.AddComponent<Animator>();
+        slide.AddEvent(openState, "Open");
+        slide.AddEvent(closeState, "Close");
+        panel.AddComponent<PanelSlide>();
+    }
+
     void Open()
     {
         open = true;

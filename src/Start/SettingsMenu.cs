@@ -40,10 +40,7 @@ public static class SettingsMenu
         Button expand = Ui.Button(settingPanel, "SettingButton", "Settings", null);
         Canvas menuCanvas = Ui.Add<Canvas>("SettingMenu", settingPanel);
         menuCanvas.enabled = false;
-        Animator slide = menuCanvas.gameObject.AddComponent<Animator>();
-        slide.AddEvent("SettingButtonOpen", "Open");
-        slide.AddEvent("SettingButtonClose", "Close");
-        menuCanvas.gameObject.AddComponent<PanelSlide>();
+        PanelSlide.Add(menuCanvas.gameObject, "SettingButtonOpen", "SettingButtonClose");
         SettingButtonUI menu = menuCanvas.gameObject.AddComponent<SettingButtonUI>();
         expand.onClick.AddListener(menu.ExpandSettingButton);
         Transform list = menu.transform;
