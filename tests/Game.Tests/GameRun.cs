@@ -79,7 +79,10 @@ public static class GameRun
         return output.Split("=== screen ===")[1..];
     }
 
-    public static string Play(string dataDir, string script)
+    /// <summary>
+    /// The screen the script printed; a development build (GAME_DEBUG_BUILD=1) when asked.
+    /// </summary>
+    public static string Play(string dataDir, string script, bool developmentBuild = false)
     {
         string dll = typeof(Program).Assembly.Location;
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
@@ -90,6 +93,10 @@ public static class GameRun
             RedirectStandardError = true
         };
         info.Environment["GAME_DATA_DIR"] = dataDir;
+        if (developmentBuild)
+        {
+            info.Environment["GAME_DEBUG_BUILD"] = "1";
+        }
         using (Process game = Process.Start(info))
         {
             game.BeginErrorReadLine();

@@ -24,19 +24,6 @@ public class HeroSkillTests
 
     const string UnlockAll = "click Skill0/LevelUp\nclick Skill1/LevelUp\nclick Skill2/LevelUp\nclick Skill3/LevelUp\nclick Skill4/LevelUp\nclick Skill5/LevelUp\n";
 
-    static string PlayDevelopmentBuild(string dir, string script)
-    {
-        Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", "1");
-        try
-        {
-            return GameRun.Play(dir, script);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", null);
-        }
-    }
-
     [Fact]
     public void J5_TheHeroLevelsUpForGoldAndTakesAName()
     {
@@ -61,7 +48,7 @@ public class HeroSkillTests
         // The tap's 2.4, or 4.8 when it is a crit (one tap in ten).
         Assert.Matches(@"DamageTextPos/Text/Anim/Damage: (2\.4|4\.8)\n", screens[3]);
 
-        screens = GameRun.Screens(PlayDevelopmentBuild(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich + "screen\n"));
+        screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich + "screen\n", developmentBuild: true));
         Assert.Contains("Hero/CheatButton (on)", screens[0]);
         Assert.Contains("Hero/Level: Lv. <color=#A1EA32>502</color>", screens[0]);
     }
@@ -70,10 +57,10 @@ public class HeroSkillTests
     public void J6_SkillsUnlockLevelCastAndComeBack()
     {
         string dir = GameRun.NewDataDir();
-        string output = PlayDevelopmentBuild(dir, GameRun.Start + TutorialOne + "click HeroButton\nclick Skill0/LevelUp\n" + Rich + "screen\n"
+        string output = GameRun.Play(dir, GameRun.Start + TutorialOne + "click HeroButton\nclick Skill0/LevelUp\n" + Rich + "screen\n"
             + UnlockAll + "click Skill0/LevelUp10\nclick SkillActivateHandler/Skill3\nclick InviButton\nclick HeroButton\nscreen\n"
             + "click InviButton\nwait 2\nclick SkillActivateHandler/Skill0\nwait 0.5\nscreen\nwait 2\nclick SkillActivateHandler/Skill1\n"
-            + "wait 2.1\nscreen\nclick SkillActivateHandler/Skill4\nwait 2.5\nscreen\nwait 0.7\nscreen\nkey Escape\n");
+            + "wait 2.1\nscreen\nclick SkillActivateHandler/Skill4\nwait 2.5\nscreen\nwait 0.7\nscreen\nkey Escape\n", developmentBuild: true);
         string[] screens = GameRun.Screens(output);
         Assert.Contains("! not interactable: HeroUpgradeCanvas/List/Skill0/LevelUp", output);
         Assert.Contains("Skill0/Level: Lv. Locked", screens[0]);
@@ -127,9 +114,9 @@ public class HeroSkillTests
     public void Rules_CooldownAndTheTwoSecondLock()
     {
         // Midas Blessing stays locked.
-        string output = PlayDevelopmentBuild(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich
+        string output = GameRun.Play(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich
             + UnlockAll.Replace("click Skill5/LevelUp\n", "") + "click InviButton\nclick SkillActivateHandler/Skill0\n"
-            + "screen\nclick SkillActivateHandler/Skill1\nwait 2\nscreen\nwait 60\nscreen\nwait 58.5\nscreen\n");
+            + "screen\nclick SkillActivateHandler/Skill1\nwait 2\nscreen\nwait 60\nscreen\nwait 58.5\nscreen\n", developmentBuild: true);
         string[] screens = GameRun.Screens(output);
         Assert.Equal(6, Regex.Matches(screens[0], @"SkillActivateHandler/Skill\d \(off\)").Count);
         Assert.Contains("Skill0/Cooldown/Seconds: 120.0", screens[0]);

@@ -31,15 +31,7 @@ public class MercEquipmentTests
     static string Play(string dir, string script)
     {
         File.WriteAllBytes(Path.Combine(dir, "Tutorial.dat"), new byte[] { 1, 1, 1, 1, 1, 1 });
-        Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", "1");
-        try
-        {
-            return GameRun.Play(dir, script);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", null);
-        }
+        return GameRun.Play(dir, script, developmentBuild: true);
     }
 
     static int Level(string screen)

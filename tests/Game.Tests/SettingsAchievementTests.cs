@@ -68,19 +68,10 @@ public class SettingsAchievementTests
         Assert.DoesNotContain("SettingMenu", screens[0]);
 
         string dir = PastTutorials();
-        Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", "1");
-        string output;
-        try
-        {
-            output = GameRun.Play(dir, GameRun.Start + "click SettingButton\nclick StatisticButton\nscreen\nclick CloseStatistic\n"
-                + "click OptionButton\nclick MuteButton\nclick QualityButton\nclick RateButton\nscreen\nclick CameraViewButton\n"
-                + "click ViewRight\nclick ViewRight\nscreen\nclick ViewConfirm\nclick CameraViewButton\nclick ViewRight\nclick ViewCancel\n"
-                + "click SettingButton\nkey Escape\nscreen\nclick CancelQuit\nscreen\nkey Escape\nclick QuitButton\nscreen\n");
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DEBUG_BUILD", null);
-        }
+        string output = GameRun.Play(dir, GameRun.Start + "click SettingButton\nclick StatisticButton\nscreen\nclick CloseStatistic\n"
+            + "click OptionButton\nclick MuteButton\nclick QualityButton\nclick RateButton\nscreen\nclick CameraViewButton\n"
+            + "click ViewRight\nclick ViewRight\nscreen\nclick ViewConfirm\nclick CameraViewButton\nclick ViewRight\nclick ViewCancel\n"
+            + "click SettingButton\nkey Escape\nscreen\nclick CancelQuit\nscreen\nkey Escape\nclick QuitButton\nscreen\n", developmentBuild: true);
         screens = GameRun.Screens(output);
         Assert.Contains("Column1/Labels: Total Gold:", screens[0]);
         Assert.Contains("Column2/Values: <color=#33C1EE>1</color>", screens[0]);
