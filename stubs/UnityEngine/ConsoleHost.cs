@@ -3,7 +3,7 @@
 //
 //   screen                      print the screen (below)
 //   tap [n]                     n touches on the game world, one a frame (Input.touchCount/GetTouch)
-//   click <name or path>        press an active UI Button (onClick), or click a world object (OnMouseDown)
+//   click <name or path>        press a UI Button that screen lists (onClick), or click a world object (OnMouseDown)
 //   type <name or path> <text>  set the text of a Text (this name cannot hold a space)
 //   key <KeyCode>               one frame with that key down (e.g. Escape)
 //   wait <seconds>              run that much game time, 30 frames a second
@@ -11,8 +11,9 @@
 //   quit                        OnApplicationQuit, then the run ends (so does the end of input)
 //
 // A name matches an object's name, or a path "Parent/Child" (a full path as printed by screen works);
-// only active scene objects match. When several match, one with the component the command needs wins,
-// then the first created. A name that matches nothing prints "! no active object: <name>" and runs no frame.
+// only active scene objects match. When several match, one with the component the command needs wins
+// (for click, a Button that screen lists first), then the first created. A name that matches nothing
+// prints "! no active object: <name>" and runs no frame.
 // Empty lines and lines starting with # are skipped. `screen` prints before its frame runs.
 //
 // Standard output is the screen alone (Debug goes to standard error). `screen` prints:
@@ -24,8 +25,9 @@
 //   [GUI]                             only if OnGUI drew labels
 //     label <text>
 //   === end ===
-// Other lines: "! no active object: <name>", "! not interactable: <path>", "! unknown key: <key>",
-// "! unknown command: <line>"; the game's own prints (Application.OpenURL: "Opening URL: <url>").
+// Other lines: "! no active object: <name>", "! not interactable: <path>" (a Button that is off, or
+// that screen does not list), "! unknown key: <key>", "! unknown command: <line>"; the game's own
+// prints (Application.OpenURL: "Opening URL: <url>").
 using System;
 using System.Globalization;
 using UnityEngine.EventSystems;
@@ -128,14 +130,19 @@ namespace UnityEngine
         /// <summary>The active scene object the name or path means (preferring one with component T).</summary>
         private static GameObject Resolve<T>(string name)
         {
-            GameObject first = null;
+            GameObject first = null, found = null;
             foreach (GameObject go in Engine.LiveObjects())
             {
                 if (Engine.PathOf(go) == name || Engine.MatchesPath(go, name))
                 {
                     if (go.GetComponent<T>() != null)
                     {
-                        return go;
+                        var button = go.GetComponent<Button>();
+                        if (button == null || Listed(button))
+                        {
+                            return go;
+                        }
+                        found = found ?? go;
                     }
                     first = first ?? go;
                 }
@@ -144,7 +151,7 @@ namespace UnityEngine
             {
                 Console.WriteLine("! no active object: " + name);
             }
-            return first;
+            return found ?? first;
         }
 
         private static void Click(string name)
@@ -155,6 +162,12 @@ namespace UnityEngine
                 return;
             }
             var button = go.GetComponent<Button>();
+            if (button != null && !Listed(button))
+            {
+                Console.WriteLine("! not interactable: " + Engine.PathOf(go));
+                Engine.RunFrame();
+                return;
+            }
             bool ui = go.transform is RectTransform || button != null;
             EventSystem es = EventSystem.current;
             var data = new PointerEventData(es) { position = Input.mousePosition, pointerPress = go, clickCount = 1 };
@@ -181,7 +194,7 @@ namespace UnityEngine
             }
             if (button != null)
             {
-                if (button.interactable && button.enabled && Shown(button))
+                if (button.interactable && button.enabled)
                 {
                     button.onClick.Invoke();
                 }
@@ -221,8 +234,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveObjects())
             {
                 var canvas = go.GetComponent<Canvas>();
-                var above = go.transform.parent == null ? null : go.transform.parent.GetComponentInParent<Canvas>();
-                if (canvas != null && canvas.enabled && (above == null || above.enabled))
+                if (canvas != null && Drawn(canvas))
                 {
                     var lines = new System.Collections.Generic.List<string>();
                     PrintTree(go, true, lines);
@@ -279,6 +291,19 @@ namespace UnityEngine
         {
             var image = button.GetComponent<Image>();
             return image == null || image.enabled;
+        }
+
+        /// <summary>A Button that screen lists: its Canvas draws and its own Image is on.</summary>
+        private static bool Listed(Button button)
+        {
+            return Shown(button) && Drawn(button.GetComponentInParent<Canvas>());
+        }
+
+        /// <summary>A Canvas draws while it and the Canvas around it (if any) are enabled; screen and click both go by it.</summary>
+        private static bool Drawn(Canvas canvas)
+        {
+            var above = canvas == null || canvas.transform.parent == null ? null : canvas.transform.parent.GetComponentInParent<Canvas>();
+            return canvas != null && canvas.enabled && (above == null || above.enabled);
         }
 
         private static string OneLine(string s) { return (s ?? "").Replace("\r", "").Replace("\n", "\\n"); }

@@ -143,9 +143,9 @@ public class MercEquipmentTests
     [Fact]
     public void MercsAndItemsUnlockByLevel()
     {
-        string look = "click CloseUnlock\nclick InventoryButton\nclick WeaponTab\nclick MercTab\nwait 1\nscreen\nclick EquipTab\nwait 1\nscreen\nclick InviButton\n";
+        string look = "click InventoryButton\nclick WeaponTab\nclick MercTab\nwait 1\nscreen\nclick EquipTab\nwait 1\nscreen\nclick InviButton\n";
         string climb = string.Concat(Enumerable.Repeat("tap\nwait 0.5\n", 300));
-        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(100) + look + climb + look + climb + climb + look));
+        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(100) + look + climb + "click CloseUnlock\n" + look + climb + climb + "click CloseUnlock\n" + look));
         Assert.InRange(Level(screens[0]), 2, 14);
         Assert.InRange(Level(screens[2]), 15, 49);
         Assert.InRange(Level(screens[4]), 50, 99);

@@ -65,7 +65,8 @@ public class TutorialTests
     public void J18_TutorialTwoLeadsFromTheFirstBossToTheFreeChest()
     {
         string dir = GameRun.NewDataDir();
-        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + TutorialOne + FirstBoss + "tap 30\nscreen\n"
+        // The hidden shop's free chest takes no press before tutorial two.
+        string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + TutorialOne + "click GachaTab\nclick FreeChest/Play\n" + FirstBoss + "tap 30\nscreen\n"
             + "click EndTutorial\nscreen\nclick ShopButton\nscreen\nclick GachaTab\nclick DiamondChest/Play\nclick BossChest/Play\nscreen\n"
             + "click FreeChest/Play\nwait 10\nscreen\n"));
         Assert.Contains("Level/Value: 2\n", screens[0]);
