@@ -10,9 +10,11 @@ public class MultiplayerMainUiContorl : MonoBehaviour
 
     private void OnEnable()
     {
-        // Joining a room hides the in-game HUD; starting the game shows it again.
+        // Joining a room hides the in-game HUD; starting the game, or going back to the lobby,
+        // shows it again.
         EventManager.StartListening("JoinedRoom", disableUI);
         EventManager.StartListening("StartGame", enableUI);
+        EventManager.StartListening("BackToLobby", enableUI);
     }
 
     /// <summary>
@@ -22,6 +24,7 @@ public class MultiplayerMainUiContorl : MonoBehaviour
     {
         EventManager.StopListening("JoinedRoom", disableUI);
         EventManager.StopListening("StartGame", enableUI);
+        EventManager.StopListening("BackToLobby", enableUI);
     }
 
     private void disableUI()

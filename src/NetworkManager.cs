@@ -43,6 +43,8 @@ public class NetworkManager : Photon.MonoBehaviour
 
     public static bool isGameEnded;
     public static bool isGameStarted;
+    /// <summary>The players in the room when the match started; the result's party bonus counts them.</summary>
+    public static int partySize;
     RoomInfo[] Rooms;
 
     List<RoomListProperties> roomProperties;
@@ -111,6 +113,9 @@ public class NetworkManager : Photon.MonoBehaviour
             return;
         }
 
+        // The next room starts waiting for a second player, as the first one did.
+        WaitingPanel.SetActive(true);
+        StartGameButton.SetActive(false);
         // Reconnects to the best region after returning from a match; single player has no lobby.
         PhotonNetwork.ConnectToBestCloudServer(VERSION);
         CloudRegionCode region = PhotonHandler.BestRegionCodeInPreferences;
@@ -525,6 +530,7 @@ public class NetworkManager : Photon.MonoBehaviour
     void UpdatePlayers()
     {
         isGameStarted = true;                                          //Cannot back to lobby while game have proccessing
+        partySize = num;
 
         foreach(Player player in FindObjectsOfType<Player>())
         { 

@@ -16,8 +16,8 @@ public static class NumberFormatting {
     {
         float pow = 0;
         // Each division by 1000 raises pow by one, leaving the mantissa in 0..999.99. Negative
-        // values never enter the loop and get no suffix.
-        while (num >= 1000)
+        // values never enter the loop and get no suffix. An infinite value stops at pow 109.
+        while (num >= 1000 && pow < 109)
         {
             num /= 1000;
             pow++;
@@ -488,8 +488,8 @@ public static class NumberFormatting {
                 }
                 else
                 {
-                    // Double.MaxValue is about 1.8e308, so pow tops out near 102 and this branch
-                    // needs an infinite input.
+                    // Double.MaxValue is about 1.8e308, so pow tops out near 102 and only an
+                    // infinite input, stopped at pow 109, gets here.
                     powString = "OVER";
                 }
                 break;

@@ -452,6 +452,9 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 	
 	public void SpawnMerc(MercenaryData merc, int unlockID){
 		_newPlayer.SpawnMerc(merc, mercenarySpawnPoint[0], mercenarySpawnPoint[1], unlockID);
+		// What the slots now hold, as ReadObjectState sets it; PassiveGoldGeneration reads it.
+		mercenaryData[0] = mercenarySpawnPoint[0].GetComponent<Mercenary>().Merc;
+		mercenaryData[1] = mercenarySpawnPoint[1].GetComponent<Mercenary>().Merc;
 	}
 	public void SpawnMerc(MercenaryData merc, int unlockID, int level){
 		_newPlayer.SpawnMerc(merc, mercenarySpawnPoint[0], mercenarySpawnPoint[1], unlockID, level);

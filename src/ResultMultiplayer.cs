@@ -68,11 +68,11 @@ public class ResultMultiplayer : MonoBehaviour {
         // The current level counts the one in progress, so bosses killed is one less.
         totalBossKilled.text = (LevelManager.instance.getCurrentLevel - 1).ToString();
         double totalMultiplier = 0;
-        // Each player adds 10%, and a full party of 4 adds a further 20%. For example 4 players
-        // give 0.4+0.2=0.6, so 100 coins become 160.
-        partyBonus[0].text = "+" + (10 * PhotonNetwork.playerList.Length) + "%";
-        totalMultiplier += (0.10 * PhotonNetwork.playerList.Length);
-        if (PhotonNetwork.playerList.Length == 4)
+        // Each player of the match's party adds 10%, and a full party of 4 adds a further 20%. For
+        // example 4 players give 0.4+0.2=0.6, so 100 coins become 160.
+        partyBonus[0].text = "+" + (10 * NetworkManager.partySize) + "%";
+        totalMultiplier += (0.10 * NetworkManager.partySize);
+        if (NetworkManager.partySize == 4)
         {
             partyBonus[1].text = "+20%";
             totalMultiplier += 0.20f;

@@ -23,9 +23,9 @@ public class AdsOfflineRebornTests
     /// A saved game (GameRun.SavedGame) with GenerationData.dat stamped as PassiveGoldGeneration
     /// stamps the time the game was left.
     /// </summary>
-    static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int merc = -1, double awaySeconds = 0)
+    static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int merc = -1, double awaySeconds = 0, bool hired = true)
     {
-        string dir = GameRun.SavedGame(level, heroLevel, gold, merc: merc);
+        string dir = GameRun.SavedGame(level, heroLevel, gold, merc: merc, hired: hired);
         File.WriteAllBytes(Path.Combine(dir, "GenerationData.dat"), BitConverter.GetBytes(DateTime.Now.AddSeconds(-awaySeconds).ToBinary()));
         return dir;
     }
@@ -103,11 +103,16 @@ public class AdsOfflineRebornTests
         Assert.Equal(noAd, screens[1].Contains("MainUICanvas/NoAdsText: No Ads Avaiable / No Internet Connection."));
     }
 
+    /// <summary>
+    /// The check 5 s after the start finds no merc and keeps the hour for later; a merc hired from
+    /// the inventory in this session earns it when the game comes back to the front.
+    /// </summary>
     [Fact]
     public void J13_AnHourAwayWithAMercShowsTheButtonThatPaysItsGold()
     {
-        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(merc: 0, awaySeconds: 3600),
-            GameRun.Start + "wait 3\nscreen\nclick ReceiveGoldButton\nscreen\n"));
+        string[] screens = GameRun.Screens(GameRun.Play(SavedGame(merc: 0, awaySeconds: 3600, hired: false), GameRun.Start
+            + "wait 3\nclick InventoryButton\nclick MercTab\nwait 1\nclick Card0\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\n"
+            + "focus off\nfocus on\nscreen\nclick ReceiveGoldButton\nscreen\n"));
         Assert.Contains("button MainUICanvas/ReceiveGoldButton (on)", screens[0]);
         Assert.Contains("Gold/Value: 0.0", screens[0]);
         Assert.Contains("ReceiveGoldButton/AfkGold: + 2.0K", screens[1]);

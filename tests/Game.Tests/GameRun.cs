@@ -32,9 +32,9 @@ public static class GameRun
     /// <summary>
     /// A new data folder holding a game past the tutorials, saved as LevelManager, TutorialManager
     /// and PlayerDefault write it: the level reached, the hero's level and purse, and a merc hired
-    /// as the game hires a first one (second slot).
+    /// as the game hires a first one (second slot), or only unlocked in the inventory.
     /// </summary>
-    public static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int gems = 0, double bossCoins = 0, int merc = -1)
+    public static string SavedGame(int level = 1, int heroLevel = 1, double gold = 0, int gems = 0, double bossCoins = 0, int merc = -1, bool hired = true)
     {
         WakeGameManager();
         GameObject holder = new GameObject("SavedGame");
@@ -52,7 +52,7 @@ public static class GameRun
         if (merc >= 0)
         {
             player.unlockStates.unlockMerc(merc);
-            player.merc2 = merc;
+            player.merc2 = hired ? merc : -1;
         }
         using (BinaryWriter w = new BinaryWriter(File.Create(Utils.filePath("PlayerData.dat"))))
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -48,9 +49,12 @@ public class HeroSkillTests
         // The tap's 2.4, or 4.8 when it is a crit (one tap in ten).
         Assert.Matches(@"DamageTextPos/Text/Anim/Damage: (2\.4|4\.8)\n", screens[3]);
 
-        screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich + "screen\n", developmentBuild: true));
+        screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), GameRun.Start + TutorialOne + "click HeroButton\n" + Rich + "screen\n"
+            + string.Concat(Enumerable.Repeat("click Hero/LevelUp100\n", 14)) + "screen\n", developmentBuild: true));
         Assert.Contains("Hero/CheatButton (on)", screens[0]);
         Assert.Contains("Hero/Level: Lv. <color=#A1EA32>502</color>", screens[0]);
+        // The x100 price past double's range shows the formatter's OVER.
+        Assert.Matches(@"Hero/LevelUp100/Value: \S+OVER\n", screens[1]);
     }
 
     [Fact]

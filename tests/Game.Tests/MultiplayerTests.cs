@@ -160,7 +160,10 @@ public class MultiplayerTests
             a.Play("click ExitButton; click Leave; wait 0.5", "LobbyCanvas/CreateRoomButton");
 
             // A public room: listed and joined from the list; the master starts the shared boss.
-            a.Play("wait 0.5; click CreateRoomButton; type RoomNameInput Arena; click CreatePublic; wait 0.5", "PlayerName0: Alice");
+            // Alone in the new room, Alice waits: the last room's start button is gone.
+            string alone = a.Play("wait 0.5; click CreateRoomButton; type RoomNameInput Arena; click CreatePublic; wait 0.5", "PlayerName0: Alice");
+            Assert.Contains("WaitingPanel/Text: Waiting for other players...", alone);
+            Assert.DoesNotContain("StartGameButton", alone);
             Assert.Contains("RoomRow(Clone)/PlayerCount: 1/4", b.Play("wait 0.3", "RoomRow(Clone)/RoomName: Arena"));
             b.Play("click Join; wait 0.5", "PlayerName1: Alice");
             a.Play("wait 0.3", "PlayerName0: Bob");
@@ -170,7 +173,7 @@ public class MultiplayerTests
             // Each tap hits the one boss on both screens; the first boss falls to one tap.
             a.Play("tap 1");
             b.Play("wait 1", "MonsterUI/Health: 184.0");
-            a.Play("wait 1", "MonsterUI/Health: 184.0");
+            Assert.Contains("MainUICanvas/Level/Value: 2\n", a.Play("wait 1", "MonsterUI/Health: 184.0"));
             // Bob's hit reaches Alice's screen, and both screens come to the same health. (Bob's own
             // screen may show the boss's old health for a moment: Alice's streamed health sent
             // before the hit can still be on its way.)
@@ -189,7 +192,10 @@ public class MultiplayerTests
             string killed = Regex.Match(result, @"BossesKilled: (\d)").Groups[1].Value;
             Assert.Contains("ResultCanvas/Earnings: " + killed + "\n", result);
             Assert.Contains("ResultCanvas/TotalEarnings: " + killed + "\n", result);
-            Assert.Contains("ResultCanvas/TotalEarnings: " + killed + "\n", b.Play("wait 0.5", "ResultCanvas/Earnings: " + killed));
+            // Bob, left alone when Alice's game leaves the room, is paid for the party of two too.
+            result = b.Play("wait 0.5", "ResultCanvas/Earnings: " + killed);
+            Assert.Contains("ResultCanvas/TotalEarnings: " + killed + "\n", result);
+            Assert.Contains("ResultCanvas/PartyBonus: +20%", result);
 
             // Back to the lobby, and back to the main scene with the boss coins paid.
             a.Play("click LobbyButton; wait 1", "LobbyCanvas/CreateRoomButton");
