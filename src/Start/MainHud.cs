@@ -26,16 +26,9 @@ public static partial class MainScene
         Ui.Counter(hud, "BossCoins", GUITextType.BOSSCOINCOUNT);
         Ui.Counter(hud, "Gems", GUITextType.GEMCOUNT);
 
-        MonsterUI monster = Ui.Add<MonsterUI>("MonsterUI", hud);
-        monster.nameText = Ui.Text(monster.transform, "Name");
-        monster.frontBar = Ui.Image(monster.transform, "HealthBar");
-        monster.healthText = Ui.Text(monster.transform, "Health");
+        GameObject timer;
         // The monster's name and health bar stand above the monster.
-        monster.gameObject.AddComponent<AdjustPosToMonster>();
-
-        Transform timer = Ui.Add<BossTimerHandler>("BossTimer", hud).transform;
-        Ui.Image(timer, "Fill").gameObject.SetActive(false);
-        Ui.Text(Ui.Go("Timer", timer, false).transform, "Seconds");
+        BuildFightHud(hud, out timer).gameObject.AddComponent<AdjustPosToMonster>();
 
         BiomePreview preview = Ui.Add<BiomePreview>("BiomePreview", hud);
         preview.PreviewObject = new GameObject[3];
@@ -45,18 +38,6 @@ public static partial class MainScene
         }
         preview.GrassLand = preview.Dessert = preview.Lake = preview.Ruin = new Sprite[1];
         preview.Volcano = preview.Snowland = preview.UnderWorld = new Sprite[1];
-        damageTextPos = Ui.Go("DamageTextPos", hud).transform;
-
-        // The skill bar: each button has its name Text and the cooldown overlay with its Text.
-        skillPanel = Ui.Go("SkillPanel", hud);
-        SkillButtonHandler bar = Ui.Add<SkillButtonHandler>("SkillActivateHandler", skillPanel.transform);
-        for (int i = 0; i < 6; i++)
-        {
-            int skill = i;
-            Button button = Ui.Button(bar.transform, "Skill" + i, "", () => bar.SkillButtonActivate(skill));
-            Ui.Text(Ui.Image(button.transform, "Cooldown").transform, "Seconds");
-            button.transform.GetChild(1).gameObject.SetActive(false);
-        }
 
         control.AdsWindow = Ui.Go("AdsWindow", hud, false);
         control.UnlockAnimationUI = Ui.Go("UnlockAnimation", hud);
@@ -74,6 +55,35 @@ public static partial class MainScene
         }
         control.NoAdsText = Ui.Text(hud, "NoAdsText");
         control.NoAdsText.enabled = false;
+    }
+
+    /// <summary>
+    /// The fight's HUD that _Main and the multiplayer scene share: the monster's name and health
+    /// bar, the boss timer, where the damage numbers show, and the skill bar, whose buttons each
+    /// have their name Text and the cooldown overlay with its Text.
+    /// </summary>
+    static MonsterUI BuildFightHud(Transform hud, out GameObject timer)
+    {
+        MonsterUI monster = Ui.Add<MonsterUI>("MonsterUI", hud);
+        monster.nameText = Ui.Text(monster.transform, "Name");
+        monster.frontBar = Ui.Image(monster.transform, "HealthBar");
+        monster.healthText = Ui.Text(monster.transform, "Health");
+
+        timer = Ui.Add<BossTimerHandler>("BossTimer", hud).gameObject;
+        Ui.Image(timer.transform, "Fill").gameObject.SetActive(false);
+        Ui.Text(Ui.Go("Timer", timer.transform, false).transform, "Seconds");
+        damageTextPos = Ui.Go("DamageTextPos", hud).transform;
+
+        skillPanel = Ui.Go("SkillPanel", hud);
+        SkillButtonHandler bar = Ui.Add<SkillButtonHandler>("SkillActivateHandler", skillPanel.transform);
+        for (int i = 0; i < 6; i++)
+        {
+            int skill = i;
+            Button button = Ui.Button(bar.transform, "Skill" + i, "", () => bar.SkillButtonActivate(skill));
+            Ui.Text(Ui.Image(button.transform, "Cooldown").transform, "Seconds");
+            button.transform.GetChild(1).gameObject.SetActive(false);
+        }
+        return monster;
     }
 
     static void BuildOverlays()

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Scene 16, multiplayer: the managers (GameManager set to MULTIPLAYER, as its inspector did), the
 /// region and lobby canvases, the room and match HUD, and the result canvas. Nothing here is kept
 /// across loads, since ResultMultiplayer.SwitchScene loads "_Main" straight from this scene. Part of
-/// MainScene to share its audio manager and skill rows.
+/// MainScene to share its audio manager, fight HUD and skill rows.
 /// </summary>
 public static partial class MainScene
 {
@@ -133,7 +133,7 @@ public static partial class MainScene
 
     /// <summary>
     /// The room and match HUD: player names with host icons, the waiting panel and the master's
-    /// start button, then the boss's health, level, timer and the skill bar.
+    /// start button, then the level, and the fight's HUD that _Main has too (BuildFightHud).
     /// </summary>
     static void BuildMatchHud(NetworkManager network)
     {
@@ -152,27 +152,10 @@ public static partial class MainScene
         network.StartGameButton = Ui.Button(t, "StartGameButton", "Start", network.StartGame).gameObject;
         network.StartGameButton.SetActive(false);
 
-        MonsterUI monster = Ui.Add<MonsterUI>("MonsterUI", t);
-        monster.nameText = Ui.Text(monster.transform, "Name");
-        monster.frontBar = Ui.Image(monster.transform, "HealthBar");
-        monster.healthText = Ui.Text(monster.transform, "Health");
-        hud.healthBar = monster.gameObject;
         hud.LevelTextHandler = Ui.Counter(t, "Level", GUITextType.LEVEL).gameObject;
         Ui.Counter(t, "Gold", GUITextType.GOLDCOUNT).gameObject.AddComponent<DisableOnMultiplayer>();
-        hud.bossTimeHandler = Ui.Add<BossTimerHandler>("BossTimer", t).gameObject;
-        Ui.Image(hud.bossTimeHandler.transform, "Fill").gameObject.SetActive(false);
-        Ui.Text(Ui.Go("Timer", hud.bossTimeHandler.transform, false).transform, "Seconds");
-        Ui.Go("DamageTextPos", t);
-
-        hud.skillPanel = Ui.Go("SkillPanel", t);
-        SkillButtonHandler bar = Ui.Add<SkillButtonHandler>("SkillActivateHandler", hud.skillPanel.transform);
-        for (int i = 0; i < 6; i++)
-        {
-            int skill = i;
-            Button button = Ui.Button(bar.transform, "Skill" + i, "", () => bar.SkillButtonActivate(skill));
-            Ui.Text(Ui.Image(button.transform, "Cooldown").transform, "Seconds");
-            button.transform.GetChild(1).gameObject.SetActive(false);
-        }
+        hud.healthBar = BuildFightHud(t, out hud.bossTimeHandler).gameObject;
+        hud.skillPanel = skillPanel;
         // The skill rows that Player binds to, on a panel that is not shown in multiplayer.
         Transform list = Ui.Add<SkillButtonHandler>("List", Ui.Add<Canvas>("HeroUpgradeCanvas").transform).transform;
         list.parent.GetComponent<Canvas>().enabled = false;

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The settings menu with its panels, the achievement panel, the exit dialog and the frame-rate
-/// pieces of _Main. The menu's slide clips are stood in for by animation events that show or hide
-/// the menu's canvas (SettingButtonUI.EnableUI/DisableUI).
+/// pieces of _Main. The menu's slide clips are stood in for by PanelSlide, whose animation events
+/// show or hide the menu's canvas.
 /// </summary>
 public static class SettingsMenu
 {
