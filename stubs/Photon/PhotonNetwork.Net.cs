@@ -32,7 +32,6 @@ public static partial class PhotonNetwork
         if (pump == null)
         {
             GameObject go = new GameObject("PhotonMono");
-            go.hideFlags = HideFlags.HideAndDontSave;
             UnityEngine.Object.DontDestroyOnLoad(go);
             pump = go.AddComponent<PhotonPump>();
         }

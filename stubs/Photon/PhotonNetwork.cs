@@ -21,7 +21,6 @@ public static partial class PhotonNetwork
         set { player.name = value ?? ""; }
     }
 
-    public static bool connected { get { return connection != null; } }
     public static bool insideLobby { get; private set; }
     public static bool inRoom { get { return currentRoom != null; } }
     public static Room room { get { return currentRoom; } }

@@ -18,12 +18,11 @@ namespace UnityEngine
         private List<AnimatorEvent> events = new List<AnimatorEvent>();
         private Dictionary<string, float> floats = new Dictionary<string, float>();
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        private Dictionary<string, int> ints = new Dictionary<string, int>();
 
         public float speed { get; set; } = 1f;
         /// <summary>The state last given to Play.</summary>
         public string currentState { get; private set; }
-        /// <summary>The trigger last set (until reset).</summary>
+        /// <summary>The trigger last set.</summary>
         public string lastTrigger { get; private set; }
 
         /// <summary>
@@ -48,19 +47,8 @@ namespace UnityEngine
             Fire(name);
         }
 
-        public void ResetTrigger(string name)
-        {
-            if (lastTrigger == name)
-            {
-                lastTrigger = null;
-            }
-        }
-
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
 
         private void Fire(string key)
         {

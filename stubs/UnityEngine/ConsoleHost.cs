@@ -162,52 +162,24 @@ namespace UnityEngine
                 return;
             }
             var button = go.GetComponent<Button>();
-            if (button != null && !Listed(button))
-            {
-                Console.WriteLine("! not interactable: " + Engine.PathOf(go));
-                Engine.RunFrame();
-                return;
-            }
-            bool ui = go.transform is RectTransform || button != null;
-            EventSystem es = EventSystem.current;
-            var data = new PointerEventData(es) { position = Input.mousePosition, pointerPress = go, clickCount = 1 };
-            EventSystem.pointerOverUI = ui;
             if (button != null)
             {
-                es.SetSelectedGameObject(go);
-            }
-            bool handled = false;
-            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
-            {
-                h.OnPointerDown(data);
-                handled = true;
-            }
-            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>())
-            {
-                h.OnPointerUp(data);
-                handled = true;
-            }
-            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
-            {
-                h.OnPointerClick(data);
-                handled = true;
-            }
-            if (button != null)
-            {
-                if (button.interactable && button.enabled)
+                if (button.interactable && button.enabled && Listed(button))
                 {
+                    EventSystem.pointerOverUI = true;
+                    EventSystem.current.SetSelectedGameObject(go);
                     button.onClick.Invoke();
+                    EventSystem.pointerOverUI = false;
                 }
                 else
                 {
                     Console.WriteLine("! not interactable: " + Engine.PathOf(go));
                 }
             }
-            else if (!handled && !ui)
+            else if (!(go.transform is RectTransform))
             {
                 go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
             }
-            EventSystem.pointerOverUI = false;
             Engine.RunFrame();
         }
 

@@ -31,7 +31,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public double due;
-            public float repeat;
             public int frame;
         }
 
@@ -550,19 +549,9 @@ namespace UnityEngine
 
         // ---- Invoke and timers ----
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new InvokeEntry { target = target, method = method, due = Time.scaledTime + time, repeat = repeat, frame = Time.frameCount });
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(e => e.target == (object)target && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(e => e.target == (object)target && (method == null || e.method == method));
+            invokes.Add(new InvokeEntry { target = target, method = method, due = Time.scaledTime + time, frame = Time.frameCount });
         }
 
         private static void RunInvokes()
@@ -578,14 +567,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (e.repeat >= 0f)
-                {
-                    e.due += Math.Max(e.repeat, Time.deltaTime);
-                }
-                else
-                {
-                    invokes.Remove(e);
-                }
+                invokes.Remove(e);
                 if (!Call(e.target, e.method, null, false))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
@@ -734,7 +716,6 @@ namespace UnityEngine
                 return;
             }
             Sleep(mb);
-            CancelInvokes(mb, null);
             behaviours.Remove(mb);
             if (mb.awoken)
             {

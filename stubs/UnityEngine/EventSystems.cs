@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.EventSystems: the event system (current, pointer-over flag, selection),
-// pointer event data and the handler interfaces. The console host drives it.
+// Stand-in for Unity's UnityEngine.EventSystems: the event system (current, pointer-over flag, selection)
+// and the pointer event data of ScrollRect's drag methods. The console host drives it.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
@@ -25,7 +25,6 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get; private set; }
 
         public bool IsPointerOverGameObject() { return pointerOverUI; }
-        public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 
         private void OnEnable()
@@ -45,24 +44,7 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    public class BaseEventData
+    public class PointerEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
     }
-
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position { get; set; }
-        public GameObject pointerPress { get; set; }
-        public int clickCount { get; set; }
-    }
-
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine.Events
         List<UnityAction> Calls { get { return calls ?? (calls = new List<UnityAction>()); } }
 
         public void AddListener(UnityAction call) { Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { Calls.RemoveAll(c => c.Equals(call)); }
-        public void RemoveAllListeners() { Calls.Clear(); }
         public void Invoke() { foreach (UnityAction a in Calls.ToArray()) a(); }
 
         /// <summary>

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public Transform transform { get { return tr; } }
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy { get { return activeFlag && (tr.parentT == null || tr.parentT.owner.activeInHierarchy); } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -54,8 +53,6 @@ namespace UnityEngine
             activeFlag = value;
             Engine.LiveChanged(this, was);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -149,9 +146,7 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return Cast<T>(Gather(typeof(T), false, true, true)); }
         public Component[] GetComponents(Type type) { return Gather(type, false, true, true).ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return First<T>(Gather(typeof(T), true, includeInactive, false)); }
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) { return First<Component>(Gather(type, true, includeInactive, false)); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Cast<T>(Gather(typeof(T), true, includeInactive, true)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Gather(type, true, includeInactive, true).ToArray(); }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
         /// <summary>The first component of the type on this object or an ancestor (active ones).</summary>
@@ -237,8 +232,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
@@ -247,8 +240,6 @@ namespace UnityEngine
                 child.owner.BroadcastMessage(methodName, parameter, options);
             }
         }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
         /// <summary>An active scene object by name, or by path "A/B" ("/A/B" from a root).</summary>
         public static GameObject Find(string name)
@@ -261,33 +252,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (go.tag == tag)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (go.tag == tag)
-                {
-                    list.Add(go);
-                }
-            }
-            return list.ToArray();
         }
 
     }

@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         private static readonly List<Touch> touchList = new List<Touch>();
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
         public static int touchCount { get { return touchList.Count; } }
         public static Touch GetTouch(int index) { return touchList[index]; }
@@ -33,12 +32,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool GetButtonDown(string buttonName) { return false; }
-        public static float GetAxis(string axisName) { return 0f; }
 
         /// <summary>Host: one touch (phase Began) at the screen centre for the next frame.</summary>
         internal static void Tap()
@@ -50,12 +44,10 @@ namespace UnityEngine
         /// <summary>Host: a key held down for the next frame.</summary>
         internal static void Press(KeyCode key) { down.Add(key); }
 
-        /// <summary>End of frame: keys that were down are up for one frame.</summary>
+        /// <summary>End of frame: the touches and keys are let go.</summary>
         internal static void EndFrame()
         {
             touchList.Clear();
-            up.Clear();
-            up.UnionWith(down);
             down.Clear();
         }
     }

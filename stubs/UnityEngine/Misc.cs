@@ -7,13 +7,9 @@ namespace UnityEngine
     {
         static int level = 2;
 
-        public static string[] names = { "Low", "Medium", "High" };
 
         public static void SetQualityLevel(int index) { level = index; }
 
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
-
-        public static int GetQualityLevel() { return level; }
     }
 
     /// <summary>A portrait phone screen.</summary>
@@ -52,7 +48,6 @@ namespace UnityEngine
         /// <summary>Texts drawn by Label since the host last cleared the list (once per OnGUI pass).</summary>
         public static List<string> labels = new List<string>();
 
-        public static void Label(Rect position, string text) { labels.Add(text); }
 
         public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
     }

@@ -17,7 +17,7 @@ namespace UnityEngine
             {
                 foreach (Camera c in FindObjectsOfType<Camera>())
                 {
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
                 }
                 return null;
             }
@@ -103,7 +103,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material sharedMaterial;
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
     }

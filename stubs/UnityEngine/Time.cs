@@ -7,11 +7,9 @@ namespace UnityEngine
         public const float FrameLength = 1f / 30f;
 
         internal static double scaledTime;
-        internal static double unscaledTimeD;
         private static float scale = 1f;
 
         public static float time { get { return (float)scaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
         public static float deltaTime { get { return FrameLength * scale; } }
         public static float unscaledDeltaTime { get { return FrameLength; } }
         public static int frameCount { get; internal set; }
@@ -25,7 +23,6 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            unscaledTimeD += FrameLength;
             scaledTime += (double)FrameLength * scale;
         }
     }
