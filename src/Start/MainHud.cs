@@ -26,9 +26,8 @@ public static partial class MainScene
         Ui.Counter(hud, "BossCoins", GUITextType.BOSSCOINCOUNT);
         Ui.Counter(hud, "Gems", GUITextType.GEMCOUNT);
 
-        GameObject timer;
         // The monster's name and health bar stand above the monster.
-        BuildFightHud(hud, out timer).gameObject.AddComponent<AdjustPosToMonster>();
+        BuildFightHud(hud, out _).gameObject.AddComponent<AdjustPosToMonster>();
 
         BiomePreview preview = Ui.Add<BiomePreview>("BiomePreview", hud);
         preview.PreviewObject = new GameObject[3];
