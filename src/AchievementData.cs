@@ -744,16 +744,13 @@ public class AchievementData : MonoBehaviour
             }
             else if (id == 6)
             {
-                // This goal is 200003, which is larger than the tier V goal of 50000 for the same
-                // stat. A player can reach tier V's value before tier IV's and still be held at
-                // tier IV.
-                if (localPlayer._newPlayer._playerTotalLevelMercTimes >= 200003)
+                if (localPlayer._newPlayer._playerTotalLevelMercTimes >= 20000)
                 {
-                    UpdateButtonIconEnable(localPlayer._newPlayer._playerTotalLevelMercTimes, 200003);
+                    UpdateButtonIconEnable(localPlayer._newPlayer._playerTotalLevelMercTimes, 20000);
                 }
                 else
                 {
-                    UpdateButtonIconDisable(localPlayer._newPlayer._playerTotalLevelMercTimes, 200003);
+                    UpdateButtonIconDisable(localPlayer._newPlayer._playerTotalLevelMercTimes, 20000);
                 }
             }
             else if (id == 7)
@@ -1036,10 +1033,10 @@ public class AchievementData : MonoBehaviour
     void UpdateImageFill(double amount, double maxAmount)
     {
         // Fill is the share of the goal still left, not the share done: 30 of 100 gives 0.7, and
-        // at or past the goal it is 0 or below, so Image clamps it to empty. The double-to-float
-        // cast loses precision on huge gold values but keeps the ratio. maxAmount is never zero in
-        // the calls here, so there is no division by zero.
-        acImage.transform.GetChild(0).GetComponent<Image>().fillAmount = (float)(maxAmount - amount) / (float)maxAmount;
+        // at or past the goal it is 0 or below, so Image clamps it to empty. The ratio is taken in
+        // double and only then cast, as gold goals such as 1e95 are past float's range. maxAmount
+        // is never zero in the calls here, so there is no division by zero.
+        acImage.transform.GetChild(0).GetComponent<Image>().fillAmount = (float)((maxAmount - amount) / maxAmount);
 
     }
 }

@@ -92,7 +92,7 @@ public class BiomeManager : MonoBehaviour {
 	/// </summary>
 	public void SpawnFloor() {
 		// removes any blocks that already exist since transitioning to this floor
-		if (spawnedTiles.Count > 1) {
+		if (spawnedTiles.Count > 0) {
 			cleanCurrentFloor();
 		}
 
@@ -110,9 +110,9 @@ public class BiomeManager : MonoBehaviour {
 
 		// level generator modified for AssetData based biomes
 		BiomeDensity densos = currentBiome.biomeDensity;
-		// The block data is loaded from Resources once, when the list is empty; after that the
-		// biome keeps the cached list.
-		if (currentBiome.blockDataArray.Count == 0) {
+		// The block data is loaded from Resources once, when the list is missing or empty; after
+		// that the biome keeps the cached list. With no block data the default visual is used.
+		if (currentBiome.blockDataArray == null || currentBiome.blockDataArray.Count == 0) {
 			currentBiome.blockDataArray = new List<BlockData> ();
 			BlockData[] AssetDataArray = Resources.LoadAll<BlockData> ("AssetData/BiomeData/ArrayData/" + currentBiome.biomeName + "_Data/");
 			foreach (BlockData data in AssetDataArray) {
@@ -130,7 +130,7 @@ public class BiomeManager : MonoBehaviour {
 				TileArray [x, y] = floorTile;
 
 				Block tileBlock = TileArray [x, y].GetComponent<Block> ();
-				if (currentBiome.blockDataArray == null) {
+				if (currentBiome.blockDataArray.Count == 0) {
 					tileBlock.InitializeBlock (currentBiome.floorPrefabID);
 				} else {
 					tileBlock.InitialzeBlock (returnBlockInArray (currentBiome.blockDataArray, x, y), densos, currentBiome.miscFloorItems, x, y);

@@ -74,7 +74,9 @@ public class Block : MonoBehaviour {
 			// Rolls 1 to 100 inclusive, so a totalChance of 30 decorates about 30% of blocks.
 			int chance = UnityEngine.Random.Range(1,101);
 			if(chance <= biomeDensity.totalChance)
-			{bool check = false;
+			{
+				// With all four object chances at zero no roll can succeed: one round, then none.
+				bool check = biomeDensity.TotalObjectChance1 + biomeDensity.TotalObjectChance2 + biomeDensity.TotalObjectChance3 + biomeDensity.TotalObjectChance4 <= 0;
 				// Tries 1, 2, 3 and then 4 decorations, each with its own roll, and repeats the
 				// round until one roll succeeds.
 				do {

@@ -159,6 +159,9 @@ public class CoinDrop : MonoBehaviour
         yield return new WaitForSeconds(1f);
         // Requires an object named MainUICanvas to be present.
         GameObject.Find("MainUICanvas").GetComponent<MainUIControlScript>().AdsWindow.SetActive(true);
+        // Gravity and collider are restored before pooling, as AnimateCoin does for a coin.
+        rigid.useGravity = true;
+        GetComponent<BoxCollider>().enabled = true;
         ObjectPooling.instance.PoolObject(gameObject);
     }
 }

@@ -34,7 +34,7 @@ public class ControlManager : MonoBehaviour {
 
 					// Touches over UI elements are ignored so button presses do not count as
 					// attack taps.
-					if (Input.GetTouch (i).phase == TouchPhase.Began && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject()) {
+					if (Input.GetTouch (i).phase == TouchPhase.Began && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch (i).fingerId)) {
 						canTap = false;
 						// Raising OnTap with no subscribers throws, so something must subscribe
 						// before the game starts.

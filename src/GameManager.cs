@@ -66,8 +66,9 @@ public class GameManager : MonoBehaviour {
 	}
 
 	private void StartGame() {
-		GameStart = true;
-		if (GameStart) {
+		// Only the first spawn raises OnGameStarted.
+		if (!GameStart) {
+			GameStart = true;
 			if (OnGameStarted != null) {
 				OnGameStarted ();
 			}

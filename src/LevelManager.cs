@@ -115,9 +115,9 @@ public class LevelManager : MonoBehaviour, ISaveable {
 	}
 
 	private void InitalizeLevelData(LevelData level) {
-		// The int overload of Random.Range leaves out its upper bound, so the last biome in
-		// levelBiome is never picked, and an array of one gives index 0.
-		currentLevelBiome = level.levelBiome[UnityEngine.Random.Range(0, level.levelBiome.GetLength(0) - 1)];
+		// The int overload of Random.Range leaves out its upper bound, so any biome in levelBiome
+		// can be picked, and an array of one gives index 0.
+		currentLevelBiome = level.levelBiome[UnityEngine.Random.Range(0, level.levelBiome.GetLength(0))];
 		currentLevelMonsterDataArray = level.MonstersInLevel;
 		currentLevelBossMonster = level.BossMonster;
 

@@ -90,7 +90,7 @@ public class MainUIControlScript : MonoBehaviour
 				UnlockAnimationUI.transform.GetChild(2).GetComponent<Image>().sprite = UnlockMercSprite [0];
 				anim.Play ("UnlockAnimation");
 
-				if (localPlayer._newPlayer.unlockStates.isMercUnlocked (0)) {
+				if (!localPlayer._newPlayer.unlockStates.isMercUnlocked (0)) {
 					localPlayer.UnlockMerc (0);
 				}
 			}
@@ -108,7 +108,7 @@ public class MainUIControlScript : MonoBehaviour
 				UnlockAnimationUI.transform.GetChild(2).GetComponent<Image>().sprite = UnlockMercSprite [2];
 				anim.Play ("UnlockAnimation");
 
-				if (localPlayer._newPlayer.unlockStates.isMercUnlocked (1)) {
+				if (!localPlayer._newPlayer.unlockStates.isMercUnlocked (1)) {
 					localPlayer.UnlockMerc (1);
 				}
 			}

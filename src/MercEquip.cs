@@ -67,11 +67,12 @@ public class MercEquip : MonoBehaviour
 
     void updateImage()
     {
-        // In multiplayer the card is left unchanged.
-        if (GameManager.instance._gameState == GameState.MULTIPLAYER)
-            return;
+        // The player is found first, as CloseWindow needs it; in multiplayer the card is then left
+        // unchanged.
         if (localPlayer == null)
             localPlayer = FindObjectOfType<Player>();
+        if (GameManager.instance._gameState == GameState.MULTIPLAYER)
+            return;
         // Sprite 0 is for levels below 300, 1 for 300–599, 2 for 600 and up, and 3 when locked.
         // mercData.sprite therefore needs four entries.
         if (isUnlocked(mercID))

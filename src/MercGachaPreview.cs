@@ -188,8 +188,8 @@ public class MercGachaPreview : MonoBehaviour {
         }
 
         // Takes the parent of the clicked UI element as the selected slot. Its first child's Image
-        // acts as the highlight.
-        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+        // acts as the highlight. A touch is checked by its finger id, the mouse by -1.
+        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
         {
             gameObj = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent.gameObject;
         }

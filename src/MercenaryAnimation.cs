@@ -111,6 +111,14 @@ public class MercenaryAnimation : MonoBehaviour
         Physics.gravity = new Vector3(0, -9.8f, 0);
     }
 
+    /// <summary>
+    /// A disabled or destroyed visual ends changePhysic before it restores gravity, so it is
+    /// restored here.
+    /// </summary>
+    void OnDisable() {
+        Physics.gravity = new Vector3(0, -9.8f, 0);
+    }
+
     public void AttackHitEffect() {
         Mercenary mercenary = GetComponentInParent<Mercenary>();
 

@@ -115,7 +115,7 @@ public class Monster: Photon.MonoBehaviour
         visualPrefab = Instantiate(mData.visualPrefab) as GameObject;
         visualPrefab.transform.localScale = Vector3.zero;
         // The static time of 0.5 is used here, so the scale-up starts with a timer of 0.1.
-        StartCoroutine(ScaleMonsterUp(time / 5f));
+        scaleUp = StartCoroutine(ScaleMonsterUp(time / 5f));
         visualPrefab.transform.position = transform.position;
         if (GameManager.instance._gameState == GameState.MULTIPLAYER)
         {
@@ -207,8 +207,8 @@ public class Monster: Photon.MonoBehaviour
             monsterUI.UpdateMonsterName(string.Empty);
             RewardPlayer();
             // StopCoroutine is given new enumerator instances, so it does not stop the scale
-            // coroutines that are already running; SpawnNewMonster ends them with
-            // StopAllCoroutines.
+            // coroutines that are already running; the scale-down that SpawnNewMonster starts
+            // stops the scale-up, and SpawnNewMonster ends the rest with StopAllCoroutines.
             StopCoroutine(ScaleMonsterUp(time));
             StopCoroutine(ScaleMonsterDown(time));
             StartCoroutine(SpawnNewMonster(fightBossWhenPossible, time));
@@ -387,7 +387,7 @@ public class Monster: Photon.MonoBehaviour
 
     IEnumerator ScaleMonsterDown(float timer)
     {
-        StopCoroutine(ScaleMonsterUp(timer));
+        if (scaleUp != null) StopCoroutine(scaleUp);
         if (visualPrefab != null)
         {
             while(visualPrefab.transform.localScale.x > 0)
@@ -402,6 +402,8 @@ public class Monster: Photon.MonoBehaviour
         }
     }
 
+    /// <summary>The running scale-up, which ScaleMonsterDown stops.</summary>
+    Coroutine scaleUp;
     IEnumerator ScaleMonsterUp(float timer)
     {
         GameObject prefab = visualPrefab;
@@ -508,9 +510,13 @@ public class Monster: Photon.MonoBehaviour
 
     public void Reborn()
     {
-        // From level 41 on, this grows by 1.17x per level, while SerializeMonster uses 1.18x, so
-        // the two health values differ above level 40. Boss multipliers are not applied here.
-        health = Math.Ceiling(18.5 * Utils.PowerOf(1.57f, Math.Min(LevelManager.instance.getCurrentLevel, 40)) * Utils.PowerOf(1.17f, Math.Max(LevelManager.instance.getCurrentLevel - 40, 0)));
+        // The health SerializeMonster gives: 1.18x per level from level 41 on, and a boss's
+        // multiplier.
+        health = Math.Ceiling(18.5 * Utils.PowerOf(1.57f, Math.Min(LevelManager.instance.getCurrentLevel, 40)) * Utils.PowerOf(1.18f, Math.Max(LevelManager.instance.getCurrentLevel - 40, 0)));
+        if (isBoss)
+        {
+            health = health * bossMultiplier[(LevelManager.instance.getCurrentLevel - 1) % 5];
+        }
         maxHealth = health;
         monsterUI.AdjustHealthBar(health, maxHealth);
     }

@@ -207,8 +207,9 @@ public class NetworkManager : Photon.MonoBehaviour
 
     void Update()
     {
-        // Checked every frame, so losing the network leaves the room or shows the result screen.
-        if(Application.internetReachability==NetworkReachability.NotReachable)
+        // Checked every frame, so losing the network leaves the room or shows the result screen,
+        // once: after Disconnect the game is in neither a room nor the lobby.
+        if(Application.internetReachability==NetworkReachability.NotReachable && (PhotonNetwork.inRoom || PhotonNetwork.insideLobby))
         {
             Disconnect();
         }
@@ -254,8 +255,8 @@ public class NetworkManager : Photon.MonoBehaviour
         }
 
         // Entries are filled by position, so a row can show a different room from one frame to the
-        // next.
-        for (int i = 0; i < Rooms.Length; i++)
+        // next; rooms beyond the rows made so far wait for their row.
+        for (int i = 0; i < Mathf.Min(Rooms.Length, roomProperties.Count); i++)
         {
             roomProperties[i].GetComponent<RoomListProperties>().UpdateRoom(Rooms[i].name, Rooms[i].playerCount.ToString());
         }
@@ -462,10 +463,10 @@ public class NetworkManager : Photon.MonoBehaviour
     void SpawnBiome()
     {
        
-        // Each client spawns the biome from the master's Player; with the object lookup repeated
-        // it runs once per master found.
+        // The master client spawns the biome from its own Player once; the network instantiation
+        // brings it to every client in the room, later joiners too.
         for (int i = 0; i < FindObjectsOfType<Player>().Length; i++)
-        if (FindObjectsOfType<Player>()[i].isMaster)
+        if (PhotonNetwork.isMasterClient && FindObjectsOfType<Player>()[i].isMaster)
             {
             randomBiome = FindObjectsOfType<Player>()[i].randomBiome;
             PhotonNetwork.Instantiate(biomePrefab[randomBiome], Vector3.zero, Quaternion.identity, 0);

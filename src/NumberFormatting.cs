@@ -15,16 +15,16 @@ public static class NumberFormatting {
     public static string formatNumber(double num)
     {
         float pow = 0;
-        // Each division by 1000 raises pow by one, leaving the mantissa in 0..999.99. Negative
-        // values never enter the loop and get no suffix. An infinite value stops at pow 109.
-        while (num >= 1000 && pow < 109)
+        // Each division by 1000 raises pow by one, leaving the mantissa in 0..999.94. A mantissa
+        // of 999.95 or more would round to "1000.0", so it moves up to the next suffix too.
+        // Negative values never enter the loop and get no suffix. An infinite value stops at pow 109.
+        while (num >= 999.95 && pow < 109)
         {
             num /= 1000;
             pow++;
         }
 
-        // Rounding happens after scaling, so 999,960 becomes 999.96 and prints "1000.0K" instead
-        // of moving up to "M".
+        // Rounding happens after scaling; 999,960 has moved up to 0.99996 and prints "1.0M".
         string rounded = num.ToString("F1"); //round to 1 decimal place
         string powString = string.Empty;
 

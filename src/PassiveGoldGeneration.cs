@@ -94,8 +94,9 @@ public class PassiveGoldGeneration : MonoBehaviour
         else
         {
             // First run with no file: stamps now and returns, so nothing is paid for time before
-            // the file existed.
+            // the file existed; nothing is pending, so the next minimize stamps afresh.
             lastMinimize = DateTime.Now;
+            receivedGold = true;
             using(FileStream fs = File.OpenWrite(Utils.filePath("GenerationData.dat")))
             {
                 BinaryWriter save = new BinaryWriter(fs);
@@ -108,12 +109,16 @@ public class PassiveGoldGeneration : MonoBehaviour
 
         
         // Absences under 5 seconds earn nothing and reopen stamping; longer ones show the button
-        // only if the helpers deal damage.
+        // only if the helpers deal damage, and without them earn nothing and reopen stamping too.
         if((int)minimizedSeconds>=5)
         {
             if(merc1Damage()+merc2Damage()!=0)
             {
                 EventManager.TriggerEvent("EnableGoldButton");
+            }
+            else
+            {
+                receivedGold = true;
             }
         }
         else if((int)minimizedSeconds<5)

@@ -432,7 +432,7 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 		// watched.
 		while(true)
 		{
-			if(_newPlayer.lastWatchAds.Second != 0){
+			if(_newPlayer.lastWatchAds != DateTime.MinValue){
 				if((DateTime.Now - _newPlayer.lastWatchAds).TotalHours >= 1){
 					UnityAds.countDownTimer = false;
 					EventManager.TriggerEvent("UpdateAdsSetting");
@@ -675,10 +675,13 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 	/// <summary>
 	/// Resets level, gold, merc levels and skills, then grants the boss coins that the reborn panel
 	/// showed, level × (1 + bonus), kept by LevelManager before its listener reset the level. For
-	/// example, level 300 with a bonus of 0.3 gives 390.
+	/// example, level 300 with a bonus of 0.3 gives 390. Only the local hero is reborn: another
+	/// player's copy would read this game's save.
 	/// </summary>
 	void Reborn(){
-		
+		if(!photonView.isMine){
+			return;
+		}
 		_newPlayer.playerLevel = 1;
 		_newPlayer.PlayerCurrentGold= 0;
 		_newPlayer.playerUpgradeCost = 10;

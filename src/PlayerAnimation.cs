@@ -29,6 +29,7 @@ public class PlayerAnimation : MonoBehaviour
     }
 
     private float timer;
+    private Coroutine attackAnimation;
 
     public void DetectTap()
     {
@@ -60,9 +61,10 @@ public class PlayerAnimation : MonoBehaviour
         // restarts the "timer" float on both animators.
         timer = 0.3f;
 
-        // Every tap starts a new coroutine that shares the one timer field, so overlapping
-        // coroutines each subtract deltaTime and the countdown runs faster while they overlap.
-        StartCoroutine(AttackAnimation());
+        // The running countdown is stopped before a new one starts, so only one coroutine
+        // subtracts deltaTime from the shared timer.
+        if (attackAnimation != null) StopCoroutine(attackAnimation);
+        attackAnimation = StartCoroutine(AttackAnimation());
     }
 
     IEnumerator AttackAnimation()

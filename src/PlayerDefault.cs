@@ -92,6 +92,11 @@ public class PlayerDefault
     private int playerTotalWeapon;
     public int _playerTotalMerc;
     private double playerTotalPlayTime;
+    /// <summary>
+    /// The part of this session (Time.time) already added to the saved play time; one value for
+    /// the whole run, as Time.time is.
+    /// </summary>
+    private static float savedSessionTime;
     private float playerDPSMultiplier;
     private float playerTotalCritChance;
     private float playerGoldMultiplier;
@@ -501,9 +506,9 @@ public class PlayerDefault
     {
         get
         {
-            // Time.time counts seconds since the app started. This adds the current session to the
-            // stored total without changing the stored value.
-            float sessionTime = Time.time;
+            // Time.time counts seconds since the app started. This adds the part of the session not
+            // yet saved to the stored total without changing the stored value.
+            float sessionTime = Time.time - savedSessionTime;
             return playerTotalPlayTime + sessionTime;
         }
 
@@ -513,9 +518,9 @@ public class PlayerDefault
     public void UpdatePlayerTotalPlayTime()
     {
 
-        // Adds the whole session time on each call, so saving more than once in a session counts
-        // the earlier part of the session again.
-        playerTotalPlayTime += Time.time;
+        // Adds only the session time since the last save, so each part of a session counts once.
+        playerTotalPlayTime += Time.time - savedSessionTime;
+        savedSessionTime = Time.time;
 
     }
 

@@ -12,7 +12,7 @@ public class RotateOnY : MonoBehaviour {
 
     void OnDisable()
     {
-        StopCoroutine(rotate());
+        StopAllCoroutines();
     }
 
     IEnumerator rotate()

@@ -17,6 +17,8 @@ public class SceneFadeInOut : MonoBehaviour
     public Animator SceneFadingAnimator;
 
     public Player localPlayer;
+    /// <summary>The running fade-out, stopped when a new level load starts.</summary>
+    Coroutine fadeOut;
 
     IEnumerator FadeOutAnimation()
     {
@@ -51,7 +53,7 @@ public class SceneFadeInOut : MonoBehaviour
 
     public IEnumerator FadeInAnimation(int scene, int BiomeLevel)
     {
-        StopCoroutine(FadeOutAnimation());
+        if (fadeOut != null) StopCoroutine(fadeOut);
 
         var sync = SceneManager.LoadSceneAsync(scene);
         if (localPlayer == null)
@@ -75,7 +77,7 @@ public class SceneFadeInOut : MonoBehaviour
         yield return new WaitForSeconds(1);
         QualityLevel.instance.DelayCheck();
 
-        StartCoroutine(FadeOutAnimation());
+        fadeOut = StartCoroutine(FadeOutAnimation());
         StopCoroutine(FadeInAnimation(scene, BiomeLevel));
 
     }

@@ -16,9 +16,9 @@ public class SelectedButton : MonoBehaviour {
 		if (gameObj != null) {
 			lastGameObj = gameObj;
 		}
-		if (EventSystem.current.IsPointerOverGameObject ()) {
-			// The selection changes only when the pointer is over UI, and then it is the parent of
-			// the clicked element.
+		if (EventSystem.current.IsPointerOverGameObject (Input.touchCount > 0 ? Input.GetTouch (0).fingerId : -1)) {
+			// The selection changes only when the pointer (a touch by its finger id, the mouse by
+			// -1) is over UI, and then it is the parent of the clicked element.
 			gameObj = EventSystem.current.currentSelectedGameObject.transform.parent.gameObject;
 		}
 		gameObj.transform.GetChild(0).GetComponent<Image>().enabled = true;

@@ -16,7 +16,8 @@ public class TankTranslator : MonoBehaviour
 
 	    if (translationVector != Vector3.zero)
 	    {
-		    transform.Translate(translationVector);
+		    // The vector is in world space (transform.right), so it is applied in world space.
+		    transform.Translate(translationVector, Space.World);
             if(TrailTranslationEnabled)
                 foreach (PigeonCoopToolkit.Effects.Trails.TrailRenderer_Base eachTrail in GetComponentsInChildren<PigeonCoopToolkit.Effects.Trails.TrailRenderer_Base>())
                 {

@@ -36,6 +36,8 @@ public class UnityAds : MonoBehaviour {
 		string adUnitId = "unexpected_Platform";
 		adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
+		// The ad it replaces is destroyed, so no old ad or its handlers are left behind.
+		if (m_Interstitial != null) m_Interstitial.Destroy();
 		m_Interstitial = new InterstitialAd(adUnitId);
 		AdRequest request = new AdRequest.Builder().Build();
 
@@ -51,7 +53,8 @@ public class UnityAds : MonoBehaviour {
 	{
 		MonoBehaviour.print("HandleInterstitialFailedToLoad event received with message: "
 			+ args.Message);
-		RequestInterstitial ();
+		// Asks again after a pause, not at once, so a device with no ad does not request in a loop.
+		Invoke ("RequestInterstitial", 30f);
 	}
 
 	public void HandleInterstitialClosed(object sender, EventArgs args)

@@ -6,9 +6,9 @@ public class VertexColor : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Each frame clones the current shared mesh, paints every vertex, and assigns the clone
-		// back.
-		Mesh _msh = Instantiate (GetComponent<MeshFilter> ().sharedMesh) as Mesh;
+		// MeshFilter.mesh clones the shared mesh on first use and returns that same clone after,
+		// so each frame paints every vertex of one copy and assigns it back.
+		Mesh _msh = GetComponent<MeshFilter> ().mesh;
 
 		Color[] tmpColors = new Color[_msh.vertices.Length];
 		Debug.Log (tmpColors.Length);

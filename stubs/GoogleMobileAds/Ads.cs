@@ -46,6 +46,11 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        public void Destroy()
+        {
+            loaded = false;
+        }
+
         /// <summary>A loaded ad is shown once, then closed.</summary>
         public void Show()
         {

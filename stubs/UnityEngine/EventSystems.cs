@@ -24,7 +24,7 @@ namespace UnityEngine.EventSystems
 
         public GameObject currentSelectedGameObject { get; private set; }
 
-        public bool IsPointerOverGameObject() { return pointerOverUI; }
+        public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 
         private void OnEnable()

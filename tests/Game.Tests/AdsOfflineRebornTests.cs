@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -103,21 +104,44 @@ public class AdsOfflineRebornTests
         Assert.Equal(noAd, screens[1].Contains("MainUICanvas/NoAdsText: No Ads Avaiable / No Internet Connection."));
     }
 
+    const string HireFirstMerc = "click InventoryButton\nclick MercTab\nwait 1\nclick Card0\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\n";
+
     /// <summary>
-    /// The check 5 s after the start finds no merc and keeps the hour for later; a merc hired from
-    /// the inventory in this session earns it when the game comes back to the front.
+    /// A first start (no GenerationData.dat) with a merc hired in this session: a quick trip away
+    /// more than 5 s after the start pays nothing, as only the time from the minimize counts; over
+    /// 5 s away (real time) shows the button that pays the merc's gold.
     /// </summary>
     [Fact]
-    public void J13_AnHourAwayWithAMercShowsTheButtonThatPaysItsGold()
+    public void J13_AwayWithAMercShowsTheButtonThatPaysItsGold()
+    {
+        using (Live game = new Live(typeof(Program).Assembly.Location, null, GameRun.SavedGame(merc: 0, hired: false)))
+        {
+            game.Play(GameRun.Start + "wait 3\n" + HireFirstMerc);
+            Thread.Sleep(5500);
+            Assert.DoesNotContain("ReceiveGoldButton (on)", game.Play("focus off; focus on"));
+            game.Play("focus off");
+            Thread.Sleep(5500);
+            string screen = game.Play("focus on", "button MainUICanvas/ReceiveGoldButton (on)");
+            Assert.Contains("Gold/Value: 0.0", screen);
+            screen = game.Play("click ReceiveGoldButton");
+            string paid = Regex.Match(screen, @"ReceiveGoldButton/AfkGold: \+ ([1-9][0-9.]*)\n").Groups[1].Value;
+            Assert.NotEmpty(paid);
+            Assert.Contains("Gold/Value: " + paid + "\n", screen);
+            Assert.DoesNotContain("button MainUICanvas/ReceiveGoldButton", screen);
+        }
+    }
+
+    /// <summary>
+    /// The check 5 s after the start finds an hour away with no merc hired: it pays nothing, and
+    /// that hour is not paid either once a merc is hired and the game comes back to the front.
+    /// </summary>
+    [Fact]
+    public void AnHourAwayWithNoMercHiredIsNotPaidOnceOneIsHired()
     {
         string[] screens = GameRun.Screens(GameRun.Play(SavedGame(merc: 0, awaySeconds: 3600, hired: false), GameRun.Start
-            + "wait 3\nclick InventoryButton\nclick MercTab\nwait 1\nclick Card0\nclick MercWindow/Equip\nclick MercWindow/Close\nclick InviButton\n"
-            + "focus off\nfocus on\nscreen\nclick ReceiveGoldButton\nscreen\n"));
-        Assert.Contains("button MainUICanvas/ReceiveGoldButton (on)", screens[0]);
-        Assert.Contains("Gold/Value: 0.0", screens[0]);
-        Assert.Contains("ReceiveGoldButton/AfkGold: + 2.0K", screens[1]);
-        Assert.Contains("Gold/Value: 2.0K", screens[1]);
-        Assert.DoesNotContain("button MainUICanvas/ReceiveGoldButton", screens[1]);
+            + "wait 3\nscreen\n" + HireFirstMerc + "focus off\nfocus on\nscreen\nclick HeroButton\nclick MercsTab\nscreen\n"));
+        Assert.Contains("Slot2/Name: Rookie Knight", screens[2]);
+        Assert.All(screens, screen => Assert.DoesNotContain("ReceiveGoldButton (on)", screen));
     }
 
     /// <summary>

@@ -137,15 +137,15 @@ public class MercEquipmentTests
     }
 
     /// <summary>
-    /// Rookie Knight joins at level 15, Forest Archer at 50; the weapon list keeps only the Wooden
-    /// Sword below level 100.
+    /// Rookie Knight joins at level 15, Forest Archer at 50, each counted in the statistics' mercs;
+    /// the weapon list keeps only the Wooden Sword below level 100.
     /// </summary>
     [Fact]
     public void MercsAndItemsUnlockByLevel()
     {
         string look = "click InventoryButton\nclick WeaponTab\nclick MercTab\nwait 1\nscreen\nclick EquipTab\nwait 1\nscreen\nclick InviButton\n";
         string climb = string.Concat(Enumerable.Repeat("tap\nwait 0.5\n", 300));
-        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(100) + look + climb + "click CloseUnlock\n" + look + climb + climb + "click CloseUnlock\n" + look));
+        string[] screens = GameRun.Screens(Play(GameRun.NewDataDir(), Climb(100) + look + climb + "click CloseUnlock\n" + look + climb + climb + "click CloseUnlock\n" + look + Statistics));
         Assert.InRange(Level(screens[0]), 2, 14);
         Assert.InRange(Level(screens[2]), 15, 49);
         Assert.InRange(Level(screens[4]), 50, 99);
@@ -154,6 +154,8 @@ public class MercEquipmentTests
         Assert.Contains("MercList/Card1 (off)", screens[2]);
         Assert.Contains("MercList/Card1 (on)", screens[4]);
         Assert.Contains("MercList/Card2 (off)", screens[4]);
+        // Total Mercenaries, then the first play's date and the play time.
+        Assert.Matches(@"<color=#33C1EE>2</color>\\n<color=#33C1EE>[^<]+</color>\\n<color=#33C1EE>\d+</color>\n", screens[6]);
         for (int i = 1; i < 6; i += 2)
         {
             Assert.Contains("WeaponPanelList/Slot0/Button (on)", screens[i]);

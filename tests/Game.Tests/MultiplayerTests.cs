@@ -1,13 +1,10 @@
 extern alias PhotonServer;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 /// <summary>
@@ -16,110 +13,6 @@ using Xunit;
 /// </summary>
 public class MultiplayerTests
 {
-    /// <summary>
-    /// A running process whose standard input is fed step by step; each step ends with "screen",
-    /// and returns that screen once printed.
-    /// </summary>
-    sealed class Live : IDisposable
-    {
-        readonly Process process;
-        readonly StringBuilder output = new StringBuilder();
-        int screens;
-
-        public Live(string dll, string server, string dataDir)
-        {
-            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
-            {
-                WorkingDirectory = Path.GetDirectoryName(dll),
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            info.Environment["PHOTON_SERVER"] = server;
-            info.Environment["GAME_DATA_DIR"] = dataDir ?? "";
-            process = Process.Start(info);
-            process.ErrorDataReceived += (s, e) => { };
-            process.OutputDataReceived += (s, e) =>
-            {
-                lock (output)
-                {
-                    output.AppendLine(e.Data);
-                    Monitor.PulseAll(output);
-                }
-            };
-            process.BeginErrorReadLine();
-            process.BeginOutputReadLine();
-        }
-
-        /// <summary>Waits (at most 60 s) until the output holds the text.</summary>
-        public void WaitFor(string text)
-        {
-            lock (output)
-            {
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!output.ToString().Contains(text) && DateTime.Now < end)
-                {
-                    Monitor.Wait(output, 1000);
-                }
-                Assert.Contains(text, output.ToString());
-            }
-        }
-
-        /// <summary>
-        /// Lets a tenth of a second run (the messages from the other game are handled on a frame),
-        /// runs the commands and shows the screen; while it lacks the expected text, lets another
-        /// tenth of a second run, at most 30 times.
-        /// </summary>
-        public string Play(string commands, string expected = "")
-        {
-            string screen = Play(commands, s => s.Contains(expected));
-            Assert.Contains(expected, screen);
-            return screen;
-        }
-
-        /// <summary>The same, while the screen does not yet pass the check.</summary>
-        public string Play(string commands, Func<string, bool> until)
-        {
-            Thread.Sleep(100);
-            string screen = Screen("wait 0.1; " + commands);
-            for (int i = 0; i < 30 && !until(screen); i++)
-            {
-                Thread.Sleep(100);
-                screen = Screen("wait 0.1");
-            }
-            return screen;
-        }
-
-        /// <summary>What the commands printed, up to the end of their screen.</summary>
-        string Screen(string commands)
-        {
-            process.StandardInput.Write(commands.Replace("; ", "\n") + "\nscreen\n");
-            process.StandardInput.Flush();
-            screens++;
-            lock (output)
-            {
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (output.ToString().Split("=== end ===").Length <= screens && DateTime.Now < end)
-                {
-                    Monitor.Wait(output, 1000);
-                }
-                string[] all = output.ToString().Split("=== end ===");
-                Assert.True(all.Length > screens, "no screen after: " + commands);
-                Assert.DoesNotContain("\n! ", all[screens - 1]);
-                return all[screens - 1];
-            }
-        }
-
-        public void Dispose()
-        {
-            if (!process.HasExited)
-            {
-                process.Kill(true);
-            }
-            process.Dispose();
-        }
-    }
-
     static string NewSave(string name)
     {
         string dir = GameRun.NewDataDir();

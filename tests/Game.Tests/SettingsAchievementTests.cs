@@ -68,13 +68,15 @@ public class SettingsAchievementTests
         Assert.DoesNotContain("SettingMenu", screens[0]);
 
         string dir = PastTutorials();
-        string output = GameRun.Play(dir, GameRun.Start + "click SettingButton\nclick StatisticButton\nscreen\nclick CloseStatistic\n"
+        string output = GameRun.Play(dir, GameRun.Start + "key Escape\nclick CancelQuit\nwait 2\nclick SettingButton\nclick StatisticButton\nscreen\nclick CloseStatistic\n"
             + "click OptionButton\nclick MuteButton\nclick QualityButton\nclick RateButton\nscreen\nclick CameraViewButton\n"
             + "click ViewRight\nclick ViewRight\nscreen\nclick ViewConfirm\nclick CameraViewButton\nclick ViewRight\nclick ViewCancel\n"
             + "click SettingButton\nkey Escape\nscreen\nclick CancelQuit\nscreen\nkey Escape\nclick QuitButton\nscreen\n", developmentBuild: true);
         screens = GameRun.Screens(output);
         Assert.Contains("Column1/Labels: Total Gold:", screens[0]);
         Assert.Contains("Column2/Values: <color=#33C1EE>1</color>", screens[0]);
+        // The play time counts the 9 s of this session once, though Escape saved it.
+        Assert.Matches(@"Column1/Values: .*<color=#33C1EE>9</color>\n", screens[0]);
         Assert.Contains("label 33.3 ms (30 fps)", screens[0]);
         Assert.Contains("MuteButton/Text: BGM & Sound :\\nOff", screens[1]);
         Assert.Contains("QualityButton/Text: Quality :\\nMedium", screens[1]);
@@ -137,15 +139,10 @@ public class SettingsAchievementTests
     }
 
     /// <summary>
-    /// The taps row through its five tiers: below the goal it cannot be claimed; at the goal a
-    /// claim pays 5 and 15 boss coins, then 10, 20 and 30 gems, and moves to the next tier; after
-    /// tier V the row is done.
+    /// An achievement list under the player's, as the settings build it, with empty texts.
     /// </summary>
-    [Fact]
-    public void AchievementTiersPayAtTheirGoals()
+    static AchievementScript List()
     {
-        Player player = new GameObject("Player").AddComponent<Player>();
-        player._newPlayer = new PlayerDefault();
         AchievementScript list = new GameObject("AchievementList").AddComponent<AchievementScript>();
         foreach (var field in typeof(AchievementScript).GetFields())
         {
@@ -156,9 +153,15 @@ public class SettingsAchievementTests
         }
         list.buttonSprite = new Sprite[2];
         list.currencyText = new[] { new GameObject("Coins").AddComponent<Text>(), new GameObject("Gems").AddComponent<Text>() };
-        AchievementData row = new GameObject("Taps").AddComponent<AchievementData>();
+        return list;
+    }
+
+    /// <summary>The row of that id in the list, with its texts, bar, button and tick.</summary>
+    static AchievementData Row(AchievementScript list, int id)
+    {
+        AchievementData row = new GameObject("Row" + id).AddComponent<AchievementData>();
         row.transform.SetParent(list.transform);
-        row.id = 4;
+        row.id = id;
         row.acText = new[] { new GameObject().AddComponent<Text>(), new GameObject().AddComponent<Text>(), new GameObject().AddComponent<Text>() };
         row.acImage = new GameObject().AddComponent<Image>();
         new GameObject().AddComponent<Image>().transform.SetParent(row.acImage.transform);
@@ -168,6 +171,21 @@ public class SettingsAchievementTests
         row.buttonTextImage = new GameObject().AddComponent<Image>();
         row.currencySprite = new Sprite[2];
         row.acCompletionChecked = new GameObject().AddComponent<Image>();
+        return row;
+    }
+
+    /// <summary>
+    /// The taps row through its five tiers: below the goal it cannot be claimed; at the goal a
+    /// claim pays 5 and 15 boss coins, then 10, 20 and 30 gems, and moves to the next tier; after
+    /// tier V the row is done.
+    /// </summary>
+    [Fact]
+    public void AchievementTiersPayAtTheirGoals()
+    {
+        Player player = new GameObject("Player").AddComponent<Player>();
+        player._newPlayer = new PlayerDefault();
+        AchievementScript list = List();
+        AchievementData row = Row(list, 4);
         list.BroadcastMessage("OnEnable");
 
         double[] goals = { 1000, 100000, 1000000, 10000000, 100000000 };
@@ -193,6 +211,27 @@ public class SettingsAchievementTests
         Assert.False(row.acButton.enabled);
         Assert.True(row.acCompletionChecked.enabled);
         Assert.Equal("V", row.acText[0].text);
+        list.BroadcastMessage("OnDisable");
+        player.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Tier IV of two rows: the gold goal of 1e95, past float's range, fills its bar by the share
+    /// left (half at 5e94); the merc level-ups' goal, 20000, lies between tier III's and V's.
+    /// </summary>
+    [Fact]
+    public void TierFourGoalsFillTheBarAndRiseInOrder()
+    {
+        Player player = new GameObject("Player").AddComponent<Player>();
+        player._newPlayer = new PlayerDefault { _playerTotalGold = 5e94, _playerTotalLevelMercTimes = 20000 };
+        AchievementScript list = List();
+        AchievementData gold = Row(list, 2), mercs = Row(list, 6);
+        gold.acCount = mercs.acCount = 3;
+        list.BroadcastMessage("OnEnable");
+        EventManager.TriggerEvent("UpdateAchievementList");
+        Assert.Equal(0.5f, gold.acImage.transform.GetChild(0).GetComponent<Image>().fillAmount);
+        Assert.False(gold.acButton.enabled);
+        Assert.True(mercs.acButton.enabled);
         list.BroadcastMessage("OnDisable");
         player.gameObject.SetActive(false);
     }
