@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J12 ads, J13 offline gold and J14 reborn played from the start, and the rules of their rewards.
+/// Ads, offline gold and reborn played from the start, and the rules of their rewards.
 /// Each run starts from a saved game that the game's own save code wrote.
 /// </summary>
 public class AdsOfflineRebornTests
@@ -67,7 +67,7 @@ public class AdsOfflineRebornTests
     }
 
     [Fact]
-    public void J12_TheChestOffersAnAdThatDoublesItsRewardAndTheSettingsAdGivesGemsOnceAnHour()
+    public void TheChestOffersAnAdThatDoublesItsRewardAndTheSettingsAdGivesGemsOnceAnHour()
     {
         string output = GameRun.Play(SavedGame(), GameRun.Start + Chest
             + "click WatchButton\nwait 1\nscreen\nclick SettingButton\nwait 1\nclick WatchAdButton\nwait 1\nscreen\n");
@@ -112,7 +112,7 @@ public class AdsOfflineRebornTests
     /// 5 s away (real time) shows the button that pays the merc's gold.
     /// </summary>
     [Fact]
-    public void J13_AwayWithAMercShowsTheButtonThatPaysItsGold()
+    public void AwayWithAMercShowsTheButtonThatPaysItsGold()
     {
         using (Live game = new Live(typeof(Program).Assembly.Location, null, GameRun.SavedGame(merc: 0, hired: false)))
         {
@@ -145,8 +145,8 @@ public class AdsOfflineRebornTests
     }
 
     /// <summary>
-    /// Ten hours away pay four hours, four times the hour of J13; under 5 s away, or with no merc,
-    /// there is no button.
+    /// Ten hours away pay four hours, the most that is paid; under 5 s away, or with no merc, there is
+    /// no button.
     /// </summary>
     [Theory]
     [InlineData(0, 36000, "+ 8.0K")]
@@ -161,7 +161,7 @@ public class AdsOfflineRebornTests
     }
 
     [Fact]
-    public void J14_FromLevel300RebornPaysThePanelsBossCoinsAndStartsOver()
+    public void FromLevel300RebornPaysThePanelsBossCoinsAndStartsOver()
     {
         string[] screens = GameRun.Screens(GameRun.Play(SavedGame(300, 20, 5000),
             GameRun.Start + "screen\nclick RebornButton\nscreen\nclick RebornConfirm\nwait 2\nclick HeroButton\nwait 1\nscreen\n"));

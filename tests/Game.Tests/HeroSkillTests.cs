@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// J5 hero upgrade and J6 skills played from the start, and the rules they rest on: the costs, the
+/// Hero upgrade and skills played from the start, and the rules they rest on: the costs, the
 /// cooldown and the two-second lock.
 /// </summary>
 public class HeroSkillTests
@@ -26,7 +26,7 @@ public class HeroSkillTests
     const string UnlockAll = "click Skill0/LevelUp\nclick Skill1/LevelUp\nclick Skill2/LevelUp\nclick Skill3/LevelUp\nclick Skill4/LevelUp\nclick Skill5/LevelUp\n";
 
     [Fact]
-    public void J5_TheHeroLevelsUpForGoldAndTakesAName()
+    public void TheHeroLevelsUpForGoldAndTakesAName()
     {
         string output = GameRun.Play(GameRun.NewDataDir(), GameRun.Start + "tap 90\nwait 7\nclick HeroButton\nscreen\nclick Hero/LevelUp10\n"
             + "click Hero/LevelUp\nscreen\nclick EndTutorial\nclick EndTutorial\nscreen\nclick HeroButton\ntype PlayerName Arthur\n"
@@ -58,7 +58,7 @@ public class HeroSkillTests
     }
 
     [Fact]
-    public void J6_SkillsUnlockLevelCastAndComeBack()
+    public void SkillsUnlockLevelCastAndComeBack()
     {
         string dir = GameRun.NewDataDir();
         string output = GameRun.Play(dir, GameRun.Start + TutorialOne + "click HeroButton\nclick Skill0/LevelUp\n" + Rich + "screen\n"

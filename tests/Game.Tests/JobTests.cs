@@ -2,12 +2,12 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// One test a job, played from the start as a player plays it (shared/JOBS.md).
+/// The start, the tap attack and save and load, played from the start as a player plays them.
 /// </summary>
 public class JobTests
 {
     [Fact]
-    public void J1_StartShowsTheLoadingScreenThenTheHud()
+    public void StartShowsTheLoadingScreenThenTheHud()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), "screen\nwait 4\nscreen\nclick StartButton\nwait 3\nscreen\n"));
         Assert.Contains("text LoadingCanvas/LoadingText: Loading...", screens[0]);
@@ -21,7 +21,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_TapsKillTheMonsterWhoseCoinsPayGold()
+    public void TapsKillTheMonsterWhoseCoinsPayGold()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), GameRun.Start + "tap\nscreen\ntap 85\nwait 1\nscreen\nwait 7\nscreen\n"));
         Assert.Matches(@"MonsterUI/Health: (28\.9|27\.8)\n", screens[0]);
@@ -32,7 +32,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_EscapeSavesAndTheNextStartLoads()
+    public void EscapeSavesAndTheNextStartLoads()
     {
         string dir = GameRun.NewDataDir();
         GameRun.Play(dir, GameRun.Start + "tap 90\nwait 7\nkey Escape\n");

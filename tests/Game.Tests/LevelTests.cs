@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J3 levels and biomes, J4 boss timer, J20 unlock pop-ups and J21 bonus gold, played from the
+/// Levels and biomes, the boss timer, unlock pop-ups and bonus gold, played from the
 /// start; the longer ones start from a saved game that the game's own save code wrote.
 /// </summary>
 public class LevelTests
@@ -17,7 +17,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J3_TheBossKillOpensTheNextLevelAndItsBiome()
+    public void TheBossKillOpensTheNextLevelAndItsBiome()
     {
         string output = GameRun.Play(GameRun.SavedGame(1, 20), GameRun.Start + "click GrasslandBlock\n" + Kills(10)
             + "screen\ntap\nwait 1\nscreen\nwait 3\nclick DesertBlock\nclick GrasslandBlock\nscreen\n");
@@ -32,7 +32,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J4_TheBossLeavesWhenItsTimeRunsOutAndComesBackOnRematch()
+    public void TheBossLeavesWhenItsTimeRunsOutAndComesBackOnRematch()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(1, 20), GameRun.Start + Kills(10)
             + "screen\nwait 31\nscreen\nclick Wave\nwait 0.5\nscreen\nclick Wave\nwait 1\ntap\nwait 1\nscreen\n"));
@@ -46,7 +46,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_LevelHundredPopsUpTheNewEquipmentAndUnlocksIt()
+    public void LevelHundredPopsUpTheNewEquipmentAndUnlocksIt()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(99, 300), GameRun.Start + Kills(11)
             + "screen\nclick CloseUnlock\nwait 1\nscreen\nclick InventoryButton\nwait 1\nscreen\n"));
@@ -57,7 +57,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J21_TheChestAfterItsTimerPaysAndOpensTheAdOfferAndThePinataDropsGold()
+    public void TheChestAfterItsTimerPaysAndOpensTheAdOfferAndThePinataDropsGold()
     {
         string output = GameRun.Play(GameRun.NewDataDir(), GameRun.Start + "click TreasureChestGold\nwait 60\ntap 120\nwait 1\n"
             + "click TreasureChestGold\nscreen\nwait 1.5\nclick AdsWindow\nwait 0.5\n"

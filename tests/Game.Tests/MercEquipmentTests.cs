@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// J7 mercenaries and J8 equipment played from the start, and the rules they rest on: merc costs
+/// Mercenaries and equipment played from the start, and the rules they rest on: merc costs
 /// and DPS, the team buffs, unlocks by level. The player is a returning one whose tutorials are
 /// done (Tutorial.dat holds six true flags), in a development build: the cheat's gold buys hero
 /// level 301, whose taps kill each monster at once.
@@ -40,7 +40,7 @@ public class MercEquipmentTests
     }
 
     [Fact]
-    public void J7_MercsFromTheInventoryFightLevelEvolveAndComeBackInTheirSlots()
+    public void MercsFromTheInventoryFightLevelEvolveAndComeBackInTheirSlots()
     {
         string dir = GameRun.NewDataDir();
         string output = Play(dir, Climb(750) + "click CloseUnlock\nclick InventoryButton\nclick MercTab\nwait 1\nscreen\nclick Card2\n"
@@ -71,7 +71,7 @@ public class MercEquipmentTests
     }
 
     [Fact]
-    public void J8_ItemsUnlockedAtLevel100AreEquippedForTheirBonusAndKept()
+    public void ItemsUnlockedAtLevel100AreEquippedForTheirBonusAndKept()
     {
         string dir = GameRun.NewDataDir();
         string output = Play(dir, Climb(1500) + "click CloseUnlock\nclick HeroButton\nscreen\nclick InviButton\nclick InventoryButton\nclick WeaponTab\nwait 1\nscreen\n"

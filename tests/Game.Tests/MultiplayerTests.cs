@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// J22 multiplayer, played as two players do: the stand-in Photon server on a free loopback port
+/// Multiplayer, played as two players do: the stand-in Photon server on a free loopback port
 /// and two games, each with its own save, fed their commands in turns.
 /// </summary>
 public class MultiplayerTests
@@ -23,7 +23,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void J22_TwoGamesMeetInTheLobbyFightTheBossTogetherAndAreRewarded()
+    public void TwoGamesMeetInTheLobbyFightTheBossTogetherAndAreRewarded()
     {
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J15 achievements, J16 leaderboard, J17 settings and J23 language, played from the start by a
+/// Achievements, leaderboard, settings and language, played from the start by a
 /// player past the tutorials; then the achievement tiers and the language switch in-process.
 /// </summary>
 public class SettingsAchievementTests
@@ -22,7 +22,7 @@ public class SettingsAchievementTests
     }
 
     [Fact]
-    public void J15_AReachedGoalIsClaimedAndItsTierKept()
+    public void AReachedGoalIsClaimedAndItsTierKept()
     {
         string dir = PastTutorials();
         // A saved game at level 1 whose highest level is 10 (LevelData.dat as LevelManager writes it).
@@ -54,7 +54,7 @@ public class SettingsAchievementTests
     }
 
     [Fact]
-    public void J16_TheHighestLevelIsReportedAndShown()
+    public void TheHighestLevelIsReportedAndShown()
     {
         string output = GameRun.Play(PastTutorials(), GameRun.Start + "tap 2000\nclick SettingButton\nclick LeaderBoardButton\n");
         Assert.Contains("Score 2 reported to LEADERBOARD_HIGHEST_LEVEL_ID", output);
@@ -62,7 +62,7 @@ public class SettingsAchievementTests
     }
 
     [Fact]
-    public void J17_TheSettingsMenuAndItsPanels()
+    public void TheSettingsMenuAndItsPanels()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.NewDataDir(), GameRun.Start + "click SettingButton\nscreen\n"));
         Assert.DoesNotContain("SettingMenu", screens[0]);
@@ -96,7 +96,7 @@ public class SettingsAchievementTests
     }
 
     [Fact]
-    public void J23_NamesAndTextsComeFromTheLanguageTables()
+    public void NamesAndTextsComeFromTheLanguageTables()
     {
         string[] screens = GameRun.Screens(GameRun.Play(PastTutorials(), GameRun.Start + "click HeroButton\nwait 1\nscreen\n"));
         Assert.Matches(@"MonsterUI/Name: (Grassland Bee|Grassland Beetle|Giant Moth|Nurago|Dire Wolf)\n", screens[0]);

@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// J9 gem shop, J10 gem packs and J11 gacha, played from a saved game past the tutorials; the
+/// The gem shop, gem packs and gacha, played from a saved game past the tutorials; the
 /// rules they rest on (prices, draw ratings) grouped.
 /// </summary>
 public class ShopGachaTests
@@ -20,7 +20,7 @@ public class ShopGachaTests
     }
 
     [Fact]
-    public void J9_TheGemShopSellsForGemsAndSaysInsufficientGems()
+    public void TheGemShopSellsForGemsAndSaysInsufficientGems()
     {
         string dir = GameRun.SavedGame(gems: 150, bossCoins: 0);
         string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click BuyGemButton\nscreen\nclick ShopPanel/WeaponTab\n"
@@ -39,7 +39,7 @@ public class ShopGachaTests
     }
 
     [Fact]
-    public void J10_AGemPackGoesToTheStoreWhichDoesNotPay()
+    public void AGemPackGoesToTheStoreWhichDoesNotPay()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(gems: 0, bossCoins: 0), GameRun.Start + "click ShopButton\nclick ShopPanel/GemTab\n" + Buy("GemPanel", 0) + "screen\n"));
         Assert.Contains("GemShopCanvas/Gems: 0.0", screens[0]);
@@ -71,7 +71,7 @@ public class ShopGachaTests
     }
 
     [Fact]
-    public void J11_ChestsSpinTheReelAndUnlockAMercenary()
+    public void ChestsSpinTheReelAndUnlockAMercenary()
     {
         string[] screens = GameRun.Screens(GameRun.Play(GameRun.SavedGame(gems: 0, bossCoins: 120), GameRun.Start + "click ShopButton\nclick GachaTab\n"
             + "click BossChest/Preview\nclick FreeChest/Play\nscreen\nwait 5\nscreen\nclick DropDownPanel/CloseButton\n"

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// J18: the three tutorials played by a new player from the start, each step's hint on the tutorial
+/// The three tutorials played by a new player from the start, each step's hint on the tutorial
 /// canvas, and the flags that Tutorial.dat keeps for the next start.
 /// </summary>
 public class TutorialTests
@@ -36,7 +36,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void J18_TutorialOneLeadsThroughTheHeroPanelAndDoesNotComeBack()
+    public void TutorialOneLeadsThroughTheHeroPanelAndDoesNotComeBack()
     {
         string dir = GameRun.NewDataDir();
         string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + "click SettingButton\nscreen\ntap 90\nwait 7\nscreen\n"
@@ -62,7 +62,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void J18_TutorialTwoLeadsFromTheFirstBossToTheFreeChest()
+    public void TutorialTwoLeadsFromTheFirstBossToTheFreeChest()
     {
         string dir = GameRun.NewDataDir();
         // The hidden shop's free chest takes no press before tutorial two.
@@ -82,7 +82,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void J18_TutorialThreeLeadsFromTheInventoryToAMercLevelUpAndResumesAtTheNextStart()
+    public void TutorialThreeLeadsFromTheInventoryToAMercLevelUpAndResumesAtTheNextStart()
     {
         string dir = GameRun.NewDataDir();
         string[] screens = GameRun.Screens(GameRun.Play(dir, GameRun.Start + TutorialOne + FirstBoss + TutorialTwo
