@@ -89,8 +89,8 @@ public class LevelManager : MonoBehaviour, ISaveable {
 	public static LevelManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject ("LevelManager");
-				b.AddComponent<LevelManager> ();
+				GameObject go = new GameObject ("LevelManager");
+				go.AddComponent<LevelManager> ();
 			}
 			return _instance;
 		}
@@ -244,8 +244,8 @@ public class LevelManager : MonoBehaviour, ISaveable {
 		// list, so GetChild(0) is the next one.
 		for (int i = 0; i < currentLevelBiome.rings.Length; i++) {
 			if (levelVisTransforms.childCount > 0) {
-				Transform temp = levelVisTransforms.GetChild (0);
-				temp.transform.parent = biomeRingTransforms [i];
+				Transform child = levelVisTransforms.GetChild (0);
+				child.transform.parent = biomeRingTransforms [i];
 			}
 		}
 	}

@@ -31,16 +31,16 @@ public class MercenaryAnimation : MonoBehaviour
             if(mercenary.mercID == 14) {
                 
                 float skillRate = 0.2f;
-                float t = Random.Range(0f, 1f);
+                float roll = Random.Range(0f, 1f);
 
                 // Random.Range with floats is inclusive of both ends, so a rate of 0.2 fires on
                 // roughly one attack in five.
-                if(t <= skillRate) {
-                    GameObject skillPart2 = Instantiate(mercenary.Merc.specialSkillEffect);
+                if(roll <= skillRate) {
+                    GameObject skillEffect = Instantiate(mercenary.Merc.specialSkillEffect);
                     
-                    skillPart2.transform.SetParent(mercenary.transform);
-                    skillPart2.transform.localPosition = new Vector3(0f, 1.3f, 0f);
-                    skillPart2.transform.LookAt(new Vector3(0f, 1.3f, 0f));
+                    skillEffect.transform.SetParent(mercenary.transform);
+                    skillEffect.transform.localPosition = new Vector3(0f, 1.3f, 0f);
+                    skillEffect.transform.LookAt(new Vector3(0f, 1.3f, 0f));
 
                     // The skill adds one extra DoDamage on top of the animation's normal hit, so a
                     // proc doubles that attack's damage.
@@ -53,14 +53,14 @@ public class MercenaryAnimation : MonoBehaviour
             //Skill #3
             if (mercenary.mercID == 15) {
                 float skillRate = 0.3f;
-                float t = Random.Range(0f, 1f);
+                float roll = Random.Range(0f, 1f);
 
-                if(t <= skillRate) {
-                    GameObject skillPart2 = Instantiate(mercenary.Merc.specialSkillEffect);
+                if(roll <= skillRate) {
+                    GameObject skillEffect = Instantiate(mercenary.Merc.specialSkillEffect);
                     
-                    skillPart2.transform.SetParent(mercenary.transform);
-                    skillPart2.transform.localPosition = new Vector3(0f, 1.3f, 0f);
-                    skillPart2.transform.LookAt(new Vector3(0f, 1.3f, 0f));
+                    skillEffect.transform.SetParent(mercenary.transform);
+                    skillEffect.transform.localPosition = new Vector3(0f, 1.3f, 0f);
+                    skillEffect.transform.LookAt(new Vector3(0f, 1.3f, 0f));
 
                     GetComponentInParent<Mercenary>().DoDamage(); 
                 }
@@ -69,14 +69,14 @@ public class MercenaryAnimation : MonoBehaviour
             //Skill #4
             if (mercenary.mercID == 16) {
                 float skillRate = 0.3f;
-                float t = Random.Range(0f, 1f);
+                float roll = Random.Range(0f, 1f);
 
-                if(t <= skillRate) {
-                    GameObject skillPart2 = Instantiate(mercenary.Merc.specialSkillEffect);
+                if(roll <= skillRate) {
+                    GameObject skillEffect = Instantiate(mercenary.Merc.specialSkillEffect);
                     
-                    skillPart2.transform.SetParent(mercenary.transform);
-                    skillPart2.transform.localPosition = new Vector3(0f, 1.3f, 0f);
-                    skillPart2.transform.LookAt(new Vector3(0f, 1.3f, 0f));
+                    skillEffect.transform.SetParent(mercenary.transform);
+                    skillEffect.transform.localPosition = new Vector3(0f, 1.3f, 0f);
+                    skillEffect.transform.LookAt(new Vector3(0f, 1.3f, 0f));
 
                     GetComponentInParent<Mercenary>().DoDamage(); 
                 }
@@ -87,9 +87,9 @@ public class MercenaryAnimation : MonoBehaviour
         if(mercenary.unlockData.mercLevel >= 300 && mercenary.mercID == 22) {
 
             float skillRate = 0.2f;
-            float t = Random.Range(0f, 1f);
+            float roll = Random.Range(0f, 1f);
 
-            if(t <= skillRate) {
+            if(roll <= skillRate) {
 
                 Instantiate(mercenary.Merc.specialSkillEffect, new Vector3(0, 4, 0), new Quaternion(0, 180, 0, 0));
 

@@ -87,9 +87,9 @@ public class MercenaryManager : MonoBehaviour {
 		// Takes the "M" out before parsing; on a parse failure TryParse sets the value to 0, not
 		// -1.
 		id = id.Replace ("M", string.Empty);
-		int newInt = -1;
-		int.TryParse (id, out newInt);
-		return newInt;
+		int parsedId = -1;
+		int.TryParse (id, out parsedId);
+		return parsedId;
 	}
 		
 	/// <summary>
@@ -98,7 +98,7 @@ public class MercenaryManager : MonoBehaviour {
 	public MercenaryData[] allMercenaries {
 		get {
 			if (_allMercenaries == null) {
-				_allMercenaries = LoadMercenariesDataFromResource(Resources.LoadAll<MercenaryData> (MercenaryDataPath));
+				_allMercenaries = SortByQuality(Resources.LoadAll<MercenaryData> (MercenaryDataPath));
 				Array.Sort(_allMercenaries, delegate(MercenaryData x, MercenaryData y) {
 					return x.id.CompareTo(y.id);
 				});
@@ -110,11 +110,11 @@ public class MercenaryManager : MonoBehaviour {
 	public static MercenaryManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject ("MercenaryManager");
-				b.AddComponent<MercenaryManager> ();
+				GameObject go = new GameObject ("MercenaryManager");
+				go.AddComponent<MercenaryManager> ();
 				GameObject managerGO = GameObject.Find ("_Manager");
 				if (managerGO != null) {
-					b.transform.parent = managerGO.transform;
+					go.transform.parent = managerGO.transform;
 				}
 			}
 			return _instance;
@@ -128,7 +128,7 @@ public class MercenaryManager : MonoBehaviour {
 
 	private void LoadMercData() {
 		if (_allMercenaries == null) {
-			_allMercenaries = LoadMercenariesDataFromResource (Resources.LoadAll<MercenaryData> (MercenaryDataPath));
+			_allMercenaries = SortByQuality (Resources.LoadAll<MercenaryData> (MercenaryDataPath));
 			Array.Sort(_allMercenaries, delegate(MercenaryData x, MercenaryData y) {
 				return x.id.CompareTo(y.id);
 			});
@@ -139,16 +139,15 @@ public class MercenaryManager : MonoBehaviour {
 		}
 	}
 
-	private MercenaryData[] LoadMercenariesDataFromResource(MercenaryData[] temp) {
+	private MercenaryData[] SortByQuality(MercenaryData[] mercDataArray) {
 		// Sorting Mechanism by quality, lowest quality first
-		MercenaryData[] mercDataArray = temp;
-		int[] listInt = new int[mercDataArray.Length];
+		int[] qualityRatings = new int[mercDataArray.Length];
 		for (int i = 0; i < mercDataArray.Length; i ++) {
-			listInt[i] = mercDataArray[i].QualityRating;
+			qualityRatings[i] = mercDataArray[i].QualityRating;
 		}
 		// Sorts the mercenaries in place by quality using the ratings as keys; this order is then
 		// replaced by the id sort.
-		Array.Sort(listInt, mercDataArray);
+		Array.Sort(qualityRatings, mercDataArray);
 		return mercDataArray;
 	}
 

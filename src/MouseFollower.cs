@@ -16,14 +16,14 @@ public class MouseFollower : MonoBehaviour {
 	{
         if (Input.GetMouseButton(0))
         {
-            Trails.ForEach(a => a.Emit = true);
+            Trails.ForEach(trail => trail.Emit = true);
             // A depth just past the near clip plane keeps the followed point in front of the
             // camera under the cursor.
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane + 0.01f));
         }
         else
         {
-            Trails.ForEach(a => a.Emit = false);
+            Trails.ForEach(trail => trail.Emit = false);
         }
 	}
 }

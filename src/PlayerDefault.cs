@@ -134,7 +134,7 @@ public class PlayerDefault
 
 
 
-    public PlayerDefault(MercenaryData m1, Transform mercenary1Socket, MercenaryData m2, Transform mercenary2Socket, EquipmentData weapon, Transform weaponSocket, EquipmentData armor, Transform armorSocket)
+    public PlayerDefault(MercenaryData mercenary1Data, Transform mercenary1Socket, MercenaryData mercenary2Data, Transform mercenary2Socket, EquipmentData weapon, Transform weaponSocket, EquipmentData armor, Transform armorSocket)
     {
 
         weaponSocket.gameObject.AddComponent<Equipment>();
@@ -639,11 +639,11 @@ public class PlayerDefault
         mercGoldPercent += _merc1.getBuffs(Mercenary.BuffTypes.GoldMultipler);
         mercGoldPercent += _merc2.getBuffs(Mercenary.BuffTypes.GoldMultipler);
 
-        double fGold = gold * _playerWeapon.GoldMultiplier(unlockStates) + gold * _playerArmor.GoldMultiplier(unlockStates) + gold * mercGoldPercent;
-        fGold += isMoneyBuff ? gold * moneyBuffMultiplier : 0;
+        double bonusGold = gold * _playerWeapon.GoldMultiplier(unlockStates) + gold * _playerArmor.GoldMultiplier(unlockStates) + gold * mercGoldPercent;
+        bonusGold += isMoneyBuff ? gold * moneyBuffMultiplier : 0;
 
-        _playerCurrentGold = _playerCurrentGold + gold + fGold;
-        _playerTotalGold = _playerTotalGold + gold + fGold;
+        _playerCurrentGold = _playerCurrentGold + gold + bonusGold;
+        _playerTotalGold = _playerTotalGold + gold + bonusGold;
 
     }
 
@@ -899,7 +899,7 @@ public class PlayerDefault
     /// </summary>
     public Damage playerTotalDamage()
     {
-        Damage totalDamage;
+        Damage hitDamage;
 
         float critMultiplier;
 
@@ -912,13 +912,13 @@ public class PlayerDefault
         if (critMultiplier == 1)
         {
 
-            totalDamage = new Damage(false, (this.totalDamage) * dragonBuffMultipler * critMultiplier);
+            hitDamage = new Damage(false, (this.totalDamage) * dragonBuffMultipler * critMultiplier);
 
         }
         else
         {
 
-            totalDamage = new Damage(true, (this.totalDamage) * dragonBuffMultipler * critMultiplier);
+            hitDamage = new Damage(true, (this.totalDamage) * dragonBuffMultipler * critMultiplier);
             playerTotalCrits++;
         }
 
@@ -926,21 +926,21 @@ public class PlayerDefault
         //Apply tap effects
         if (isMultiplyEffect)
         {
-            totalDamage.damage = totalDamage.damage * 5;
+            hitDamage.damage = hitDamage.damage * 5;
         }
 
         if (isExplosiveTap)
         {
-            totalDamage.damage = totalDamage.damage * 2;
+            hitDamage.damage = hitDamage.damage * 2;
         }
 
 
         if (isExplosiveTapAds)
         {
-            totalDamage.damage = totalDamage.damage * 4;
+            hitDamage.damage = hitDamage.damage * 4;
         }
 
-        return totalDamage;
+        return hitDamage;
     }
 
     /// <summary>
@@ -1003,9 +1003,7 @@ public class PlayerDefault
     public Damage playerTotalCritLessDamage()
     {
 
-        Damage totalDamage = new Damage(false, (this.totalDamage) * dragonBuffMultipler);
-
-        return totalDamage;
+        return new Damage(false, (this.totalDamage) * dragonBuffMultipler);
     }
 
     /// <summary>
@@ -1076,9 +1074,9 @@ public class PlayerDefault
             
             // Range(0f, 1f) can return 1 itself, so a chance of 1 misses only on exactly that
             // value.
-            float tempRates = UnityEngine.Random.Range(0f, 1f);
+            float roll = UnityEngine.Random.Range(0f, 1f);
 
-            if (tempRates < playerCritChance)
+            if (roll < playerCritChance)
             {
 
                 return true;
@@ -1113,13 +1111,11 @@ public class PlayerDefault
 
         // Each bonus is a fraction of the base damage; every rebirth adds 1%. Example: base 100
         // with 5 rebirths adds 5.
-        double allBonusDamage = (_playerBaseDMG * weaponPercent)
-                                + (_playerBaseDMG * armorPercent)
-                                + (_playerBaseDMG * mercAllyPercent)
-                                + (_playerBaseDMG * mercHeroPercent)
-                                + (_playerBaseDMG * (playerRebornCount / 100d));
-
-        return allBonusDamage;
+        return (_playerBaseDMG * weaponPercent)
+               + (_playerBaseDMG * armorPercent)
+               + (_playerBaseDMG * mercAllyPercent)
+               + (_playerBaseDMG * mercHeroPercent)
+               + (_playerBaseDMG * (playerRebornCount / 100d));
     }
 
     public double _BonusDamage

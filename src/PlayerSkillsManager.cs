@@ -29,11 +29,11 @@ public class PlayerSkillsManager : MonoBehaviour {
 	public static PlayerSkillsManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject ("SkillManager");
-				b.AddComponent<PlayerSkillsManager> ();
+				GameObject go = new GameObject ("SkillManager");
+				go.AddComponent<PlayerSkillsManager> ();
 				GameObject managerGO = GameObject.Find ("_Manager");
 				if (managerGO != null) {
-					b.transform.parent = managerGO.transform;
+					go.transform.parent = managerGO.transform;
 				}
 			}
 			return _instance;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class QualityLevel : MonoBehaviour {
 	private Player localPlayer;
-	public Material[] unlitShader;
+	public Material[] unlitMaterials;
 	public int prevCM = -1;
 
 	private static QualityLevel _instance;
@@ -23,10 +23,10 @@ public class QualityLevel : MonoBehaviour {
 
 				// Parenting under "_Manager" happens only if that object exists. Otherwise the
 				// manager sits at the scene root.
-				GameObject go2 = GameObject.Find("_Manager");
-				if(go2 != null)
+				GameObject managerGO = GameObject.Find("_Manager");
+				if(managerGO != null)
 				{
-					go.transform.parent = go2.transform;
+					go.transform.parent = managerGO.transform;
 				}
 			}
 			return _instance;
@@ -64,21 +64,21 @@ public class QualityLevel : MonoBehaviour {
 		QualitySettings.SetQualityLevel(localPlayer._newPlayer.qualityLevel);
 		if(localPlayer._newPlayer.qualityLevel == 0)
 		{
-			foreach(Material mat in unlitShader)
+			foreach(Material mat in unlitMaterials)
 			{
 				mat.shader = Shader.Find("Legacy Shaders/Transparent/Cutout/Diffuse");
 			}
 		}
 		else if(localPlayer._newPlayer.qualityLevel == 1)
 		{
-			foreach(Material mat in unlitShader)
+			foreach(Material mat in unlitMaterials)
 			{
 				mat.shader = Shader.Find("Legacy Shaders/Transparent/Cutout/Diffuse");
 			}
 		}
 		else
 		{
-			foreach(Material mat in unlitShader)
+			foreach(Material mat in unlitMaterials)
 			{
 				mat.shader = Shader.Find("Standard");
 				// Blend One/Zero with depth writes on and alpha test enabled matches Standard's

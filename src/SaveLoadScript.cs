@@ -13,7 +13,7 @@ public class SaveLoadScript : MonoBehaviour {
 	public static bool saving = false;
 
 	public string saveFile = "playerData.dat"; // SINGLEPLAYER SAVE FILE NAME
-	public string saveFile2 = "MultiplayerData.dat"; // MULTIPLAYER SAVE FILE NAME
+	public string multiplayerSaveFile = "MultiplayerData.dat"; // MULTIPLAYER SAVE FILE NAME
 
 	void Update() {
 		if (Input.GetKeyDown(KeyCode.Escape))

@@ -6,11 +6,11 @@ public class SlotMachineCard : MonoBehaviour
 
 	public Sprite[] cardBacks;
 	int mercID;
-	private int value;
+	private int rating;
 	private GachaType gachatype;
 
 	/// <summary>
-	/// value is a rating from 1 to 5 and picks both the card back and the mercenary rating.
+	/// rating runs from 1 to 5 and picks both the card back and the mercenary rating.
 	/// </summary>
 	public void SetRandomGacha(GachaType type)
 	{
@@ -18,13 +18,13 @@ public class SlotMachineCard : MonoBehaviour
 		switch(type)
 		{		
 		case GachaType.DiamondChest: 
-			value = SlotMachineRandomizer.getRandomNumberDiamond();
+			rating = SlotMachineRandomizer.getRandomNumberDiamond();
 			break;
 		case GachaType.FreeChest:
-			value = SlotMachineRandomizer.getRandomNumberFree();
+			rating = SlotMachineRandomizer.getRandomNumberFree();
 			break;
 		case GachaType.BossChest:
-			value = SlotMachineRandomizer.getRandomNumberBoss();
+			rating = SlotMachineRandomizer.getRandomNumberBoss();
 			break;
 		}
 		UpdateCardBack();
@@ -33,7 +33,7 @@ public class SlotMachineCard : MonoBehaviour
 	private void UpdateCardBack()
 	{
 		// Ratings start at 1, so cardBacks needs at least as many sprites as the highest rating.
-		GetComponent<Image>().overrideSprite = cardBacks[value -1];
+		GetComponent<Image>().overrideSprite = cardBacks[rating -1];
 	}
 
 	public void WinThisGacha()
@@ -43,7 +43,7 @@ public class SlotMachineCard : MonoBehaviour
 		// card.
 		foreach(Player player in FindObjectsOfType<Player>()) {
 			if(player.isLocal) {
-				mercID = MercenaryManager.instance.RandomMercIDofRating(gachatype, value);
+				mercID = MercenaryManager.instance.RandomMercIDofRating(gachatype, rating);
 				player.UnlockMerc(mercID);
 				GetComponentInParent<SlotMachineScroll>().unlockMercID = mercID;
 				EventManager.TriggerEvent("SaveGame");

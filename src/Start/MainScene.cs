@@ -74,7 +74,7 @@ public static partial class MainScene
         Ui.Add<ObjectPooling>("PoolManager", managers).ObjectPoolData = Resources.Load<ObjectPoolingData>("AssetData/ObjectPoolingData");
         BuildAudioManager();
         Ui.Add<MercenaryManager>("MercenaryManager", managers);
-        Ui.Add<QualityLevel>("QualityManager", managers).unlitShader = new Material[0];
+        Ui.Add<QualityLevel>("QualityManager", managers).unlitMaterials = new Material[0];
         Ui.Add<SaveLoadScript>("SaveLoad", managers);
         Ui.Add<ControlManager>("ControlManager", managers);
         Ui.Add<EventSystem>("EventSystem", managers);
