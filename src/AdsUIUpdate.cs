@@ -33,11 +33,11 @@ public class AdsUIUpdate : MonoBehaviour
         // reward type with no case.
         TextQuestion.text = "Watch a short video to boost your " + _unityAds.randomReward + " reward?";
 
-        foreach (Image i in PopUpImage)
+        foreach (Image image in PopUpImage)
         {
             // The sprite is picked by the enum's integer value, so rewardSprite must be ordered
             // like RewardType.
-            i.sprite = rewardSprite[(int)_unityAds.randomReward];
+            image.sprite = rewardSprite[(int)_unityAds.randomReward];
         }
 
         switch (_unityAds.randomReward)
@@ -47,9 +47,9 @@ public class AdsUIUpdate : MonoBehaviour
                 RewardText[0].text = "3-5 boss coins";
                 RewardText[1].text = "6-10 boss coins";
 
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
 
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>boss coin </color>reward?";
@@ -60,9 +60,9 @@ public class AdsUIUpdate : MonoBehaviour
                 RewardText[0].text = NumberFormatting.formatNumber(FindObjectOfType<Monster>()._monsterGold * 5) + "gold";
                 RewardText[1].text = NumberFormatting.formatNumber(FindObjectOfType<Monster>()._monsterGold * 5 * 2) + "gold";
 
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
 
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>gold</color> reward?";
@@ -74,9 +74,9 @@ public class AdsUIUpdate : MonoBehaviour
                 RewardText[0].text = "1-3 gems";
                 RewardText[1].text = "2-6 gems";
 
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
 
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>gems</color> reward?";
@@ -86,9 +86,9 @@ public class AdsUIUpdate : MonoBehaviour
                 RewardText[0].text = "Tap Damage x2";
                 RewardText[1].text = "Tap damage x4";
 
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
 
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>Explosive Tap</color> reward?";
@@ -98,9 +98,9 @@ public class AdsUIUpdate : MonoBehaviour
                 RewardText[0].text = "critical chance +20%";
                 RewardText[1].text = "critical chance +50%";
 
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>Critical Boost</color> reward?";
                 break;
@@ -108,9 +108,9 @@ public class AdsUIUpdate : MonoBehaviour
 
                 RewardText[0].text = "-30 seconds cooldown for all skills";
                 RewardText[1].text = "refresh all skills cooldown";
-                foreach (Image i in PopUpImage)
+                foreach (Image image in PopUpImage)
                 {
-                    i.sprite = rewardSprite[(int)_unityAds.randomReward];
+                    image.sprite = rewardSprite[(int)_unityAds.randomReward];
                 }
                 TextQuestion.text = "Watch a short video to boost your <color=#FFFF00>Time Travel</color> reward?";
 

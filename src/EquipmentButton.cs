@@ -36,11 +36,11 @@ public class EquipmentButton : MonoBehaviour
         }
     }
 
-    public void Initalize(EquipmentData newWeapon, Player playerdata)
+    public void Initalize(EquipmentData newEquipment, Player player)
     {
-        _equipment = newWeapon;
-        _localPlayer = playerdata;
-        _UISprite = newWeapon.UI;
+        _equipment = newEquipment;
+        _localPlayer = player;
+        _UISprite = newEquipment.UI;
     }
 
     public void PopOutWindow()

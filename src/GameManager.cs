@@ -21,11 +21,11 @@ public class GameManager : MonoBehaviour {
 	public static GameManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject ("GameManager");
-				b.AddComponent<GameManager> ();
+				GameObject go = new GameObject ("GameManager");
+				go.AddComponent<GameManager> ();
 				GameObject managerGO = GameObject.Find ("_Manager");
 				if (managerGO != null) {
-					b.transform.parent = managerGO.transform;
+					go.transform.parent = managerGO.transform;
 				}
 			}
 			return _instance;

@@ -21,7 +21,7 @@ public class Mercenary : Photon.MonoBehaviour
     float TapPerSec = 1;
     int _currentMercLevel = 1;
     double _mercUpgradeCost = 10;
-    Material mat;
+    Material originalMaterial;
 
     MercenarySkillData[] skills = new MercenarySkillData[3];
     Animator animator;
@@ -76,14 +76,11 @@ public class Mercenary : Photon.MonoBehaviour
 
     public double getNextlevelUpCost() {
         double _cost = _mercUpgradeCost;
-        double _newcost = 10.0f;
 
 
         // Adds 10 percent, scales by 1.3, then adds 10: a cost of 100 becomes (100 + 10) * 1.3 +
         // 10 = 153.
-        _newcost  = (_cost + (_cost/100) * 10) * 1.3f + 10;
-
-        return _newcost;
+        return (_cost + (_cost/100) * 10) * 1.3f + 10;
     }
 
     /// <summary>
@@ -152,10 +149,10 @@ public class Mercenary : Photon.MonoBehaviour
         // evolution.
         if(currentMercLevel == 300 || currentMercLevel == 600) {
             // StopCoroutine with a fresh enumerator does not stop the running one; the restored
-            // mat covers a restart during a change.
+            // originalMaterial covers a restart during a change.
             StopCoroutine(ChangeMaterial());
-            if(mat != null)
-                visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material = mat;
+            if(originalMaterial != null)
+                visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material = originalMaterial;
             StartCoroutine(ChangeMaterial());
         }
     }
@@ -164,8 +161,8 @@ public class Mercenary : Photon.MonoBehaviour
 
         // Caches the original material only once so a second evolution mid-change does not save
         // the flash material as the original.
-        if(mat == null)
-            mat = visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material;
+        if(originalMaterial == null)
+            originalMaterial = visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material;
 
         EvolveEffect.SetActive(true);
         visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material = material;
@@ -180,11 +177,11 @@ public class Mercenary : Photon.MonoBehaviour
         visualMerc = Merc.SpawnVisual(socket, unlockData.mercLevel);
         animator = visualMerc.GetComponent<Animator>();
 
-        visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material = mat;
+        visualMerc.GetComponentInChildren<SkinnedMeshRenderer>().material = originalMaterial;
         yield return new WaitForSeconds(2f);
         
         EvolveEffect.SetActive(false);
-        mat = null;
+        originalMaterial = null;
     }    
 
     public void LevelUpMerc10() {
@@ -241,9 +238,8 @@ public class Mercenary : Photon.MonoBehaviour
         mercID = id;
         _currentMercLevel = unlockData.mercLevel; 
         // This overload shows the model for the given level while stats still use the saved level.
-        int _level = level;
         Merc = newMerc;
-        visualMerc = Merc.SpawnVisual(mercSocket, _level);
+        visualMerc = Merc.SpawnVisual(mercSocket, level);
    
         SerializeMercenary(newMerc);
 
@@ -322,8 +318,7 @@ public class Mercenary : Photon.MonoBehaviour
         get {
            
             // Level * 1.1^level * base: level 10 with base 1 gives 10 * 2.594 = about 25.9.
-            double damageDone = (currentMercLevel * Utils.PowerOf(1.1f, currentMercLevel)) * BaseDamage;
-            return damageDone;
+            return (currentMercLevel * Utils.PowerOf(1.1f, currentMercLevel)) * BaseDamage;
         }
     }
     

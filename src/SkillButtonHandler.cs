@@ -42,8 +42,7 @@ public class SkillButtonHandler : MonoBehaviour
 		_skillUIElementArray = new SkillUIElement[player._playerSkills.Length];
 		_localPlayer = player;
 		for (int i = 1; i < player._playerSkills.Length+1; i++) {
-			SkillUIElement elem = transform.GetChild(i).GetComponent<SkillUIElement>();
-			_skillUIElementArray[i-1] = elem;
+			_skillUIElementArray[i-1] = transform.GetChild(i).GetComponent<SkillUIElement>();
 		}
 	}
 

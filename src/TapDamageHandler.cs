@@ -52,9 +52,8 @@ public class TapDamageHandler : MonoBehaviour
         Vector3 pos = _localPlayer.transform.position;
         // The effect height is fixed at 1.4, whatever the player's y.
         pos.y = 1.4f;
-        Vector3 rot = _localPlayer.transform.eulerAngles;
         // The effect always spawns at (270, 0, 0), whatever the player's rotation.
-        rot = new Vector3(270, 0, 0);
+        Vector3 rot = new Vector3(270, 0, 0);
         // The pool is looked up by the prefab's name.
         ObjectPooling.instance.GetObject(levelUpEffect.name, pos, rot);
     }
@@ -68,8 +67,7 @@ public class TapDamageHandler : MonoBehaviour
 
         Vector3 pos = _localPlayer.transform.position;
         pos.y = 1.4f;
-        Vector3 rot = _localPlayer.transform.eulerAngles;
-        rot = new Vector3(270, 0, 0);
+        Vector3 rot = new Vector3(270, 0, 0);
         ObjectPooling.instance.GetObject(levelUpEffect.name, pos, rot);
     }
 
@@ -82,8 +80,7 @@ public class TapDamageHandler : MonoBehaviour
 
         Vector3 pos = _localPlayer.transform.position;
         pos.y = 1.4f;
-        Vector3 rot = _localPlayer.transform.eulerAngles;
-        rot = new Vector3(270, 0, 0);
+        Vector3 rot = new Vector3(270, 0, 0);
         ObjectPooling.instance.GetObject(levelUpEffect.name, pos, rot);
     }
 
