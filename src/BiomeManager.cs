@@ -18,8 +18,8 @@ public class BiomeManager : MonoBehaviour {
 	public static BiomeManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject("BiomeManager");
-				b.AddComponent<BiomeManager>();
+				GameObject go = new GameObject("BiomeManager");
+				go.AddComponent<BiomeManager>();
 			}
 			return _instance;
 		}
@@ -67,7 +67,7 @@ public class BiomeManager : MonoBehaviour {
 				
 				// Centres the grid with integer math: for size 4 and offset 2, x=0 gives 0 - 4 + 1
 				// = -3 and x=3 gives 3, an even spread around zero.
-				GameObject floorTile = Instantiate (baseBlock, new Vector3 (x * offset - (offset * floorDimensions [0] / 2) + offset / 2, 0, y * offset - (offset * floorDimensions [1] / 2) + offset / 2), transform.rotation) as GameObject;
+				GameObject floorTile = Instantiate (baseBlock, new Vector3 (x * offset - (offset * floorDimensions [0] / 2) + offset / 2, 0, y * offset - (offset * floorDimensions [1] / 2) + offset / 2), transform.rotation);
 				floorTile.transform.parent = transform;
 				spawnedTiles.Add (floorTile);
 				TileArray [x, y] = floorTile;
@@ -77,11 +77,9 @@ public class BiomeManager : MonoBehaviour {
 		}
 
 		//for each tile in the tile array, create a new bloack using the floor data for that block
-		GameObject lol;
 		// Iterates the 2D array row by row, so every tile filled above gets its block set up.
 		foreach (GameObject go in TileArray) {
-			lol = go;
-			lol.GetComponent<Block> ().NewBlock(newBiomeData.floorPrefabID, newBiomeName);
+			go.GetComponent<Block> ().NewBlock(newBiomeData.floorPrefabID, newBiomeName);
 		}
 		currentBiome = newBiomeData;
 	}
@@ -109,7 +107,7 @@ public class BiomeManager : MonoBehaviour {
 		int x, y;
 
 		// level generator modified for AssetData based biomes
-		BiomeDensity densos = currentBiome.biomeDensity;
+		BiomeDensity density = currentBiome.biomeDensity;
 		// The block data is loaded from Resources once, when the list is missing or empty; after
 		// that the biome keeps the cached list. With no block data the default visual is used.
 		if (currentBiome.blockDataArray == null || currentBiome.blockDataArray.Count == 0) {
@@ -123,7 +121,7 @@ public class BiomeManager : MonoBehaviour {
 			for (y = 0; y < floorDimensions [1]; y++) {
 				int offset = 2;
 				// instantiates the base floor tile
-				GameObject floorTile = Instantiate (baseBlock, new Vector3 (x * offset - (offset * floorDimensions [0] / 2) + offset / 2, 0, y * offset - (offset * floorDimensions [1] / 2) + offset / 2), transform.rotation) as GameObject;
+				GameObject floorTile = Instantiate (baseBlock, new Vector3 (x * offset - (offset * floorDimensions [0] / 2) + offset / 2, 0, y * offset - (offset * floorDimensions [1] / 2) + offset / 2), transform.rotation);
 				floorTile.transform.parent = transform;
 				spawnedTiles.Add (floorTile);
 
@@ -133,7 +131,7 @@ public class BiomeManager : MonoBehaviour {
 				if (currentBiome.blockDataArray.Count == 0) {
 					tileBlock.InitializeBlock (currentBiome.floorPrefabID);
 				} else {
-					tileBlock.InitialzeBlock (returnBlockInArray (currentBiome.blockDataArray, x, y), densos, currentBiome.miscFloorItems, x, y);
+					tileBlock.InitialzeBlock (returnBlockInArray (currentBiome.blockDataArray, x, y), density, currentBiome.miscFloorItems, x, y);
 				}
 			}
 		}
@@ -146,9 +144,9 @@ public class BiomeManager : MonoBehaviour {
 	private BlockData returnBlockInArray(List<BlockData> data, int x, int y) {
 		// check every block and return the one with x,y coordinates
 		BlockData returnblock = data[0];
-		foreach (BlockData case1 in data) {
-			if (case1.X == x && case1.Y == y) {
-				returnblock = case1;
+		foreach (BlockData block in data) {
+			if (block.X == x && block.Y == y) {
+				returnblock = block;
 			}
 		}
 		return returnblock;
@@ -184,18 +182,18 @@ public class BiomeManager : MonoBehaviour {
 	/// is off.
 	/// </summary>
 	private float randomHeight() {
-		float number = UnityEngine.Random.Range (-currentBiome.maxHeightDiff, currentBiome.maxHeightDiff);
+		float height = UnityEngine.Random.Range (-currentBiome.maxHeightDiff, currentBiome.maxHeightDiff);
 		if (currentBiome.randomHeightEnabled) {
-			if (number > 0.6f) {
-				number = 0.6f;
+			if (height > 0.6f) {
+				height = 0.6f;
 			}
-			if (number < -0.6f) {
-				number = -0.6f;
+			if (height < -0.6f) {
+				height = -0.6f;
 			}
 		} else {
-			number = 0;
+			height = 0;
 		}
-		return number;
+		return height;
 	}
 
 	// wave the block height using a sinewave
@@ -212,15 +210,15 @@ public class BiomeManager : MonoBehaviour {
 		int x, y;
 		for (x = 0; x < floorDimensions[0]; x++) {
 			for (y = 0; y < floorDimensions[1]; y++) {
-				int first = Math.Abs(centerX - x);
-				int second = Math.Abs(centerY - y);
-				int sum = first + second;
+				int distanceX = Math.Abs(centerX - x);
+				int distanceY = Math.Abs(centerY - y);
+				int sum = distanceX + distanceY;
 					
-					Vector3 temp = TileArray [x, y].transform.position;
+					Vector3 tilePosition = TileArray [x, y].transform.position;
 					// sum / 2 is integer division, so each pair of neighbouring rings moves
 					// together; amplitude is 0.3 units.
-					temp.y = (.3f) * Mathf.Cos(offsetRadian + ((sum / 2) * 5));
-					TileArray [x, y].transform.position = temp;
+					tilePosition.y = (.3f) * Mathf.Cos(offsetRadian + ((sum / 2) * 5));
+					TileArray [x, y].transform.position = tilePosition;
 			}
 		}
 	}

@@ -76,7 +76,7 @@ public class Block : MonoBehaviour {
 			if(chance <= biomeDensity.totalChance)
 			{
 				// With all four object chances at zero no roll can succeed: one round, then none.
-				bool check = biomeDensity.TotalObjectChance1 + biomeDensity.TotalObjectChance2 + biomeDensity.TotalObjectChance3 + biomeDensity.TotalObjectChance4 <= 0;
+				bool done = biomeDensity.TotalObjectChance1 + biomeDensity.TotalObjectChance2 + biomeDensity.TotalObjectChance3 + biomeDensity.TotalObjectChance4 <= 0;
 				// Tries 1, 2, 3 and then 4 decorations, each with its own roll, and repeats the
 				// round until one roll succeeds.
 				do {
@@ -86,7 +86,7 @@ public class Block : MonoBehaviour {
 					if (chance <= biomeDensity.TotalObjectChance1) {
 
 						SpawnDeco (1, miscItems);
-						check = true;
+						done = true;
 						break;
 
 					}
@@ -98,7 +98,7 @@ public class Block : MonoBehaviour {
 					if (chance <= biomeDensity.TotalObjectChance2) {
 
 						SpawnDeco (2, miscItems);
-						check = true;
+						done = true;
 						break;
 					}
 
@@ -110,7 +110,7 @@ public class Block : MonoBehaviour {
 					if (chance <= biomeDensity.TotalObjectChance3) {
 
 						SpawnDeco (3, miscItems);
-						check = true;
+						done = true;
 						break;
 					}
 					#endregion
@@ -121,12 +121,12 @@ public class Block : MonoBehaviour {
 					if (chance <= biomeDensity.TotalObjectChance4) {
 
 						SpawnDeco (4, miscItems);
-						check = true;
+						done = true;
 						break;
 					}
 					#endregion
 
-				} while(!check);
+				} while(!done);
 			}
 		}
 	}
@@ -145,12 +145,12 @@ public class Block : MonoBehaviour {
 
 			// The upper bound is excluded, giving indices 0 to 3; this expects four small
 			// spawners.
-			int random = UnityEngine.Random.Range (0, 4);
+			int spawnerIndex = UnityEngine.Random.Range (0, 4);
 
 			// Picking an occupied spawner uses up a try but not count.
-			if (smallSpawners [random].childCount == 0) {
+			if (smallSpawners [spawnerIndex].childCount == 0) {
 				int miscPick = UnityEngine.Random.Range (0, miscItems.Count);
-				GameObject small = ObjectPooling.instance.GetObject (miscItems [miscPick].name, smallSpawners [random]);
+				GameObject small = ObjectPooling.instance.GetObject (miscItems [miscPick].name, smallSpawners [spawnerIndex]);
 
 				// Yaw is a multiple of 45 from 0 to 270, because 7 is excluded.
 				small.transform.localEulerAngles = new Vector3 (transform.localEulerAngles.x, UnityEngine.Random.Range (0, 7) * 45, transform.localEulerAngles.z);

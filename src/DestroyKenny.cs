@@ -42,7 +42,7 @@ public class DestroyKenny : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
 
-        GameObject obj = Instantiate(kennyPrefab, kennyVisual.transform.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(kennyPrefab, kennyVisual.transform.position, Quaternion.identity);
         obj.transform.SetParent(kennyVisual.transform);
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;

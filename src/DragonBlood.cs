@@ -86,10 +86,8 @@ public class DragonBlood : PlayerSkills {
         Vector3 position = _localPlayer.transform.position;
         position.y = _localPlayer.transform.position.y + 0.5f;
 
-        Vector3 rotation = _localPlayer.transform.eulerAngles;
-        // Rotation is always fixed at (0, 90, 0). The player's rotation read on the line above is
-        // overwritten.
-        rotation = new Vector3(0, 90, 0);
+        // Rotation is always fixed at (0, 90, 0); the player's own rotation is not used.
+        Vector3 rotation = new Vector3(0, 90, 0);
 
         ObjectPooling.instance.GetObject(visualPrefab.name, position,
                                            rotation);

@@ -5,8 +5,7 @@ public class FrameRateSettings : MonoBehaviour
 	public void Start ()
     {
        
-        int frameRate = 0;
-        frameRate = 150;
+        int frameRate = 150;
 
         // Requests 150 fps. vSync or the platform may still cap it lower.
         Application.targetFrameRate = frameRate;

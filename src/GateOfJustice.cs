@@ -100,7 +100,7 @@ public class GateOfJustice : PlayerSkills {
 		AudioManager.instance.PlayMiscSound ("gateJ");
         VisualGateOfJustice();
         // counter must be positive. Zero gives a division by zero, and the loop is then skipped.
-        float totalTimer = duration / (float)counter;
+        float hitInterval = duration / counter;
 
         while (counter > 0)
         {
@@ -113,7 +113,7 @@ public class GateOfJustice : PlayerSkills {
                 _localPlayer._newPlayer.tempTotalDamageDealt += playerDmg.damage;
             }
             _localMonster.DetectHit(playerDmg, _localPlayer);
-            yield return new WaitForSeconds(totalTimer);
+            yield return new WaitForSeconds(hitInterval);
             counter--;
         }
     }

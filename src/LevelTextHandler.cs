@@ -42,10 +42,10 @@ public class LevelTextHandler : MonoBehaviour {
         }
     }
 
-    void CurrentGoldText (double currentGold)
+    void CurrentCurrencyText (double amount)
 	{
 		
-		transform.GetChild(2).GetComponent<Text>().text = NumberFormatting.formatNumber(currentGold);
+		transform.GetChild(2).GetComponent<Text>().text = NumberFormatting.formatNumber(amount);
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ public class LevelTextHandler : MonoBehaviour {
 			// checks below throw.
 			if(localPlayer == null)
 			{
-				Player[] players = GameObject.FindObjectsOfType<Player>() as Player[];
+				Player[] players = GameObject.FindObjectsOfType<Player>();
 
 				foreach(Player player in players)
 				{
@@ -82,17 +82,17 @@ public class LevelTextHandler : MonoBehaviour {
 
             if (textType == GUITextType.GOLDCOUNT)
             {
-                CurrentGoldText(localPlayer._newPlayer.PlayerCurrentGold);
+                CurrentCurrencyText(localPlayer._newPlayer.PlayerCurrentGold);
             }
 
             if (textType == GUITextType.BOSSCOINCOUNT)
             {
-                CurrentGoldText(localPlayer._newPlayer.PlayerCurrentBossCoin);
+                CurrentCurrencyText(localPlayer._newPlayer.PlayerCurrentBossCoin);
             }
 
             if (textType == GUITextType.GEMCOUNT)
             {
-                CurrentGoldText(localPlayer._newPlayer.playerGems);
+                CurrentCurrencyText(localPlayer._newPlayer.playerGems);
             }
 
             // Runs for every text type, so the first tutorial can fire from any counter once gold

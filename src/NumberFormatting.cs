@@ -10,7 +10,7 @@ public static class NumberFormatting {
     /// Picks which suffix scheme formatNumber uses. Only 1 to 5 produce a suffix. Any other value
     /// prints the bare rounded mantissa.
     /// </summary>
-    public static int SwitchCase = 5;
+    public static int SuffixScheme = 5;
     
     public static string formatNumber(double num)
     {
@@ -28,7 +28,7 @@ public static class NumberFormatting {
         string rounded = num.ToString("F1"); //round to 1 decimal place
         string powString = string.Empty;
 
-        switch (SwitchCase)
+        switch (SuffixScheme)
         {
             case 1:
                 // Schemes 1 to 4 check pow < 100 and leave the suffix empty at 100 or above.

@@ -121,14 +121,14 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 			// The range check keeps a bad index from the peer from throwing.
 			if(weaponSync != _newPlayer.currentWeaponID
 			   && weaponSync >= 0 && weaponSync < _newPlayer.unlockStates.sortedIDWeaponArray.Length){
-				EquipmentData test = _newPlayer.unlockStates.sortedIDWeaponArray[weaponSync];
-				TryEquipItem(test);
+				EquipmentData weapon = _newPlayer.unlockStates.sortedIDWeaponArray[weaponSync];
+				TryEquipItem(weapon);
 			}
 			int armorSync = (int)stream.ReceiveNext();
 			if(armorSync != _newPlayer.currentArmorID
 			   && armorSync >= 0 && armorSync < _newPlayer.unlockStates.sortedIDArmorArray.Length){
-				EquipmentData test = _newPlayer.unlockStates.sortedIDArmorArray[armorSync];
-				TryEquipItem(test);
+				EquipmentData armor = _newPlayer.unlockStates.sortedIDArmorArray[armorSync];
+				TryEquipItem(armor);
 
 			}
 			//set merc
@@ -649,9 +649,9 @@ public class Player : Photon.MonoBehaviour, ISaveable {
 
 	void UpdatePlayerSkillText()
 	{
-		foreach(PlayerSkills k in _playerSkills)
+		foreach(PlayerSkills skill in _playerSkills)
 		{
-			k.UpdateText();
+			skill.UpdateText();
 		}	
 	}
 	void UpdateUnlock()

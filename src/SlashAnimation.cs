@@ -63,20 +63,20 @@ public class SlashAnimation : MonoBehaviour {
     {
         if(haveTrail)
         {
-            var asd = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.Trail>();
-            foreach(PigeonCoopToolkit.Effects.Trails.Trail tmp in asd)
+            var trails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.Trail>();
+            foreach(PigeonCoopToolkit.Effects.Trails.Trail trail in trails)
             {
-                tmp.Emit = true;
+                trail.Emit = true;
             }
-            var asd2 = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmokeTrail>();
-            foreach (PigeonCoopToolkit.Effects.Trails.SmokeTrail tmp2 in asd2)
+            var smokeTrails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmokeTrail>();
+            foreach (PigeonCoopToolkit.Effects.Trails.SmokeTrail smokeTrail in smokeTrails)
             {
-                tmp2.Emit = true;
+                smokeTrail.Emit = true;
             }
-            var asd3 = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmoothTrail>();
-            foreach (PigeonCoopToolkit.Effects.Trails.SmoothTrail tmp3 in asd3)
+            var smoothTrails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmoothTrail>();
+            foreach (PigeonCoopToolkit.Effects.Trails.SmoothTrail smoothTrail in smoothTrails)
             {
-                tmp3.Emit = true;
+                smoothTrail.Emit = true;
             }
         }
     }
@@ -85,20 +85,20 @@ public class SlashAnimation : MonoBehaviour {
     {
         if (haveTrail)
         {
-            var asd = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.Trail>();
-            foreach (PigeonCoopToolkit.Effects.Trails.Trail tmp in asd)
+            var trails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.Trail>();
+            foreach (PigeonCoopToolkit.Effects.Trails.Trail trail in trails)
             {
-                tmp.Emit = false;
+                trail.Emit = false;
             }
-            var asd2 = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmokeTrail>();
-            foreach (PigeonCoopToolkit.Effects.Trails.SmokeTrail tmp2 in asd2)
+            var smokeTrails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmokeTrail>();
+            foreach (PigeonCoopToolkit.Effects.Trails.SmokeTrail smokeTrail in smokeTrails)
             {
-                tmp2.Emit = false;
+                smokeTrail.Emit = false;
             }
-            var asd3 = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmoothTrail>();
-            foreach (PigeonCoopToolkit.Effects.Trails.SmoothTrail tmp3 in asd3)
+            var smoothTrails = (weapon.transform.GetChild(0)).GetComponents<PigeonCoopToolkit.Effects.Trails.SmoothTrail>();
+            foreach (PigeonCoopToolkit.Effects.Trails.SmoothTrail smoothTrail in smoothTrails)
             {
-                tmp3.Emit = false;
+                smoothTrail.Emit = false;
             }
         }
     }
@@ -131,11 +131,11 @@ public class SlashAnimation : MonoBehaviour {
     {
         if (haveParticleSystem)
         {
-            ParticleSystem temp = (weapon.transform.GetChild(1)).GetComponent<ParticleSystem>();
+            ParticleSystem particles = (weapon.transform.GetChild(1)).GetComponent<ParticleSystem>();
             // The emission module is a handle, so setting enabled on the local copy writes through
             // to the system.
-            var tempEmission = temp.emission;
-            tempEmission.enabled = true;
+            var emission = particles.emission;
+            emission.enabled = true;
         }
     }
 
@@ -143,9 +143,9 @@ public class SlashAnimation : MonoBehaviour {
     {
         if (haveParticleSystem)
         {
-            ParticleSystem temp = (weapon.transform.GetChild(1)).GetComponent<ParticleSystem>();
-            var tempEmission = temp.emission;
-            tempEmission.enabled = false;
+            ParticleSystem particles = (weapon.transform.GetChild(1)).GetComponent<ParticleSystem>();
+            var emission = particles.emission;
+            emission.enabled = false;
         }
     }
 

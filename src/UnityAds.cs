@@ -33,8 +33,7 @@ public class UnityAds : MonoBehaviour {
 
 	void RequestInterstitial()
 	{
-		string adUnitId = "unexpected_Platform";
-		adUnitId = "ca-app-pub-0000000000000000/0000000000";
+		string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
 		// The ad it replaces is destroyed, so no old ad or its handlers are left behind.
 		if (m_Interstitial != null) m_Interstitial.Destroy();

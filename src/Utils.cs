@@ -19,10 +19,7 @@ public static class Utils
 
     public static string filePath(string fileName)
     {
-        string path = fileName;
-
         // The separator is added here, so fileName is a bare name inside the data folder.
-        path = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, fileName);
-        return path;
+        return System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, fileName);
     }
 }
