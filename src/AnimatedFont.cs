@@ -21,7 +21,7 @@ public class AnimatedFont : MonoBehaviour
         {
             // Camera views 2 and 3 use the right-side text animation. Every other view, and all
             // multiplayer, uses the default one. In singleplayer a ChangeCameraView must exist.
-            if (FindObjectOfType<ChangeCameraView>().CameraCount == 2 || (FindObjectOfType<ChangeCameraView>().CameraCount == 3))
+            if (FindObjectOfType<ChangeCameraView>().CameraIndex == 2 || (FindObjectOfType<ChangeCameraView>().CameraIndex == 3))
             {
                 transform.GetChild(0).GetComponent<Animator>().Play("TextAnimationRight");
             }

@@ -13,9 +13,9 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
     /// Index into CameraView. CheckCameraView handles only 0 to 4 and sets five entries, so
     /// CameraView needs at least five cameras.
     /// </summary>
-    public int CameraCount;
+    public int CameraIndex;
 
-    private int defaultCameraCount;
+    private int cameraIndexOnOpen;
 
     public Canvas mainUI;
 
@@ -28,7 +28,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
     public void OpenCameraViewPanel()
     {
         // Remembers the view at opening so Cancel can restore it.
-        defaultCameraCount = CameraCount;
+        cameraIndexOnOpen = CameraIndex;
         GetComponent<Canvas>().enabled = true;
         mainUI.enabled = false;
         settingUI.enabled = false;
@@ -50,10 +50,10 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
     public void ChangeCamera()
     {
         // Wraps forward: with five cameras, 4 goes to 0.
-        CameraCount++;
-        if (CameraCount >= CameraView.Length)
+        CameraIndex++;
+        if (CameraIndex >= CameraView.Length)
         {
-            CameraCount = 0;
+            CameraIndex = 0;
         }
         CheckCameraView();
     }
@@ -61,10 +61,10 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
     public void ChangeCameraLeft()
     {
         // Wraps backward: 0 goes to the last index.
-        CameraCount--;
-        if (CameraCount < 0)
+        CameraIndex--;
+        if (CameraIndex < 0)
         {
-            CameraCount = CameraView.Length - 1;
+            CameraIndex = CameraView.Length - 1;
         }
         CheckCameraView();
     }
@@ -75,7 +75,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
     /// </summary>
     void CheckCameraView()
     {
-        if (CameraCount == 0)
+        if (CameraIndex == 0)
         {
             CameraView[0].enabled = true;
             CameraView[1].enabled = false;
@@ -84,7 +84,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
             CameraView[4].enabled = false;
             damageTextPos.localPosition = new Vector3(28, 257, 0);
         }
-        else if (CameraCount == 1)
+        else if (CameraIndex == 1)
         {
             CameraView[0].enabled = false;
             CameraView[1].enabled = true;
@@ -93,7 +93,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
             CameraView[4].enabled = false;
             damageTextPos.localPosition = new Vector3(-274, 500, 0);
         }
-        else if (CameraCount == 2)
+        else if (CameraIndex == 2)
         {
             CameraView[0].enabled = false;
             CameraView[1].enabled = false;
@@ -102,7 +102,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
             CameraView[4].enabled = false;
             damageTextPos.localPosition = new Vector3(274, 500, 0);
         }
-        else if (CameraCount == 3)
+        else if (CameraIndex == 3)
         {
             CameraView[0].enabled = false;
             CameraView[1].enabled = false;
@@ -111,7 +111,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
             CameraView[4].enabled = false;
             damageTextPos.localPosition = new Vector3(-274, 500, 0);
         }
-        else if (CameraCount == 4)
+        else if (CameraIndex == 4)
         {
             CameraView[0].enabled = false;
             CameraView[1].enabled = false;
@@ -124,14 +124,14 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
 
     public void Confirm()
     {
-        defaultCameraCount = CameraCount;
+        cameraIndexOnOpen = CameraIndex;
         CheckCameraView();
         CloseCameraViewPanel();
     }
 
     public void Cancel()
     {
-        CameraCount = defaultCameraCount;
+        CameraIndex = cameraIndexOnOpen;
         CheckCameraView();
         CloseCameraViewPanel();
     }
@@ -142,7 +142,7 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
         using (FileStream fileStream = File.OpenWrite(Utils.filePath("CameraView.dat")))
         {
             BinaryWriter Writer = new BinaryWriter(fileStream);
-            Writer.Write(CameraCount);
+            Writer.Write(CameraIndex);
         }
     }
 
@@ -153,11 +153,11 @@ public class ChangeCameraView : MonoBehaviour, ISaveable
             using (FileStream fileStream = File.OpenRead(Utils.filePath("CameraView.dat")))
             {
                 BinaryReader Reader = new BinaryReader(fileStream);
-                CameraCount = Reader.ReadInt16();
+                CameraIndex = Reader.ReadInt16();
             }
         }
 
-        // Applied even when no file exists, in which case the current CameraCount is used.
+        // Applied even when no file exists, in which case the current CameraIndex is used.
         CheckCameraView();
     }
 }

@@ -63,18 +63,16 @@ public class EquipmentUnlock{
 		sortedArmorArray = LoadEquipmentDataFromResource(armor);
 
 		//sort the array based on quality
-		sortedIDArmorArray = LoadEquipmentDataFromResourceSortedByID(armor);
-		sortedIDWeaponArray = LoadEquipmentDataFromResourceSortedByID(weapon);
+		sortedIDArmorArray = SortByQuality(armor);
+		sortedIDWeaponArray = SortByQuality(weapon);
 
 		// Flags are added after sorting, so list index i lines up with the quality-sorted order.
 		for(int i = 0; i < sortedWeaponArray.Length; i++){
-			bool weapondata = false;
-			_weaponUnlock.Add(weapondata);
+			_weaponUnlock.Add(false);
 			_weaponStackCount.Add(0);
 		}
 		for(int i = 0; i < sortedArmorArray.Length; i++){
-			bool armorData = false;
-			_armorUnlock.Add(armorData);
+			_armorUnlock.Add(false);
 			_armorStackCount.Add(0);
 		}
 	}
@@ -133,11 +131,11 @@ public class EquipmentUnlock{
 
 		for (int i = 0; i < weaponValueCount; ++i)
 		{
-			_weaponUnlock[i] = (bool)binaryReader.ReadBoolean();
+			_weaponUnlock[i] = binaryReader.ReadBoolean();
 		}
 		for (int i = 0; i < armorValueCount; ++i)
 		{
-			_armorUnlock[i] = (bool)binaryReader.ReadBoolean();
+			_armorUnlock[i] = binaryReader.ReadBoolean();
 		}
 		for (int i = 0; i < weaponValueCount; ++i)
 		{
@@ -183,17 +181,17 @@ public class EquipmentUnlock{
 
 
 	//unlock method
-	public void unlockWeapon(int equipment){
+	public void unlockWeapon(int itemID){
 		for(int i = 0; i < sortedWeaponArray.Length; i++){
-			if(sortedWeaponArray[i].itemID == equipment){
+			if(sortedWeaponArray[i].itemID == itemID){
 				_weaponUnlock[i] = true;
 			}
 		}
 	}
 
-	public void unlockArmor(int equipment){
+	public void unlockArmor(int itemID){
 		for(int i = 0; i < sortedArmorArray.Length; i++){
-			if(sortedArmorArray[i].itemID == equipment){
+			if(sortedArmorArray[i].itemID == itemID){
 				_armorUnlock[i] = true;
 			}
 		}
@@ -233,11 +231,11 @@ public class EquipmentUnlock{
 	/// Matches on sortingID, not itemID, and ignores the multiplayer override that the armour
 	/// overload applies.
 	/// </summary>
-	public bool isWeaponUnlocked(int equipment)
+	public bool isWeaponUnlocked(int sortingID)
 	{
 		for(int i = 0; i < sortedWeaponArray.Length; i++)
 		{
-			if(sortedWeaponArray[i].sortingID == equipment)
+			if(sortedWeaponArray[i].sortingID == sortingID)
 			{
 				if(_weaponUnlock[i] == true)
 				{
@@ -263,11 +261,11 @@ public class EquipmentUnlock{
 		return false;
 	}
 
-	public bool isArmorUnlocked(int equipment){ 
+	public bool isArmorUnlocked(int sortingID){ 
 
 		for(int i = 0; i < sortedArmorArray.Length; i++)
 		{
-			if(sortedArmorArray[i].sortingID == equipment)
+			if(sortedArmorArray[i].sortingID == sortingID)
 			{
 				if(_armorUnlock[i] == true || GameManager.instance._gameState == GameState.MULTIPLAYER)
 				{
@@ -289,8 +287,7 @@ public class EquipmentUnlock{
 			{
 				if(sortedArmorArray[i] == equipment)
 				{
-					stackCount = _armorStackCount[i];
-					return stackCount;
+					return _armorStackCount[i];
 				}
 			}
 		}
@@ -299,8 +296,7 @@ public class EquipmentUnlock{
 			{
 				if(sortedWeaponArray[i] == equipment)
 				{
-					stackCount = _weaponStackCount[i];
-					return stackCount;
+					return _weaponStackCount[i];
 				}
 			}
 		}
@@ -309,15 +305,15 @@ public class EquipmentUnlock{
 	}
 	
 	/*load equipment resource*/
-	private EquipmentData[]	LoadEquipmentDataFromResource(EquipmentData[] temp)
+	private EquipmentData[]	LoadEquipmentDataFromResource(EquipmentData[] equipment)
 	{
 
-		EquipmentData[] loadedEquipment = temp; 
-		int[] temp1 = new int[loadedEquipment.Length];
+		EquipmentData[] loadedEquipment = equipment; 
+		int[] itemIDs = new int[loadedEquipment.Length];
 
 		for(int i = 0; i < loadedEquipment.Length; i++)
 		{
-			temp1[i] = loadedEquipment[i].itemID;
+			itemIDs[i] = loadedEquipment[i].itemID;
 			
 		}
 		
@@ -328,17 +324,17 @@ public class EquipmentUnlock{
 	/// Sorts the caller's array in place by quality. For example, qualities 3,1,2 reorder the items
 	/// to 1,2,3. The order of equal qualities is not guaranteed.
 	/// </summary>
-	private EquipmentData[] LoadEquipmentDataFromResourceSortedByID(EquipmentData[] temp)
+	private EquipmentData[] SortByQuality(EquipmentData[] equipment)
 	{
-		EquipmentData[] loadedEquipment = temp;
-		int[] temp1 = new int[loadedEquipment.Length];
+		EquipmentData[] loadedEquipment = equipment;
+		int[] qualities = new int[loadedEquipment.Length];
 		for(int i = 0; i < loadedEquipment.Length; i++)
 		{
-			temp1[i] = loadedEquipment[i].quality;
+			qualities[i] = loadedEquipment[i].quality;
 			
 		}
 
-		Array.Sort(temp1 , loadedEquipment);
+		Array.Sort(qualities , loadedEquipment);
 		
 		return loadedEquipment;
 	}
@@ -368,7 +364,7 @@ public class EquipmentUnlock{
 
 	private void CheckAndUpdateUnlockMerc(int id, int level, int reborn)
 	{
-		bool mercUnlock = false;
+		bool unlocked = false;
 		if(this.mercUnlock[id].isUnlocked == true){
 			return;
 		}
@@ -379,9 +375,9 @@ public class EquipmentUnlock{
 		else
 			if(mercDataList[id].LevelUnlock <= level)
 		{
-			mercUnlock = true;
+			unlocked = true;
 		}
-		this.mercUnlock[id].isUnlocked = mercUnlock;
+		this.mercUnlock[id].isUnlocked = unlocked;
 
 	}
 	/// <summary>
@@ -432,9 +428,9 @@ public class EquipmentUnlock{
 	public int ReturnTotalArmorCount()
 	{
 		int total =0;
-		foreach(bool count in _armorUnlock)
+		foreach(bool unlocked in _armorUnlock)
 		{
-			if(count == true)
+			if(unlocked == true)
 			{
 				total ++;
 			}
@@ -445,9 +441,9 @@ public class EquipmentUnlock{
 	public int ReturnTotalWeaponCount()
 	{
 		int total =0;
-		foreach(bool count in _weaponUnlock)
+		foreach(bool unlocked in _weaponUnlock)
 		{
-			if(count == true)
+			if(unlocked == true)
 			{
 				total ++;
 			}
@@ -507,12 +503,12 @@ public class EquipmentData : ScriptableObject
         }
         else
         {
-            GameObject thisNew = Instantiate(visualPrefab);
-            thisNew.transform.parent = parent;
-            thisNew.transform.localPosition = Vector3.zero;
-            thisNew.transform.localRotation = Quaternion.identity;
+            GameObject visual = Instantiate(visualPrefab);
+            visual.transform.parent = parent;
+            visual.transform.localPosition = Vector3.zero;
+            visual.transform.localRotation = Quaternion.identity;
 
-            return thisNew;
+            return visual;
         }
     }
 }

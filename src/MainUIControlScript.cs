@@ -209,9 +209,9 @@ public class MainUIControlScript : MonoBehaviour
         // example, level 200 with a 0.25 bonus shows 200, "+ 25%" and 250. The percent is a float
         // shown to 7 digits, as Unity's runtime prints it ("30", not "30.000002").
         RebornPanelText[0].text = LevelManager.instance.getCurrentLevel.ToString();
-        RebornPanelText[1].text = (LevelManager.instance.getCurrentLevel * 1).ToString();
+        RebornPanelText[1].text = LevelManager.instance.getCurrentLevel.ToString();
         RebornPanelText[2].text = "+ " + (LevelManager.instance.tempRebornBonus * 100f).ToString("G7") + "%";
-        RebornPanelText[3].text = string.Empty + (LevelManager.instance.getCurrentLevel * 1) * (1f + LevelManager.instance.tempRebornBonus);
+        RebornPanelText[3].text = string.Empty + LevelManager.instance.getCurrentLevel * (1f + LevelManager.instance.tempRebornBonus);
 
         RebornPanel.SetActive(true);
     }

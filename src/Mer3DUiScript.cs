@@ -27,7 +27,7 @@ public class Mer3DUIScript : MonoBehaviour
 	private int prevCM;
 	private int newCM;
 
-    public InitializeMercDataToButton script;
+    public InitializeMercDataToButton mercList;
 
     public GameObject[] passiveLocked;
     public Image[]      imageDisable;
@@ -118,7 +118,7 @@ public class Mer3DUIScript : MonoBehaviour
 
 		GameObject visual = null;
 
-		visual = Instantiate (mercData.visual1) as GameObject;
+		visual = Instantiate (mercData.visual1);
 		unlockText[0].enabled = false;
 		unlockText[1].enabled = false;
 		visual.transform.SetParent (previewPosition [2].transform);
@@ -140,8 +140,8 @@ public class Mer3DUIScript : MonoBehaviour
 
 		// The second look needs companion level 300, and the third needs 600. Below that level,
 		// the matching locked label is shown instead.
-		if (localPlayer._newPlayer.unlockStates.mercUnlock [script.mercID].mercLevel >= 300) {
-				visual = Instantiate (mercData.visual2) as GameObject;
+		if (localPlayer._newPlayer.unlockStates.mercUnlock [mercList.mercID].mercLevel >= 300) {
+				visual = Instantiate (mercData.visual2);
 				unlockText[0].enabled = false;
 				unlockText[1].enabled = false;
 				visual.transform.SetParent (previewPosition [2].transform);
@@ -166,8 +166,8 @@ public class Mer3DUIScript : MonoBehaviour
 
 		GameObject visual = null;
 
-		if (localPlayer._newPlayer.unlockStates.mercUnlock [script.mercID].mercLevel >= 600) {
-			visual = Instantiate (mercData.visual3) as GameObject;
+		if (localPlayer._newPlayer.unlockStates.mercUnlock [mercList.mercID].mercLevel >= 600) {
+			visual = Instantiate (mercData.visual3);
 			unlockText[0].enabled = false;
 			unlockText[1].enabled = false;
 			visual.transform.SetParent (previewPosition [2].transform);
@@ -182,17 +182,17 @@ public class Mer3DUIScript : MonoBehaviour
 
 	public float BonusDamageMultiplier()
 	{
-		float aux = 0;
+		float buff = 0;
 
 		// Adds up the ally damage buff from every companion in the scene; the result is 0 if there
 		// are none.
 		Mercenary[] mercs = FindObjectsOfType (typeof(Mercenary)) as Mercenary[];
 
-		foreach (Mercenary mercs2 in mercs) {
-			aux += mercs2.getBuffs (Mercenary.BuffTypes.AllyDamageMultiplier);
+		foreach (Mercenary merc in mercs) {
+			buff += merc.getBuffs (Mercenary.BuffTypes.AllyDamageMultiplier);
 		}
 
-		return aux;
+		return buff;
 	}
 
 	void UpdateText()
@@ -201,9 +201,9 @@ public class Mer3DUIScript : MonoBehaviour
 
 		// The damage is level × 1.1^level × BaseDamage. For example, level 2 with base 10 gives 2
 		// × 1.21 × 10 = 24.2. Level 0 gives 0.
-		double baseDamageMulti = (unlockList.mercUnlock [script.mercID].mercLevel * Utils.PowerOf (1.1f, (unlockList.mercUnlock [script.mercID].mercLevel)) * mercData.BaseDamage);
+		double baseDamageMulti = (unlockList.mercUnlock [mercList.mercID].mercLevel * Utils.PowerOf (1.1f, (unlockList.mercUnlock [mercList.mercID].mercLevel)) * mercData.BaseDamage);
 
-		mercDetails [0].text = string.Empty + unlockList.mercUnlock [script.mercID].mercLevel;
+		mercDetails [0].text = string.Empty + unlockList.mercUnlock [mercList.mercID].mercLevel;
 		mercDetails [1].text = NumberFormatting.formatNumber (baseDamageMulti);
 		mercDetails [2].text = string.Empty + mercData.TapPerSec;
 	}
@@ -211,11 +211,11 @@ public class Mer3DUIScript : MonoBehaviour
     void UpdatePassive()
     {
        //disable module lock at runtime;
-        foreach (Text textDisable in textDisable)
-            textDisable.enabled = false;
+        foreach (Text text in textDisable)
+            text.enabled = false;
 
-        foreach (Image imageDisable in imageDisable)
-            imageDisable.enabled = false;
+        foreach (Image image in imageDisable)
+            image.enabled = false;
 
         descPanel.SetActive(false);
         descButton[0].enabled = false;
@@ -229,7 +229,7 @@ public class Mer3DUIScript : MonoBehaviour
         textDisable[0].text = mercData.Skills[0].skillName;
 
         EquipmentUnlock unlockList = localPlayer._newPlayer.unlockStates;
-        if (unlockList.mercUnlock[script.mercID].mercLevel >= 300)
+        if (unlockList.mercUnlock[mercList.mercID].mercLevel >= 300)
         {
             passiveLocked[0].SetActive(false);
             imageDisable[0].enabled = true;
@@ -239,7 +239,7 @@ public class Mer3DUIScript : MonoBehaviour
             //update passive view if unlocked
         }
 
-        if (unlockList.mercUnlock[script.mercID].mercLevel >= 600)
+        if (unlockList.mercUnlock[mercList.mercID].mercLevel >= 600)
         {
             passiveLocked[1].SetActive(false);
             imageDisable[1].enabled = true;

@@ -119,8 +119,8 @@ public class MidasBlessing : PlayerSkills
 
         // Fetches a pooled copy by prefab name, 0.1 behind the player on z and turned 90° about y.
         // It is parented to the head bone so it follows the player.
-        GameObject tmp = ObjectPooling.instance.GetObject(visualPrefab.name, vPos,vRot);
-        tmp.transform.SetParent(_localPlayer.GetComponentInChildren<PlayerBones>().head);
+        GameObject halo = ObjectPooling.instance.GetObject(visualPrefab.name, vPos,vRot);
+        halo.transform.SetParent(_localPlayer.GetComponentInChildren<PlayerBones>().head);
     }
     #endregion
 

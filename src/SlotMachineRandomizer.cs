@@ -35,21 +35,18 @@ public static class SlotMachineRandomizer
 
 	public static int getRandomNumberDiamond() 
 	{
-		int rndNum = 0;
 		// The integer Range excludes the upper bound, so every index is valid.
-		rndNum = Random.Range(0, _slotNumbersDiamond.Length);
+		int rndNum = Random.Range(0, _slotNumbersDiamond.Length);
 		return _slotNumbersDiamond[rndNum];
 	}
 	public static int getRandomNumberFree()
 	{
-		int rndNum = 0;
-		rndNum = Random.Range(0, _slotNumbersFree.Length);
+		int rndNum = Random.Range(0, _slotNumbersFree.Length);
 		return _slotNumbersFree[rndNum];
 	}
 	public static int getRandomNumberBoss()
 	{
-		int rndNum = 0;
-		rndNum = Random.Range(0, _slotNumbersBoss.Length);
+		int rndNum = Random.Range(0, _slotNumbersBoss.Length);
 		return _slotNumbersBoss[rndNum];
 	}
 

@@ -41,7 +41,7 @@ public class SlotMachineScroll : MonoBehaviour
 	/// The reel counts as stopped once horizontal speed drops under 10, which is when the prize is
 	/// paid.
 	/// </summary>
-	private bool dragging
+	private bool isSpinning
 	{
 		get {
 			// magical number represents minimum velocity for the machine to be considered stopped
@@ -63,7 +63,7 @@ public class SlotMachineScroll : MonoBehaviour
 		}
 		bttn = new Button[60];
 		for(int i = 0; i < 60; i++) {
-			bttn[i] = Instantiate(bttnPrefab) as Button;
+			bttn[i] = Instantiate(bttnPrefab);
 			bttn[i].transform.SetParent(transform.GetChild(0));
 			bttn[i].transform.localScale = Vector3.one;
 			bttn[i].transform.localPosition = new Vector3(bttnPrefab.GetComponent<RectTransform>().rect.width * i, 0f, 0f);
@@ -95,15 +95,13 @@ public class SlotMachineScroll : MonoBehaviour
 			if(distReposition[i] > bttn.Length * bttnPrefab.GetComponent<RectTransform>().rect.width) {
 				float xpos = bttn[i].GetComponent<RectTransform>().anchoredPosition.x;
 				float ypos = bttn[i].GetComponent<RectTransform>().anchoredPosition.y;
-				Vector2 NewVector2D = new Vector2 (xpos + (bttnLength*bttnDistance) , ypos); 
-				bttn[i].GetComponent<RectTransform>().anchoredPosition = NewVector2D;
+				bttn[i].GetComponent<RectTransform>().anchoredPosition = new Vector2 (xpos + (bttnLength*bttnDistance) , ypos); 
 			}
 			
 			if(distReposition[i] < - bttn.Length * bttnPrefab.GetComponent<RectTransform>().rect.width) {
 				float xpos = bttn[i].GetComponent<RectTransform>().anchoredPosition.x;
 				float ypos = bttn[i].GetComponent<RectTransform>().anchoredPosition.y;
-				Vector2 NewVector2D = new Vector2 (xpos - (bttnLength*bttnDistance) , ypos); 
-				bttn[i].GetComponent<RectTransform>().anchoredPosition = NewVector2D;
+				bttn[i].GetComponent<RectTransform>().anchoredPosition = new Vector2 (xpos - (bttnLength*bttnDistance) , ypos); 
 			}
 		}
 		
@@ -121,7 +119,7 @@ public class SlotMachineScroll : MonoBehaviour
 		
 		// Pays out once per spin: _isPlay is cleared at the end so a stopped reel does not award
 		// again.
-		if(!dragging && _isPlay){
+		if(!isSpinning && _isPlay){
 			GetComponent<ScrollRect>().velocity = new Vector2(0,0);
 			var glowPosition = glowImage.position;
 			glowPosition.x = bttn[minButtonNum].transform.position.x;
@@ -152,14 +150,14 @@ public class SlotMachineScroll : MonoBehaviour
 	public void PlayMachine(int type) {
 		gachaType = (GachaType)type;
 		if(localPlayer == null) localPlayer = FindObjectOfType<Player>();
-		if(type == 2) {
+		if(gachaType == GachaType.DiamondChest) {
 			if(localPlayer._newPlayer.playerGems<100){
 				return;
 			}
 			localPlayer._newPlayer.playerGems-=100;
 			FindObjectOfType<GemShopUI>().currencyText[0].text = NumberFormatting.formatNumber(localPlayer._newPlayer.playerGems);
 		}
-		else if (type == 1) {
+		else if (gachaType == GachaType.BossChest) {
 			GemShopUI shopObj = FindObjectOfType<GemShopUI>();
 			// The boss coin price grows with each spin through bossCoin, indexed by
 			// slotMachineCount, capped at 6, so bossCoin needs at least seven entries.
@@ -172,7 +170,7 @@ public class SlotMachineScroll : MonoBehaviour
 			// Shows the price of the next spin after the count has moved.
 			shopObj.bossGachaText.text = ""+shopObj.bossCoin[shopObj.slotMachineCount];
 		}	
-		else if(type == 0) {
+		else if(gachaType == GachaType.FreeChest) {
 			// Records the free spin's time.
 			localPlayer._newPlayer.lastTimeGacha = DateTime.Now;
 		}

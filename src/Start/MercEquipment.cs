@@ -135,7 +135,7 @@ public static partial class MainScene
         merc3D.Camera3D = camera3D;
         merc3D.mainCamera = cameras;
         merc3D.previewPosition = previews;
-        merc3D.script = list;
+        merc3D.mercList = list;
         merc3D.cardImage = Ui.Image(view, "Card");
         merc3D.mercDetails = new[] { Ui.Text(view, "Level"), Ui.Text(view, "Damage"), Ui.Text(view, "Rate") };
         merc3D.unlockText = new[] { Ui.Text(view, "Unlock300", "Unlocks at Lv. 300"), Ui.Text(view, "Unlock600", "Unlocks at Lv. 600") };
