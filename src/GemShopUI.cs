@@ -443,8 +443,8 @@ public class GemShopUI : MonoBehaviour, ISaveable
     {
         using (FileStream fileStream = File.OpenWrite(Utils.filePath("SlotMachineData.dat")))
         {
-            BinaryWriter bw = new BinaryWriter(fileStream);
-            bw.Write(slotMachineCount);
+            BinaryWriter writer = new BinaryWriter(fileStream);
+            writer.Write(slotMachineCount);
         }
     }
 
@@ -457,8 +457,8 @@ public class GemShopUI : MonoBehaviour, ISaveable
             // Read the data from the file
             using (FileStream fileStream = File.OpenRead(Utils.filePath("SlotMachineData.dat")))
             {
-                BinaryReader bw = new BinaryReader(fileStream);
-                slotMachineCount = bw.ReadInt16();
+                BinaryReader reader = new BinaryReader(fileStream);
+                slotMachineCount = reader.ReadInt16();
             }
         }
     }

@@ -54,7 +54,7 @@ public class InitializeMercDataToButton : MonoBehaviour
     {
         if (localPlayer == null)
             localPlayer = FindObjectOfType<Player>();
-        List<Transform> tempTransforms = new List<Transform>();
+        List<Transform> unlockedCards = new List<Transform>();
         // The original child order is stored once, so unlock index i still finds its card after
         // reordering.
         if (mercOriginalList == null)
@@ -70,14 +70,14 @@ public class InitializeMercDataToButton : MonoBehaviour
         {
             if (localPlayer._newPlayer.unlockStates.mercUnlock[i].isUnlocked)
             {
-                tempTransforms.Add(mercOriginalList[i]);
+                unlockedCards.Add(mercOriginalList[i]);
             }
         }
         // Each call pushes the earlier cards down, so unlocked cards come first in reverse index
         // order. With 1 and 3 unlocked, the order is 3, 1, then the rest.
-        foreach (Transform temp in tempTransforms)
+        foreach (Transform card in unlockedCards)
         {
-            temp.SetAsFirstSibling();
+            card.SetAsFirstSibling();
         }
     }
 

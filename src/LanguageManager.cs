@@ -9,8 +9,8 @@ public class LanguageManager : MonoBehaviour {
 	public static LanguageManager instance {
 		get {
 			if (_instance == null) {
-				GameObject b = new GameObject ("LanguageManager");
-				b.AddComponent<LanguageManager> ();
+				GameObject go = new GameObject ("LanguageManager");
+				go.AddComponent<LanguageManager> ();
 			}
 			return _instance;
 		}

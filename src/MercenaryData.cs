@@ -47,25 +47,25 @@ public class MercenaryData : ScriptableObject {
         else
         {
 
-            GameObject thisNew = null;
+            GameObject visual = null;
             if (level >= 0 && level < 300)
             {
-                thisNew = Instantiate(visual1);
+                visual = Instantiate(visual1);
             }
             else if (level >= 300 && level < 600)
             {
-                thisNew = (Instantiate(visual2));
+                visual = Instantiate(visual2);
             }
             else if (level >= 600)
             {
-                thisNew= (Instantiate(visual3));
+                visual= Instantiate(visual3);
             }
 
-            thisNew.transform.parent = parent;
-            thisNew.transform.localPosition = new Vector3(0, thisNew.transform.localPosition.y + 1, 0);
-            thisNew.transform.rotation = parent.transform.rotation;
+            visual.transform.parent = parent;
+            visual.transform.localPosition = new Vector3(0, visual.transform.localPosition.y + 1, 0);
+            visual.transform.rotation = parent.transform.rotation;
 
-            return thisNew;
+            return visual;
         }
 
     }

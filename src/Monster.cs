@@ -29,7 +29,7 @@ public class Monster: Photon.MonoBehaviour
     };
     float maxTime = 30;
     public bool fightBossWhenPossible;
-    int oldCurrentLevelNumber;
+    int receivedLevelNumber;
     GameObject CoinHandler;
 
     public Transform canvasTransform {
@@ -100,19 +100,18 @@ public class Monster: Photon.MonoBehaviour
     {
         if (monster == null) { Debug.LogError("NO MONSTER DATA FOUND"); }
         _monsterData = monster;
-        MonsterData mData = monster;
 
         // Health grows by 1.57x per level up to level 40, then by 1.18x per level beyond that; at
         // level 1 this is ceil(18.5 * 1.57) = 30.
         health = Math.Ceiling(18.5f * Utils.PowerOf(1.57f, Math.Min(LevelManager.instance.getCurrentLevel, 40)) * Utils.PowerOf(1.18f, Math.Max(LevelManager.instance.getCurrentLevel - 40, 0)));
-        monsterName = mData.monsterName;
+        monsterName = monster.monsterName;
         // Gold is a share of health plus 9, and the share stops growing at level 150; at level 1
         // with 30 health that is ceil(30 * 0.02045 + 9) = 10.
         monsterGold = Math.Ceiling(health * (0.02f + 0.00045f * Math.Min(LevelManager.instance.getCurrentLevel, 150)) + 9);
         // Reading visualPrefab here may pull a visual from the pool when none is held yet, and
         // that visual is destroyed straight away.
         if (visualPrefab != null) Destroy(visualPrefab);
-        visualPrefab = Instantiate(mData.visualPrefab) as GameObject;
+        visualPrefab = Instantiate(monster.visualPrefab);
         visualPrefab.transform.localScale = Vector3.zero;
         // The static time of 0.5 is used here, so the scale-up starts with a timer of 0.1.
         scaleUp = StartCoroutine(ScaleMonsterUp(time / 5f));
@@ -134,7 +133,7 @@ public class Monster: Photon.MonoBehaviour
 
         GetComponent<Animator>().SetTrigger("SpawnLight");
 
-        isBoss = mData.isBoss;
+        isBoss = monster.isBoss;
 
         if (!isBoss)
         {
@@ -170,13 +169,13 @@ public class Monster: Photon.MonoBehaviour
             //Get the serialized data of the client
             health = (double)stream.ReceiveNext();
             countDown = (float)stream.ReceiveNext();
-            oldCurrentLevelNumber = (int)stream.ReceiveNext();
+            receivedLevelNumber = (int)stream.ReceiveNext();
 
             // The level is taken from the stream, so every receiving client follows the sender's
             // level.
-            if (oldCurrentLevelNumber != LevelManager.instance._currentLevelNumber)
+            if (receivedLevelNumber != LevelManager.instance._currentLevelNumber)
             {
-                LevelManager.instance._currentLevelNumber = oldCurrentLevelNumber;
+                LevelManager.instance._currentLevelNumber = receivedLevelNumber;
             }
             
         }

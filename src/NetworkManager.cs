@@ -165,8 +165,8 @@ public class NetworkManager : Photon.MonoBehaviour
 
     public void SpawnPlayerAndMonster()
     {
-        GameObject _monster = Instantiate (enemy1, enemySpawnPoint.position, enemySpawnPoint.rotation);              
-        GameObject playerInstance = Instantiate (player1, spawnPoints[0].position, spawnPoints[0].rotation);
+        Instantiate (enemy1, enemySpawnPoint.position, enemySpawnPoint.rotation);              
+        Instantiate (player1, spawnPoints[0].position, spawnPoints[0].rotation);
     }
 
     #region EnumConnectionRegion
@@ -356,7 +356,7 @@ public class NetworkManager : Photon.MonoBehaviour
 
     
 
-    int num => PhotonNetwork.playerList.Length;
+    int playerCount => PhotonNetwork.playerList.Length;
     bool SpawnNightTime
     {
         get
@@ -379,7 +379,7 @@ public class NetworkManager : Photon.MonoBehaviour
     {
         // Spawn point comes from the player count at join time, so the fourth player uses
         // spawnPoints[3]; more than the array holds would fail.
-        GameObject playerInstance = PhotonNetwork.Instantiate(playerPrefabName, spawnPoints[num-1].position, spawnPoints[num-1].rotation, 0);
+        GameObject playerInstance = PhotonNetwork.Instantiate(playerPrefabName, spawnPoints[playerCount-1].position, spawnPoints[playerCount-1].rotation, 0);
         
         if (PhotonNetwork.isMasterClient)
         {
@@ -408,7 +408,7 @@ public class NetworkManager : Photon.MonoBehaviour
 
         // True only for the last entry in the player list; that player gets its Photon ID, others
         // get their list index.
-        if(indexOfPlayer == (num-1) - 0)
+        if(indexOfPlayer == playerCount - 1)
         {
             playerInstance.GetComponent<Player>().InitalizePlayer(true, PhotonNetwork.playerList[indexOfPlayer].ID);
         }
@@ -499,7 +499,7 @@ public class NetworkManager : Photon.MonoBehaviour
         // player has joined.
         while (FindObjectOfType<Monster>() == null)
         {
-            if (num > 1)
+            if (playerCount > 1)
             {
                 WaitingPanel.SetActive(false);
                 if (PhotonNetwork.isMasterClient)
@@ -531,7 +531,7 @@ public class NetworkManager : Photon.MonoBehaviour
     void UpdatePlayers()
     {
         isGameStarted = true;                                          //Cannot back to lobby while game have proccessing
-        partySize = num;
+        partySize = playerCount;
 
         foreach(Player player in FindObjectsOfType<Player>())
         { 

@@ -61,7 +61,7 @@ public class ObjectPooling : MonoBehaviour
 		//OBJECT POOLING
 		for (int i = 0; i < objectPrefabs.Length; ++i)
 		{
-			PooledObject prefab = objectPrefabs[i] as PooledObject;
+			PooledObject prefab = objectPrefabs[i];
 			GameObject pool = new GameObject(prefab.Prefab.name + "_Pool");
 			pool.transform.parent = poolHolder.transform;
 			pools[i] = pool;
@@ -70,7 +70,7 @@ public class ObjectPooling : MonoBehaviour
 			//Instantiate inital pool size
 			for (int preInit = prefab.initialPoolSize, j = 0; j < preInit; j++)
 			{
-				var obj = (GameObject)Instantiate(prefab.Prefab);
+				var obj = Instantiate(prefab.Prefab);
 				obj.name = prefab.Prefab.name;
 				PoolObject(obj);
 			}
@@ -115,14 +115,14 @@ public class ObjectPooling : MonoBehaviour
 		// objectPrefabs; the two arrays must stay in the same order.
 		for (int i = 0; i < ObjectPoolData.objectPrefabs.Length; ++i)
 		{
-			PooledObject prefab = ObjectPoolData.objectPrefabs[i] as PooledObject;
+			PooledObject prefab = ObjectPoolData.objectPrefabs[i];
 			if (prefab.Prefab.name == id)
 			{
 				if (isEditorMode)
 				{
 					// In editor mode a fresh copy is always made and the pool lists are never
 					// used.
-					var obj = (GameObject)Instantiate(prefab.Prefab);
+					var obj = Instantiate(prefab.Prefab);
 					obj.transform.position = pos;
 					obj.transform.eulerAngles = rotation;
 					obj.name = obj.name.Replace("(Clone)", string.Empty);
@@ -144,7 +144,7 @@ public class ObjectPooling : MonoBehaviour
 					{
 						// When the pool is empty a new instance is made; PoolObject can add it to
 						// the pool later because the clone suffix is removed from its name.
-						var obj = (GameObject)Instantiate(prefab.Prefab);
+						var obj = Instantiate(prefab.Prefab);
 						obj.transform.position = pos;
 						obj.transform.eulerAngles = rotation;
 						obj.name = obj.name.Replace("(Clone)", string.Empty);
@@ -162,7 +162,7 @@ public class ObjectPooling : MonoBehaviour
 	{
 		for (int i = 0; i < objectPrefabs.Length; ++i)
 		{
-			PooledObject prefab = objectPrefabs[i] as PooledObject;
+			PooledObject prefab = objectPrefabs[i];
 			if (prefab.Prefab.name == id)
 			{
 				return GetObject(id, prefab.Prefab.transform.position, prefab.Prefab.transform.eulerAngles);
@@ -176,7 +176,7 @@ public class ObjectPooling : MonoBehaviour
 	{
 		for (int i = 0; i < objectPrefabs.Length; ++i)
 		{
-			PooledObject prefab = objectPrefabs[i] as PooledObject;
+			PooledObject prefab = objectPrefabs[i];
 			if (prefab.Prefab.name == obj.name)
 			{
 				return prefab.Prefab.name;

@@ -43,8 +43,7 @@ public class PlayerSkills
         {
             // The current language index is cast straight to a row id, so the language order must
             // match the SkillNames row order.
-            string skillName = Google2u.SkillNames.Instance.GetRow((Google2u.SkillNames.rowIds)LanguageManager.instance.ReturnCurrentLanguage()).GetStringDataByIndex(skillID);
-            return skillName;
+            return Google2u.SkillNames.Instance.GetRow((Google2u.SkillNames.rowIds)LanguageManager.instance.ReturnCurrentLanguage()).GetStringDataByIndex(skillID);
         }
     }
     /// <summary>
@@ -55,8 +54,7 @@ public class PlayerSkills
     {
         get
         {
-            var cost = skillUnlockGoldCost * Utils.PowerOf(2, skillCurrentLevel + 1);
-            return cost;
+            return skillUnlockGoldCost * Utils.PowerOf(2, skillCurrentLevel + 1);
         }
     }
     /// <summary>
@@ -329,9 +327,9 @@ public class PlayerSkills
         // If no file exists, the values already in memory stay unchanged.
         if (File.Exists(Utils.filePath(skillName + "SkillData.dat")))
         {
-            using (FileStream stream1 = File.OpenRead(Utils.filePath(skillName + "SkillData.dat")))
+            using (FileStream stream = File.OpenRead(Utils.filePath(skillName + "SkillData.dat")))
             {
-                BinaryReader reader = new BinaryReader(stream1);
+                BinaryReader reader = new BinaryReader(stream);
                 skillCurrentLevel = reader.ReadInt32();
 
                 skillCoolDown = reader.ReadSingle();

@@ -7,7 +7,7 @@ public class PreviewSpawn : MonoBehaviour {
 	
 	public void SpawnSword()
 	{
-		GameObject go = Instantiate(knightSword) as GameObject;
+		GameObject go = Instantiate(knightSword);
 		// The sword is placed under the first child, not this object, so the preview needs at
 		// least one child.
 		go.transform.SetParent(this.transform.GetChild(0));

@@ -40,7 +40,7 @@ public class SelectedButton : MonoBehaviour {
 			spawnPosition.GetChild(0).gameObject.SetActive(false);
 			spawnPosition.GetChild(0).gameObject.SetActive(true);
 		}
-		GameObject instanceObj = (GameObject)Instantiate (obj);
+		GameObject instanceObj = Instantiate (obj);
 		instanceObj.transform.SetParent (spawnPosition);
 		ResetPosition (instanceObj);
 	}
@@ -60,7 +60,7 @@ public class SelectedButton : MonoBehaviour {
 		updateText [0].text = gameObj.transform.GetChild (5).GetComponent<Text> ().text;
 		updateText [1].text = gameObj.transform.GetChild(3).GetComponentInChildren<Text>().text;
 	}
-	public void disableIcon(bool set) {
+	public void setIconEnabled(bool set) {
 		updateText [1].GetComponentInChildren<Image> ().enabled = set;
 	}
 	public void ClosePurchasePanel() {
